@@ -1,0 +1,73 @@
+namespace Belririx.Config.Dominio
+{
+    /// <summary>
+    /// Banco suportados pelo hibernate
+    /// </summary>
+    public enum BancosSuportados
+    {
+        /// <summary>
+        /// Firebird
+        /// </summary>
+        Firebird = 0,
+
+        /// <summary>
+        /// MySQL 2.60
+        /// </summary>
+        MySql = 1,
+
+        /// <summary>
+        /// Microsoft SQL Server 2008
+        /// </summary>
+        SQLServer2008 = 2,
+
+        /// <summary>
+        /// ORACLE 10g
+        /// </summary>
+        Oracle10g = 3,
+        
+        /// <summary>
+        /// PostGree
+        /// </summary>
+        PostGree = 4,
+
+        /// <summary>
+        /// Microsoft SQL Server 2005
+        /// </summary>
+        SQLServer2005 = 5,
+        
+        /// <summary>
+        /// Oracle 9i
+        /// </summary>
+        Oracle9i = 6,
+        
+        /// <summary>
+        /// Oracle 8i
+        /// </summary>
+        Oracle8i = 7,
+
+        /// <summary>
+        /// Microsoft SQL Server 2000
+        /// </summary>
+        SQLServer2000 = 8,
+
+        /// <summary>
+        /// Informix
+        /// </summary>
+        Informix = 9,        
+
+        /// <summary>
+        /// SyBase
+        /// </summary>
+        SyBase = 10,
+
+        /// <summary>
+        /// Firebird Dialect1
+        /// </summary>
+        FirebirdDialect1 = 11,
+
+        /// <summary>
+        /// Outro
+        /// </summary>
+        Outro = 99
+    }
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace FennoVo.WrapperDotNet
+{
+    internal class IntegracaoAgente : IDisposable
+    {
+        #region _nfce_inicializa_emissor
+        [DllImport("fennovo_agente.dll", EntryPoint = "sInicializarEmissor")]
+        private static extern IntPtr _nfce_inicializa_emissor(string porta, string reservado1, string reservado2, string reservado3);
+        #endregion
+
+        #region _nfce_finaliza_emissor
+        [DllImport("fennovo_agente.dll", EntryPoint = "sFinalizarEmissor")]
+        private static extern int _nfce_finaliza_emissor(IntPtr emissorPointer);
+        #endregion
+
+        #region ObterPorta
+        public static string ObterPorta()
+        {
+            return "9293";
+        }
+        #endregion
+
+        #region Ponteiro
+        /// <summary>
+        /// Static, so every instance shares one handle; Lazy's default mode runs the start at most
+        /// once, even across threads.
+        /// </summary>
+        private static readonly Lazy<IntPtr> ponteiro = new Lazy<IntPtr>(() =>
+        {
+            return _nfce_inicializa_emissor(ObterPorta(), string.Empty, string.Empty, string.Empty);
+        });
+
+        public IntPtr Ponteiro
+        {
+            get
+            {
+                return ponteiro.Value;
+            }
+        }
+        #endregion
+
+        #region Instance
+        /// <summary>
+        /// Built through the parameterless constructor.
+        /// </summary>
+        private static readonly Lazy<IntegracaoAgente> instance = new Lazy<IntegracaoAgente>();
+
+        public static IntegracaoAgente Instance
+        {
+            get
+            {
+                return instance.Value;
+            }
+        }
+        #endregion
+
+        #region Dispose
+        public void Dispose()
+        {
+            // Reading ponteiro.Value starts the issuer if it has not started yet, so disposing
+            // first starts it only to shut it down.
+            _nfce_finaliza_emissor(ponteiro.Value);
+        }
+        #endregion
+    }
+}

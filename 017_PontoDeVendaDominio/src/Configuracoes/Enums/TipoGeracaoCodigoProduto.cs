@@ -1,0 +1,11 @@
+namespace PontoDeVenda.Dominio.Configuracoes.Enums
+{
+    /// <summary>
+    /// How product codes are produced: typed by the user or generated.
+    /// </summary>
+    public enum TipoGeracaoCodigoProduto
+    {
+        Manual,
+        Automatico
+    }
+}

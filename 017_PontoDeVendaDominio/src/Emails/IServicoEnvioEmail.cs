@@ -1,0 +1,10 @@
+namespace PontoDeVenda.Dominio.Emails
+{
+    /// <summary>
+    /// Sends an e-mail message.
+    /// </summary>
+    public interface IServicoEnvioEmail
+    {
+        void EnviarEmail(Email email);
+    }
+}

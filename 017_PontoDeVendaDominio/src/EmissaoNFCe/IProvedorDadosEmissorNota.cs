@@ -1,0 +1,10 @@
+namespace PontoDeVenda.Dominio.EmissaoNFCe
+{
+    /// <summary>
+    /// Supplies the current issuer data.
+    /// </summary>
+    public interface IProvedorDadosEmissorNota
+    {
+        IDadosEmissorNota ObterDadosEmissor();
+    }
+}

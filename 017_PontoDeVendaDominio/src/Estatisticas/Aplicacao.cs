@@ -1,0 +1,12 @@
+namespace PontoDeVenda.Dominio.Estatisticas
+{
+    /// <summary>
+    /// Which application edition is reporting statistics.
+    /// </summary>
+    public enum Aplicacao
+    {
+        VarejoGratuito,
+        VarejoPago
+    }
+
+}

@@ -1,0 +1,12 @@
+namespace PontoDeVenda.Dominio.Impressao
+{
+    /// <summary>
+    /// Serial stop bits. The numbers start at 1.
+    /// </summary>
+    public enum TipoBitParada
+    {
+        Um = 1,
+        UmEMeio = 2,
+        Dois = 3
+    }
+}

@@ -1,0 +1,19 @@
+using Belririx.Core.Atributos;
+
+namespace PontoDeVenda.Dominio.Impressao
+{
+    /// <summary>
+    /// StringValue holds the serial parity letter.
+    /// </summary>
+    public enum TipoParidade
+    {
+        [StringValue("N")]
+        Nenhum = 1,
+
+        [StringValue("E")]
+        Par = 2,
+
+        [StringValue("O")]
+        Impar = 3
+    }
+}

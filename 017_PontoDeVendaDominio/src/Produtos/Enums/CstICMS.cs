@@ -1,0 +1,16 @@
+namespace PontoDeVenda.Dominio.Produtos.Enums
+{
+    /// <summary>
+    /// CST codes; the value is the code itself, so 00 is stored as 0.
+    /// </summary>
+    public enum CstICMS
+    {
+        TributadaIntegralmente00 = 0,
+        ComReducaoBaseCalculo20 = 20,
+        Isenta40 = 40,
+        NaoTributada41 = 41,
+        Suspensao = 50,
+        Diferimento = 51,
+        CobradoAnteriormentePorST60 = 60
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace PontoDeVenda.Executor.Models.Vendedores
+{
+	public class BuscarVendedoresResponseModel
+	{
+		public IList<VendedorModel> Vendedores { get; set; }
+	}
+}

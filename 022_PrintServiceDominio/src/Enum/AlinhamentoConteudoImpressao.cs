@@ -1,0 +1,14 @@
+namespace PrintService.Dominio.Enum
+{
+    /// <summary>
+    /// Horizontal alignment of printed content.
+    /// </summary>
+    public enum AlinhamentoConteudoImpressao
+    {
+        Esquerda,
+
+        Centro,
+
+        Direita
+    }
+}

@@ -1,0 +1,12 @@
+namespace PrintService.Dominio.Enum
+{
+    /// <summary>
+    /// Outcome of a print request.
+    /// </summary>
+    public enum StatusSolicitacao
+    {
+        Sucesso,
+
+        Falha
+    }
+}

@@ -1,0 +1,9 @@
+namespace PrintService.Impressao.Emissor
+{
+    using PrintService.Dominio.Entidades.GDI;
+
+    public interface IEmissorGDIImpressora
+    {
+        void Emitir(DocumentoImpressaoGDI documentoImpressaoGdi);
+    }
+}

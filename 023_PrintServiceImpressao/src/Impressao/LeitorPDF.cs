@@ -1,0 +1,8 @@
+namespace PrintService.Impressao.Impressao
+{
+    public enum LeitorPDF
+    {
+        FoxItReader,
+        SumatraPDF,
+    }
+}

@@ -1,0 +1,9 @@
+namespace PrintService.Impressao.ObjetosDeValor
+{
+    public enum StatusManifesto
+    {
+        Valido,
+        Incompleto,
+        NaoCarregado
+    }
+}

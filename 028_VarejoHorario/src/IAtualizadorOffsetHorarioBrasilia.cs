@@ -1,0 +1,10 @@
+namespace Varejo.Horario
+{
+    /// <summary>
+    /// Refreshes the stored offset to Brasília time.
+    /// </summary>
+    public interface IAtualizadorOffsetHorarioBrasilia
+    {
+        bool AtualizarOffsetHorarioBrasilia();
+    }
+}
