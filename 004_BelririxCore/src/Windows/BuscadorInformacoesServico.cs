@@ -219,7 +219,7 @@ namespace Belririx.Core.Windows
         {
             // Not installed takes precedence; an installed service that is starting or paused is
             // reported as stopped.
-            return EstaInstalado ? EstaRodando ? StatusServico.EstaRodando : StatusServico.EstaParado : StatusServico.NaoInstalado;
+            return EstaInstalado ? EstaRodando ? StatusServico.Rodando : StatusServico.Parado : StatusServico.Inexistente;
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using Belririx.Core.Excecao;
 using PrintService.Dominio.Enum;
 using PrintService.Dominio.Interfaces;
 using System;

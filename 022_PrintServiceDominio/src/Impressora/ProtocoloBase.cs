@@ -3,7 +3,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using Belririx.Core.Erro;
-using Belririx.Core.Excecao;
 using PrintService.Dominio.Entidades;
 using PrintService.Dominio.Entidades.GDI;
 

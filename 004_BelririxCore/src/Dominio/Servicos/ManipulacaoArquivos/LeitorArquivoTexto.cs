@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Text;
-using Belririx.Core.Shared.Arquivo;
 
 namespace Belririx.Core.Dominio.Servicos.ManipulacaoArquivos
 {

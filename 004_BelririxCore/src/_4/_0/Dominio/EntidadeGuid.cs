@@ -15,5 +15,10 @@ namespace Belririx.Core._4._0.Dominio
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]
         public virtual Guid Id { get; protected set; }
+
+        public virtual bool IsTransient()
+        {
+            return Id.Equals(default(Guid));
+        }
     }
 }

@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using Belririx.Core._4._0.Dominio.Servicos.Configuracoes;
 using Belririx.Core._4._0.Dominio.Servicos.PacoteLiberacao;
 
 namespace Belririx.Core._4._0.Helpers
