@@ -20,7 +20,7 @@ namespace Belririx.EDocsPack.CSV.Relatorio
             String delimitador = ";",
             CultureInfo cultureInfo = null,
             Encoding encoding = null)
-            where TCsvClassMap : CsvClassMap<TEntidade>
+            where TCsvClassMap : ClassMap<TEntidade>
         {
             // With Encoding.UTF8 the StreamWriter writes a byte-order mark at the start of the
             // file.
@@ -34,16 +34,19 @@ namespace Belririx.EDocsPack.CSV.Relatorio
                     {
                         csvWriter.Configuration.Delimiter = delimitador;
                         csvWriter.Configuration.CultureInfo = cultureInfo ?? Constantes.CulturePtBR;
-                        csvWriter.Configuration.Encoding = encoding;
 
                         // The map must be registered before WriteHeader so the header follows the
                         // mapped columns.
                         csvWriter.Configuration.RegisterClassMap<TCsvClassMap>();
                         csvWriter.WriteHeader<TEntidade>();
+                        csvWriter.NextRecord();
 
                         // An empty list yields a header-only file, and a null list throws here.
                         foreach (TEntidade entidadeCsv in listaEntidadeCsv)
+                        {
                             csvWriter.WriteRecord<TEntidade>(entidadeCsv);
+                            csvWriter.NextRecord();
+                        }
 
                         // StreamWriter buffers its output, so it must be flushed before ToArray or
                         // the last rows would be missing from the file.

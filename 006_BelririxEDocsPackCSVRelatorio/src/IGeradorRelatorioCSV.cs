@@ -34,6 +34,6 @@ namespace Belririx.EDocsPack.CSV.Relatorio
             String delimitador = ";",
             CultureInfo cultureInfo = null,
             Encoding encoding = null)
-            where TCsvClassMap : CsvClassMap<TEntidade>;
+            where TCsvClassMap : ClassMap<TEntidade>;
     }
 }

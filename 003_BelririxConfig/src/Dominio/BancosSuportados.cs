@@ -56,14 +56,24 @@ namespace Belririx.Config.Dominio
         Informix = 9,        
 
         /// <summary>
-        /// SyBase
+        /// Sybase
         /// </summary>
-        SyBase = 10,
+        Sybase = 10,
 
         /// <summary>
         /// Firebird Dialect1
         /// </summary>
         FirebirdDialect1 = 11,
+
+        /// <summary>
+        /// Firebird Embedded
+        /// </summary>
+        FirebirdEmbedded = 12,
+
+        /// <summary>
+        /// PostgreSQL 9 com SSL
+        /// </summary>
+        PostgreSql9SSL = 13,
 
         /// <summary>
         /// Outro

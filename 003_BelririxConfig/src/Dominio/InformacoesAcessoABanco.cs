@@ -93,6 +93,7 @@ namespace Belririx.Config.Dominio
             switch (ConfigBancoDados.TipoDoBanco)
             {
                 case BancosSuportados.Firebird:
+                case BancosSuportados.FirebirdEmbedded:
                     // Example:
                     // Server=srv;Database=C:\db.fdb;User=u;Password=p;SQLDialect=3;Port=3050. The
                     // ";Port=" part appears only when Porta has a value.
@@ -131,6 +132,7 @@ namespace Belririx.Config.Dominio
                                           ConfigBancoDados.Usuario, ConfigBancoDados.Senha);
 
                 case BancosSuportados.PostGree:
+                case BancosSuportados.PostgreSql9SSL:
                     // The port goes between the server and the database, for example
                     // Server=srv;Port=5432;Database=db;...
                     return string.Format("Server={0}{1};Database={2};User ID={3};Password={4};",
@@ -147,7 +149,7 @@ namespace Belririx.Config.Dominio
                                          ConfigBancoDados.Servico,
                                          ConfigBancoDados.Porta, ConfigBancoDados.Usuario, ConfigBancoDados.Senha);
 
-                case BancosSuportados.SyBase:
+                case BancosSuportados.Sybase:
                     // The port is joined to the host with a colon, for example host=srv:2638.
                     return string.Format(@"UID={0};PWD={1};DBN={2};host={3}{4}",
                                          ConfigBancoDados.Usuario, ConfigBancoDados.Senha, ConfigBancoDados.Owner, ConfigBancoDados.EnderecoDoServidor, ConfigBancoDados.Porta.HasValue ? ":" + ConfigBancoDados.Porta : String.Empty);

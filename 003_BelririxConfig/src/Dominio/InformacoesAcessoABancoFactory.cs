@@ -198,6 +198,7 @@ namespace Belririx.Config.Dominio
             switch (configBancoDados.TipoDoBanco)
             {
                 case BancosSuportados.Firebird:
+                case BancosSuportados.FirebirdEmbedded:
                 case BancosSuportados.FirebirdDialect1:
                     return ObterInformacoesDoFirebird(configBancoDados, nHibernateVersion);
 
@@ -215,12 +216,13 @@ namespace Belririx.Config.Dominio
                     return ObterInformacoesDoOracle(configBancoDados, configBancoDados.TipoDoBanco, nHibernateVersion);
 
                 case BancosSuportados.PostGree:
+                case BancosSuportados.PostgreSql9SSL:
                     return ObterInformacoesDoPostgree(configBancoDados, nHibernateVersion);
                 
                 case BancosSuportados.Informix:
                     return ObterInformacoesDoInformix(configBancoDados);
 
-                case BancosSuportados.SyBase:
+                case BancosSuportados.Sybase:
                     return ObterInformacoesDoSybase(configBancoDados, nHibernateVersion);
 
                 default:

@@ -15,6 +15,11 @@ namespace Belririx.Config.Enums
         /// <summary>
         /// N hibernate 3.3
         /// </summary>
-        NH33
+        NH33,
+
+        /// <summary>
+        /// N hibernate 4
+        /// </summary>
+        NHibernate4
     }
 }

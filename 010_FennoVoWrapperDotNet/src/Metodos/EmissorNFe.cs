@@ -1,4 +1,3 @@
-using FennoVo.WrapperDotNet.Estados;
 using System;
 using System.Runtime.InteropServices;
 

@@ -23,6 +23,12 @@ namespace Varejo.Core.Ambiente
         /// Ambiente de homologação
         /// </summary>
         [StringValue("Homologação")]
-        Homologacao = 2
+        Homologacao = 2,
+
+        /// <summary>
+        /// Ambiente não definido
+        /// </summary>
+        [StringValue("Indefinido")]
+        Indefinido = -1
     }
 }

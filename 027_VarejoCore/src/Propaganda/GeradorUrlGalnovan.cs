@@ -26,7 +26,7 @@ namespace Varejo.Core.Propaganda
                 .AppendFormat("&telefones={0}", HttpUtility.UrlEncode(informacaoBanner.Celular))
                 .AppendFormat("&cnpj={0}", informacaoBanner.Cnpj)
                 .AppendFormat("&uf={0}", informacaoBanner.Uf)
-                .AppendFormat("&cidade={0}", HttpUtility.UrlEncode(informacaoBanner.Cidade))
+                .AppendFormat("&cidade={0}", HttpUtility.UrlEncode(informacaoBanner.Cidade.ToString()))
                 .AppendFormat("&razaoSocial={0}", HttpUtility.UrlEncode(informacaoBanner.RazaoSocial));
 
             return retorno.ToString();

@@ -1,4 +1,4 @@
-using Belririx.Core.Dominio.Funcoes;
+using static Belririx.Core.Dominio.Funcoes;
 
 namespace Belririx.Http.UI.Visoes
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text.RegularExpressions;
-using Belririx.Core.Dominio.Funcoes;
+using static Belririx.Core.Dominio.Funcoes;
 using Belririx.Core.Extensions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
