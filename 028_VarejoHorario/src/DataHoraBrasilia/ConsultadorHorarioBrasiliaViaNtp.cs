@@ -12,7 +12,7 @@ namespace Varejo.Horario.DataHoraBrasilia
     /// </summary>
     internal class ConsultadorHorarioBrasiliaViaNtp : IConsultadorHorarioBrasilia
     {
-        private const string EnderecoNtpBrasil = "a.ntp.br";
+        private static readonly string EnderecoNtpBrasil = System.Configuration.ConfigurationManager.AppSettings["ServidorNtp"] ?? "a.ntp.br";
         public DateTime ObterDataEHoraDeBrasilia()
         {
             // The 40 is used as the byte offset where the reply's timestamp is read, not as a
