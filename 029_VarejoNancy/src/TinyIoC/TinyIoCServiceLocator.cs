@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Nancy.TinyIoc;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Varejo.Nancy.TinyIoC
 {
