@@ -3,7 +3,9 @@
 set -uo pipefail
 cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
+bash stubs/FennoVoAgente/build.sh || exit 1
 dotnet build Varejo.slnx -nologo -v q || exit 1
+bash scripts/mariadb-setup.sh >/dev/null || exit 1
 passed=0; failed=0; rc=0
 for t in tests/*/*.csproj; do
   out=$(dotnet test "$t" --no-build -nologo -v q 2>&1); r=$?

@@ -12,7 +12,7 @@ namespace Belririx.CURL
     /// Sends one request through libcurl, using a client certificate exported to PEM files under
     /// the application's Cert folder.
     /// </summary>
-    public class CurlRequest
+    public class CurlRequest : ICurlRequest
     {
         private static readonly ILog logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
         private static readonly object lockOn;

@@ -1,13 +1,11 @@
-using System.IO;
-
 namespace Belririx.CURL
 {
     /// <summary>
-    /// Request contract taking URL, certificate and XML body as streams and returning the response
-    /// as text.
+    /// Request contract taking the buffered CurlWebRequest and returning the status, body and
+    /// headers received.
     /// </summary>
     public interface ICurlRequest
     {
-        string FazerRequisicao(string url, Stream certificado, Stream conteudoXml);
+        Resposta FazerRequisicao(CurlWebRequest requisicao);
     }
 }

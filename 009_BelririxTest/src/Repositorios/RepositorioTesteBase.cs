@@ -60,7 +60,7 @@ namespace Belririx.Test.Repositorios
 
         protected override ICriteria CriarCriteria(ConfiguracaoNHibernateBase config, KeyValuePair<string, IClassMetadata> entry)
         {
-            return NHibernateSessionFactory.CurrentFor(config.DataBaseFactoryKey).CreateCriteria(entry.Value.GetMappedClass(global::NHibernate.EntityMode.Poco));
+            return NHibernateSessionFactory.CurrentFor(config.DataBaseFactoryKey).CreateCriteria(entry.Value.MappedClass);
         }
     }
 }

@@ -202,7 +202,7 @@ namespace Belririx.Test.Repositorios
                 var exporter = new SchemaExport(cfg);
                 // Exports through the given connection with script output on, executing against
                 // the database, and no drop-only pass.
-                exporter.Execute(true, true, false, connection, null);
+                exporter.Execute(true, true, false, (System.Data.Common.DbConnection)connection, null);
                 // Views are dropped before export and recreated after, because the export replaces
                 // the tables they rely on.
                 config.CriarViews(connection);
@@ -218,7 +218,7 @@ namespace Belririx.Test.Repositorios
             // command.
             var commands = Regex.Split(script, @";\r\n");
 
-            commands.ForEach(s => ExecutarComandoDoScript(s, connection));
+            commands.ToList().ForEach(s => ExecutarComandoDoScript(s, connection));
         }
 
         private void ExecutarComandoDoScript(string comando, IDbConnection connection)

@@ -53,7 +53,7 @@ namespace Belririx.Test.Repositorios
 
         protected override ICriteria CriarCriteria(ConfiguracaoNHibernateBase config, KeyValuePair<string, IClassMetadata> entry)
         {
-            return NHibernateSessionFactory.CurrentStatelessFor(config.DataBaseFactoryKey).CreateCriteria(entry.Value.GetMappedClass(global::NHibernate.EntityMode.Poco));
+            return NHibernateSessionFactory.CurrentStatelessFor(config.DataBaseFactoryKey).CreateCriteria(entry.Value.MappedClass);
         }
     }
 }

@@ -1,4 +1,3 @@
-using FennoVo.WrapperDotNet;
 using System;
 using System.Runtime.InteropServices;
 
