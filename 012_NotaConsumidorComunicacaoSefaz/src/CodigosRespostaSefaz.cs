@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Belririx.Core.Dominio.Funcoes;
+using static Belririx.Core.Dominio.Funcoes;
 
-namespace NotaConsumidor.ComunicacaoSefaz
+namespace NotaConsumidor.ComunicacaoSefaz.Comunicacao
 {
     public static class CodigosRespostaSefaz
     {

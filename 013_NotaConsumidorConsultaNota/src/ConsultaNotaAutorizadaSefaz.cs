@@ -1,6 +1,7 @@
 using System;
 using NotaConsumidor.ConsultaNota.ObjetosDeValor;
 using NotaConsumidor.ConsultaNota.TransmissaoSefaz;
+using NotaConsumidor.Dominio.Ambiente;
 using NotaConsumidor.Dominio.ObjetosDeValor;
 using PontoDeVenda.Dominio.ConsultaNFCe;
 using PontoDeVenda.Dominio.EmissaoNFCe;
@@ -28,16 +29,12 @@ namespace NotaConsumidor.ConsultaNota
 
         public IResultadoVenda Consultar(Venda venda)
         {
-            var emissor = provedor.ObterDadosEmissor();
-            int codigoUF = emissor.CodigoUF;
-            long cpfCnpj = emissor.CNPJ;
-            // The key is rebuilt from the sale and issuer data, not read from storage; model 65 is
-            // passed, and the last argument is 9 for a contingency sale and 1 otherwise. Nota's
-            // date, series and number must be set or Value throws.
-            ChaveNFCe chave = new ChaveNFCe(codigoUF, venda.Nota.DataHoraEmissao.Value, cpfCnpj, 65, venda.Nota.Serie.Value, venda.Nota.Numero.Value, venda.EmissaoEmContingencia ? 9 : 1);
+            // The key stored when the note was issued: a key rebuilt from the sale and issuer data
+            // would carry a new random numeric code, a key SEFAZ never saw.
+            ChaveNFCe chave = new ChaveNFCe(venda.Nota.Chave);
             // The query carries the sale's own environment, so it goes to the same environment the
-            // invoice was issued in.
-            var resultado = transmissor.Transmitir(new DadosConsultaNota(chave.ToString(), venda.AmbienteEmissao));
+            // invoice was issued in (the emission writes tpAmb as the same int).
+            var resultado = transmissor.Transmitir(new DadosConsultaNota(chave.ToString(), (TipoAmbiente)venda.AmbienteEmissao));
 
             // Only key, protocol, time and XML are copied; the status flags of the reply are
             // dropped, so callers cannot tell authorized from denied here.

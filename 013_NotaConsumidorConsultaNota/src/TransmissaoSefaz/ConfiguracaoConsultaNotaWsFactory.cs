@@ -19,7 +19,7 @@ namespace NotaConsumidor.ConsultaNota.TransmissaoSefaz
             String urlWebService = NotaConsumidor.ComunicacaoSefaz.Comunicacao.BuscadorUrlWs.Instancia.ObterUrlConsultaNota(tipoAmbiente, uf);
             // The schema version comes from the newest package configuration, and the state's enum
             // value is cast to int as its numeric code.
-            return new InfConfiguracaoWs(TipoWebService.ConsultaSituacaoNFCe, urlWebService, certificado, ConfiguracaoVersaoPacote.Ultimo.VersaoSchema.ConsSitNFe, (int)uf, true, VersaoNFe.VersaoQuatro);
+            return new InfConfiguracaoWs(TipoWebService.ConsultaSituacaoNFCe, urlWebService, certificado, ConfiguracaoVersaoPacote.Ultimo.VersaoSchema.ConsSitNFe, (int)uf, true, VersaoNFe.Versao4);
         }
     }
 }

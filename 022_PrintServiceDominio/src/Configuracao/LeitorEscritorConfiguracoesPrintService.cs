@@ -32,7 +32,7 @@ namespace PrintService.Dominio.Configuracao
         public void GravarConfiguracoes(ConfiguracoesPrintService configuracoesPrintService)
         {
             // Overwrites the existing file.
-            serializador.SerializarXml(configuracoesPrintService).Save(localArquivoConfiguracoes);
+            serializador.SerializarXml(configuracoesPrintService, string.Empty).Save(localArquivoConfiguracoes);
         }
 
         public ConfiguracoesPrintService LerConfiguracoes()

@@ -50,6 +50,9 @@ namespace PrintService.Dominio.Entidades
 
 			Largura = (float)info.GetValue("<Largura>k__BackingField", typeof(float));
 			Altura = (float)info.GetValue("<Altura>k__BackingField", typeof(float));
+
+			NivelCorrecaoErroQrCode = (NivelCorrecaoErroQrCode)info.GetValue("<NivelCorrecaoErroQrCode>k__BackingField", typeof(NivelCorrecaoErroQrCode));
+			Encoding = info.GetString("<Encoding>k__BackingField");
 		}
 
 		public InformacaoImpressao()
@@ -93,6 +96,9 @@ namespace PrintService.Dominio.Entidades
 
 			info.AddValue("<Largura>k__BackingField", Largura);
 			info.AddValue("<Altura>k__BackingField", Altura);
+
+			info.AddValue("<NivelCorrecaoErroQrCode>k__BackingField", NivelCorrecaoErroQrCode);
+			info.AddValue("<Encoding>k__BackingField", Encoding);
 
 			// Positions and sizes are also written under the InformacaoImpressaoPDFPoint-prefixed
 			// names, so readers that expect those keys still find them.

@@ -65,6 +65,7 @@ namespace PrintService.Dominio.Servico
                     || tipoBase == typeof(Guid)
                     || tipoBase == typeof(TimeSpan)
                     || tipoBase.Namespace == typeof(List<>).Namespace
+                    || (tipoBase.IsGenericType && tipoBase.GetGenericTypeDefinition() == typeof(Tuple<,>))
                     || (tipoBase.IsGenericType && tipoBase.GetGenericTypeDefinition() == typeof(Nullable<>)))
                 {
                     return tipo;

@@ -13,10 +13,10 @@ namespace PrintService.Impressao.Factory
         {
             switch (tipoCodigoBarras)
             {
-                case TipoCodigoBarras.Code128:
+                case TipoCodigoBarras.AIM_128:
                     return new Barcode128 { Code = conteudo };
 
-                case TipoCodigoBarras.Interleaved:
+                case TipoCodigoBarras.AIM_ITF_25:
                     return new BarcodeInter25 { Code = conteudo };
 
                 default:

@@ -18,17 +18,17 @@ namespace PrintService.Impressao.Factory
         {
             switch (configuracoesPrintService.ModoDeComunicacaoComImpressora)
             {
-                case ModosDeComunicacaoImpressora.AcrobatReader:
-                    // The AcrobatReader mode actually runs the bundled Foxit Reader.
+                case ModosDeComunicacaoImpressora.FoxitReader:
+                    // The FoxitReader mode runs the bundled Foxit Reader.
                     return new Impressao.EnviadorImpressao(new Belririx.Core.Dominio.Servicos.Processos.ProcessWrapper(), Impressao.LeitorPDF.FoxItReader);
                     
                 case ModosDeComunicacaoImpressora.SumatraPDF:
                     return new Impressao.EnviadorImpressao(new Belririx.Core.Dominio.Servicos.Processos.ProcessWrapper(), Impressao.LeitorPDF.SumatraPDF);
 
-                case ModosDeComunicacaoImpressora.FilaDeImpressao:
+                case ModosDeComunicacaoImpressora.TransmissaoParaFilaDeImpressao:
                     return new Impressao.EnviadorImpressaoEmFilaDeImpressao();
                     
-                case ModosDeComunicacaoImpressora.Rede:
+                case ModosDeComunicacaoImpressora.TransmissaoParaImpressoraDeRede:
                     // Only the network sender needs the integration settings, which supply the
                     // write delay.
                     return new Impressao.EnviadorImpressaoEmRede(configuracoesPrintService.ConfiguracaoIntegracao);

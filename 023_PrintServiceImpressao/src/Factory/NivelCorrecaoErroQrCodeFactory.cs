@@ -13,16 +13,16 @@ namespace PrintService.Impressao.Factory
         {
             switch (nivelCorrecaoErroQrCode)
             {
-                case NivelCorrecaoErroQrCode.Layout1Nivel7Porcento:
+                case NivelCorrecaoErroQrCode.Low:
                     return ErrorCorrectionLevel.L;
 
-                case NivelCorrecaoErroQrCode.Layout2Nivel15Porcento:
+                case NivelCorrecaoErroQrCode.Medium:
                     return ErrorCorrectionLevel.M;
 
-                case NivelCorrecaoErroQrCode.Layout3Nivel25Porcento:
+                case NivelCorrecaoErroQrCode.Quartil:
                     return ErrorCorrectionLevel.Q;
 
-                case NivelCorrecaoErroQrCode.Layout4Nivel30Porcento:
+                case NivelCorrecaoErroQrCode.High:
                     return ErrorCorrectionLevel.H;
 
                 // An unmapped value throws rather than falling back to some default level.

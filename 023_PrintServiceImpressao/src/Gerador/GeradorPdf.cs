@@ -111,10 +111,8 @@ namespace PrintService.Impressao.Gerador
         }
 
         /// <summary>
-        /// The writer output is appended after the raw bytes of part 1 instead of replacing them.
-        /// The new document holds part 2's pages followed by part 1's pages, so the part 1 pages
-        /// appear twice in the combined bytes. An empty part is skipped because PdfReader cannot
-        /// parse zero bytes.
+        /// The new document holds part 1's pages followed by part 2's pages. An empty part is
+        /// skipped because PdfReader cannot parse zero bytes.
         /// </summary>
         private byte[] ConcatenarBytesArquivo(byte[] conteudoParte1, byte[] conteudoParte2)
         {
@@ -126,17 +124,17 @@ namespace PrintService.Impressao.Gerador
 	            document.Open();
 	            var pdfContentByte = pdfWriter.DirectContent;
 
-	            // Seta a página  do PDF do conteúdo 2
-	            if (conteudoParte2.Length > 0)
-	                EscrevePagina(conteudoParte2, document, pdfWriter, pdfContentByte);
-
 	            // Seta a página  do PDF do conteúdo 1
 	            if (conteudoParte1.Length > 0)
 	                EscrevePagina(conteudoParte1, document, pdfWriter, pdfContentByte);
+
+	            // Seta a página  do PDF do conteúdo 2
+	            if (conteudoParte2.Length > 0)
+	                EscrevePagina(conteudoParte2, document, pdfWriter, pdfContentByte);
                 
                 document.Close();
 
-                return conteudoParte1.Concat(streamConteudoAgrupado.ToArray()).ToArray();
+                return streamConteudoAgrupado.ToArray();
             }
         }
 
@@ -171,31 +169,31 @@ namespace PrintService.Impressao.Gerador
                         {
                             switch (informacaoImpressao.TipoConteudo)
                             {
-                                case TipoConteudoImpressao.TEXTO:
+                                case TipoConteudoImpressao.Texto:
                                     EscreverTextoNoPdf(escritor, informacaoImpressao);
                                     break;
-                                case TipoConteudoImpressao.TEXTO_QUEBRA_LINHA:
+                                case TipoConteudoImpressao.TextoQuebra:
                                     EscreverTextoQuebraNoPdf(escritor, informacaoImpressao);
                                     break;
-                                case TipoConteudoImpressao.IMAGEM:
+                                case TipoConteudoImpressao.Imagem:
                                     EscreverImagemNoPdf(escritor, informacaoImpressao);
                                     break;
-                                case TipoConteudoImpressao.CODIGO_DE_BARRAS:
+                                case TipoConteudoImpressao.CodigoDeBarras:
                                     EscreverCodigoDeBarras(escritor, informacaoImpressao);
                                     break;
-                                case TipoConteudoImpressao.TRACEJADO:
+                                case TipoConteudoImpressao.Tracejado:
                                     EscreverTracejado(escritor, informacaoImpressao);
                                     break;
-                                case TipoConteudoImpressao.BOLETO:
+                                case TipoConteudoImpressao.Boleto:
                                     EscreverBoleto(escritor, informacaoImpressao);
                                     break;
-                                case TipoConteudoImpressao.MARCA_DAGUA:
+                                case TipoConteudoImpressao.MarcaDagua:
                                     EscreverMarcaDagua(escritorFundo, informacaoImpressao);
                                     break;
-                                case TipoConteudoImpressao.LINHA_CONTINUA:
+                                case TipoConteudoImpressao.LinhaContinua:
                                     EscreverLinhaContinua( escritor, informacaoImpressao);
                                     break;
-                                case TipoConteudoImpressao.QR_CODE:
+                                case TipoConteudoImpressao.QrCode:
                                     this.EscreverQrCode(escritor, informacaoImpressao);
                                     break;
                                 default:
@@ -514,7 +512,7 @@ namespace PrintService.Impressao.Gerador
         private void EscreverCodigoDeBarras(PdfContentByte escritor, InformacaoImpressao informacaoImpressao)
         {
             var template = codigoBarrasFactory.Obter(informacaoImpressao.TipoCodigoBarras, informacaoImpressao.Conteudo.ToString());
-            var cb = template.CreateTemplateWithBarcode(escritor, BaseColor.BLACK, BaseColor.WHITE);
+            var cb = template.CreateTemplateWithBarcode(escritor, BaseColor.Black, BaseColor.White);
 
             var image = Image.GetInstance(cb);
 

@@ -46,10 +46,10 @@ namespace PrintService.Impressao.Impressao
             // BlockingCollection with no bound, so Solicitar never waits for space.
             filaParaImpressao = new BlockingCollection<EntidadeImpressao>();
 
-            var cancellationToken = UniqueInstance.CancellationToken;
+            var cancellationToken = PrintService.UniqueInstance.CancellationToken;
             // The consumer task starts in the constructor and is registered with UniqueInstance so
             // shutdown can cancel it and wait for it.
-            UniqueInstance.AdicionarTarefaEmExecucao(Task.Factory.StartNew(Executar, cancellationToken));
+            PrintService.UniqueInstance.AdicionarTarefaEmExecucao(Task.Factory.StartNew(Executar, cancellationToken));
 
             logger.Info("Gerenciador de impressão iniciado");
         }
@@ -93,12 +93,12 @@ namespace PrintService.Impressao.Impressao
                 EntidadeImpressao entidadeImpressao;
                 // Take blocks until an item arrives. Cancelling the token throws
                 // OperationCanceledException, and that ends the loop below.
-                while ((entidadeImpressao = filaParaImpressao.Take(UniqueInstance.CancellationToken)) != null)
+                while ((entidadeImpressao = filaParaImpressao.Take(PrintService.UniqueInstance.CancellationToken)) != null)
                 {
                     try
                     {
                         // An item taken just as cancellation begins is dropped without printing.
-                        if (!UniqueInstance.CancellationToken.IsCancellationRequested)
+                        if (!PrintService.UniqueInstance.CancellationToken.IsCancellationRequested)
                         {
                             // Each type is checked separately and none of them exclusively, so an
                             // entity matching several types would go to each handler.
@@ -155,11 +155,11 @@ namespace PrintService.Impressao.Impressao
                     case TipoOperacao.Imprimir:
                         Imprimir(objetoImpressao, arquivoBytes);
                         break;
-                    case TipoOperacao.SalvarEmDisco:
+                    case TipoOperacao.Salvar:
                         SalvarEmDisco(objetoImpressao, arquivoBytes);
                         break;
                     // Printing comes first. If printing throws, the save to disk is skipped.
-                    case TipoOperacao.ImprimirESalvarEmDisco:
+                    case TipoOperacao.ImprimirESalvar:
                         Imprimir(objetoImpressao,arquivoBytes);
                         SalvarEmDisco(objetoImpressao, arquivoBytes);
                         break;

@@ -1,8 +1,8 @@
 namespace PrintService.Impressao.Impressao
 {
-    using PrintService.Dominio.Configuracao;
-    using PrintService.Dominio.Entidades;
-    using PrintService.Dominio.Entidades.GDI;
+    using global::PrintService.Dominio.Configuracao;
+    using global::PrintService.Dominio.Entidades;
+    using global::PrintService.Dominio.Entidades.GDI;
 
     public interface IDestinadoresImpressao
     {

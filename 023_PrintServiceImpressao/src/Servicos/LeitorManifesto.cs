@@ -31,9 +31,9 @@ namespace PrintService.Impressao.Servicos
             {
                 var manifestos = deserializador.DeserializarXml<Manifesto[]>(CaminhoArquivoManifesto(), null);
                 detalhes.Manifestos = manifestos;
-                // Carregado only when every entry has both Usuario and Empresa; an empty array
-                // also counts as Carregado, because TrueForAll on no items is true.
-                detalhes.StatusManifesto = Array.TrueForAll(manifestos, x => !string.IsNullOrEmpty(x.Usuario) && !string.IsNullOrEmpty(x.Empresa)) ? StatusManifesto.Carregado : StatusManifesto.Default;
+                // Valido only when every entry has both Usuario and Empresa; an empty array
+                // also counts as Valido, because TrueForAll on no items is true.
+                detalhes.StatusManifesto = Array.TrueForAll(manifestos, x => !string.IsNullOrEmpty(x.Usuario) && !string.IsNullOrEmpty(x.Empresa)) ? StatusManifesto.Valido : StatusManifesto.Incompleto;
             }
             catch (Exception ex)
             {

@@ -40,7 +40,7 @@ namespace PrintService.Impressao.Servicos
         {
             var detalhesManifesto = leitorManifesto.Ler();
 
-            if (detalhesManifesto.StatusManifesto == StatusManifesto.Carregado)
+            if (detalhesManifesto.StatusManifesto == StatusManifesto.Valido)
             {
                 foreach (var manifesto in detalhesManifesto.Manifestos)
                 {

@@ -1,5 +1,4 @@
 using System;
-using PrintService.Dominio.Exceptions;
 
 namespace PrintService.ImpressaoGDI.Comunicacao
 {

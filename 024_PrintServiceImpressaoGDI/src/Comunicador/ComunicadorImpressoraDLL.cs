@@ -120,19 +120,19 @@ namespace PrintService.ImpressaoGDI.Comunicador
                 case Acao.AvancarLinha:
                     resposta = protocolo.AvancarLinha();
                     break;
-                case Acao.ImprimirQrCode:
+                case Acao.ImprimirQrcode:
                     resposta = protocolo.ImprimirQrcode(informacaoImpressao.Conteudo, informacaoImpressao.TamanhoQrCode);
                     break;
-                case Acao.ImprimirCodigoBarras:
+                case Acao.ImprimirCodigoDeBarras:
                     resposta = protocolo.ImprimirCodigoDeBarras(informacaoImpressao.Conteudo);
                     break;
                 case Acao.Centralizar:
                     resposta = protocolo.Centralizar();
                     break;
-                case Acao.RetirarCentralizar:
+                case Acao.RemoverCentralizacao:
                     resposta = protocolo.RemoverCentralizacao();
                     break;
-                case Acao.Bitmap:
+                case Acao.ImprimirImagem:
                     resposta = protocolo.ImprimirImagem(informacaoImpressao.Bitmap);
                     break;
             }

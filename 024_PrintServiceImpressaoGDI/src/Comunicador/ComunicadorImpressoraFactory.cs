@@ -30,18 +30,18 @@ namespace PrintService.ImpressaoGDI.Comunicador
                 {
                     // The framework and native serial variants differ only in the serial helper
                     // they use.
-                    case TipoImpressora.Serial_FRAMEWORK:
+                    case TipoImpressora.SerialNetFramework:
                         return ComunicadorImpressoraTermica.CriarComunicadorImpressoraSerialDoFramework(configuracaoIntegracao);
 
                     case TipoImpressora.Serial: return ComunicadorImpressoraTermica.CriarComunicadorImpressoraSerialNativo(configuracaoIntegracao);
 
-                    case TipoImpressora.Termica: return new ComunicadorPrintServiceImpressaoTermica(comunicadorPrintService);
+                    case TipoImpressora.PrintServiceImpressaoTermica: return new ComunicadorPrintServiceImpressaoTermica(comunicadorPrintService);
 
-                    case TipoImpressora.GDIPrintService: return new ComunicadorPrintServiceGDILayoutA4(comunicadorPrintService);
+                    case TipoImpressora.PrintServiceLayoutA4: return new ComunicadorPrintServiceGDILayoutA4(comunicadorPrintService);
 
-                    case TipoImpressora.Direta: return new ComunicadorImpressoraWindowsLayoutA4();
+                    case TipoImpressora.WindowsLayoutA4: return new ComunicadorImpressoraWindowsLayoutA4();
 
-                    case TipoImpressora.GDI_Termica:
+                    case TipoImpressora.WindowsLayoutTermico:
                         return new ComunicadorImpressoraWindowsTermica();
 
                     case TipoImpressora.NaoImprimir:

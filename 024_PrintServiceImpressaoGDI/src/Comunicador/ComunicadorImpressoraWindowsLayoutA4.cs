@@ -227,7 +227,7 @@ namespace PrintService.ImpressaoGDI.Comunicador
 
                     // Borda is a flag set; each side is tested on its own so any mix of sides can
                     // be drawn.
-                    if (((int)celulaTexto.Borda & (int)BordasCelulaImpressaoGDI.Somente_Esquerda) != 0)
+                    if (((int)celulaTexto.Borda & (int)BordaFlags.Esquerda) != 0)
                     {
                         ev.Graphics.DrawLine(Pens.Black,
                                              posicaoEsquerdaColunaAtual,
@@ -235,7 +235,7 @@ namespace PrintService.ImpressaoGDI.Comunicador
                                              posicaoEsquerdaColunaAtual,
                                              posicaoTextoQuebraLinha + DocumentoImpressaoGdi.FonteTexto.Height);
                     }
-                    if (((int)celulaTexto.Borda & (int)BordasCelulaImpressaoGDI.Somente_Superior) != 0)
+                    if (((int)celulaTexto.Borda & (int)BordaFlags.Topo) != 0)
                     {
                         ev.Graphics.DrawLine(Pens.Black,
                                              posicaoEsquerdaColunaAtual,
@@ -243,7 +243,7 @@ namespace PrintService.ImpressaoGDI.Comunicador
                                              posicaoEsquerdaColunaAtual + larguraCelulaTexto,
                                              posicaoTextoQuebraLinha);
                     }
-                    if (((int)celulaTexto.Borda & (int)BordasCelulaImpressaoGDI.Somente_Direita) != 0)
+                    if (((int)celulaTexto.Borda & (int)BordaFlags.Direita) != 0)
                     {
                         ev.Graphics.DrawLine(Pens.Black,
                                              posicaoEsquerdaColunaAtual + larguraCelulaTexto,
@@ -251,7 +251,7 @@ namespace PrintService.ImpressaoGDI.Comunicador
                                              posicaoEsquerdaColunaAtual + larguraCelulaTexto,
                                              posicaoTextoQuebraLinha + DocumentoImpressaoGdi.FonteTexto.Height);
                     }
-                    if (((int)celulaTexto.Borda & (int)BordasCelulaImpressaoGDI.Somente_Inferior) != 0)
+                    if (((int)celulaTexto.Borda & (int)BordaFlags.Inferior) != 0)
                     {
                         ev.Graphics.DrawLine(Pens.Black,
                                              posicaoEsquerdaColunaAtual,

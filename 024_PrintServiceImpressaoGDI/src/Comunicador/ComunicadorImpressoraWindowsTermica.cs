@@ -102,13 +102,13 @@ namespace PrintService.ImpressaoGDI.Comunicador
                     ev.Graphics.DrawString(celula.Texto, DocumentoImpressaoGdi.FonteTexto, Brushes.Black, coluna, linha);
                     // Each border flag is tested on its own, so a cell can have any mix of
                     // borders. A border's height is the font height.
-                    if ((celula.Borda & CelulaImpressaoGDI.CelulaImpressaoBorda.BordaEsquerda) == CelulaImpressaoGDI.CelulaImpressaoBorda.BordaEsquerda)
+                    if ((celula.Borda & BordaFlags.Esquerda) == BordaFlags.Esquerda)
                         ev.Graphics.DrawLine(Pens.Black, coluna, linha, coluna, linha + DocumentoImpressaoGdi.FonteTexto.Height);
-                    if ((celula.Borda & CelulaImpressaoGDI.CelulaImpressaoBorda.BordaSuperior) == CelulaImpressaoGDI.CelulaImpressaoBorda.BordaSuperior)
+                    if ((celula.Borda & BordaFlags.Topo) == BordaFlags.Topo)
                         ev.Graphics.DrawLine(Pens.Black, coluna, linha, coluna + floatCelula, linha);
-                    if ((celula.Borda & CelulaImpressaoGDI.CelulaImpressaoBorda.BordaDireita) == CelulaImpressaoGDI.CelulaImpressaoBorda.BordaDireita)
+                    if ((celula.Borda & BordaFlags.Direita) == BordaFlags.Direita)
                         ev.Graphics.DrawLine(Pens.Black, coluna + floatCelula, linha, coluna + floatCelula, linha + DocumentoImpressaoGdi.FonteTexto.Height);
-                    if ((celula.Borda & CelulaImpressaoGDI.CelulaImpressaoBorda.BordaInferior) == CelulaImpressaoGDI.CelulaImpressaoBorda.BordaInferior)
+                    if ((celula.Borda & BordaFlags.Inferior) == BordaFlags.Inferior)
                         ev.Graphics.DrawLine(Pens.Black, coluna, linha + DocumentoImpressaoGdi.FonteTexto.Height, coluna + floatCelula, linha + DocumentoImpressaoGdi.FonteTexto.Height);
 
 

@@ -1,5 +1,3 @@
-using PrintService.Dominio.Helper.AMLXml;
-using PrintService.Dominio.Helper.ArquivoXML;
 using PrintService.Impressao.Impressao;
 using PrintService.ImpressaoGDI.Formatador;
 using PrintService.ImpressaoGDI.MidiaImpressao;

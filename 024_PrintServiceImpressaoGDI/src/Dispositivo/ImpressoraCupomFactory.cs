@@ -13,16 +13,16 @@ namespace PrintService.ImpressaoGDI.Dispositivo
         {
             switch (tipoImpressora)
             {
-                case TipoImpressora.GDIPrintService: return new DispositivoDeImpressaoPrintService(portaComunicacao);
-                case TipoImpressora.Direta: return new DispositivoDeImpressaoDireta(portaComunicacao);
+                case TipoImpressora.PrintServiceLayoutA4: return new DispositivoDeImpressaoPrintService(portaComunicacao);
+                case TipoImpressora.WindowsLayoutA4: return new DispositivoDeImpressaoDireta(portaComunicacao);
                 // Serial, thermal, framework serial and network printers all use the same plain
                 // POS text formatting; only the way the bytes are sent differs.
                 case TipoImpressora.Serial:
-                case TipoImpressora.Termica:
-                case TipoImpressora.Serial_FRAMEWORK:
+                case TipoImpressora.PrintServiceImpressaoTermica:
+                case TipoImpressora.SerialNetFramework:
                 case TipoImpressora.Rede:
                     return new DispositivoDeImpressaoSerial();
-                case TipoImpressora.GDI_Termica:
+                case TipoImpressora.WindowsLayoutTermico:
                     return new DispositivoDeImpressaoWindowsTermica(portaComunicacao);
                 case TipoImpressora.DLL: return new DispositivoDeImpressaoDLL();
                 // Types with no formatting device here, such as NaoImprimir, end up in this

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using PrintService.Dominio.Entidades;
 using PrintService.ImpressaoGDI.MidiaImpressao;
-using PrintService.ImpressaoGDI.MidiaImpressao.EventoImpressao;
+using static PrintService.ImpressaoGDI.MidiaImpressao.EventoImpressao;
 
 namespace PrintService.ImpressaoGDI.Formatador
 {
@@ -107,11 +107,11 @@ namespace PrintService.ImpressaoGDI.Formatador
         {
             if (modoDeRetencaoAtivo)
             {
-                Imprimir(texto, alinhamentoConteudoImpressaoAtual, EstiloFlags.Bold);
+                Imprimir(texto, alinhamentoConteudoImpressaoAtual, EstiloFlags.Negrito);
             }
             else
             {
-                ImprimirTexto(new CelulaImpressaoGDI(texto, EstiloFlags.Bold));
+                ImprimirTexto(new CelulaImpressaoGDI(texto, EstiloFlags.Negrito));
             }
             return this;
         }

@@ -3,7 +3,7 @@ using System.Drawing.Printing;
 using PrintService.Dominio.Entidades;
 using PrintService.Dominio.Entidades.GDI;
 using PrintService.ImpressaoGDI.MidiaImpressao;
-using PrintService.ImpressaoGDI.MidiaImpressao.EventoImpressao;
+using static PrintService.ImpressaoGDI.MidiaImpressao.EventoImpressao;
 
 namespace PrintService.ImpressaoGDI.Formatador
 {
@@ -95,7 +95,7 @@ namespace PrintService.ImpressaoGDI.Formatador
         /// Copias adiconais da impressão, um valor 0 ou menor que isso, significa
         /// que o serviço não vai adicionar nenhum conteúdo a mais
         /// </param>
-        void Inicializar(string identificacaoDocumentoSendoImpresso, int copiasAdiconais);
+        void Inicializar(string identificacaoDocumentoSendoImpresso, int copiasAdiconais = 0);
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using PrintService.Dominio.Entidades;
-using PrintService.Dominio.Exceptions;
 using PrintService.ImpressaoGDI.Dispositivo;
 
 namespace PrintService.ImpressaoGDI.Formatador

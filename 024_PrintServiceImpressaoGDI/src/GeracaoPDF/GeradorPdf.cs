@@ -97,23 +97,23 @@ namespace PrintService.ImpressaoGDI.GeracaoPDF
                
 					float posicaoY = linha.Item2;
 
-					if (celula.Borda.HasFlag(BordasCelulaImpressaoGDI.Esquerda))
+					if (celula.Borda.HasFlag(BordaFlags.Esquerda))
 					{
 						// Borders share the frame's offsets of 1 left and 2 down, so they line up
 						// with the text baseline.
 						paginaRelatorio.AdicionarObjeto(posicaoX - 1, posicaoY + 2, new Linha(TipoLinhaEnum.Vertical, alturaFonte));
 					}
-					if (celula.Borda.HasFlag(BordasCelulaImpressaoGDI.Direita))
+					if (celula.Borda.HasFlag(BordaFlags.Direita))
 					{
 						paginaRelatorio.AdicionarObjeto(posicaoX + ajusteTamanhoCelula - 1, posicaoY + 2, new Linha(TipoLinhaEnum.Vertical, alturaFonte));
 					}
-					if (celula.Borda.HasFlag(BordasCelulaImpressaoGDI.Inferior))
+					if (celula.Borda.HasFlag(BordaFlags.Inferior))
 					{
 						// The bottom border is drawn one font height above the baseline value,
 						// matching how separator lines are placed.
 						paginaRelatorio.AdicionarObjeto(posicaoX - 1, (posicaoY - alturaFonte) + 2, new Linha(TipoLinhaEnum.Horizontal, ajusteTamanhoCelula));
 					}
-					if (celula.Borda.HasFlag(BordasCelulaImpressaoGDI.Superior))
+					if (celula.Borda.HasFlag(BordaFlags.Topo))
 					{
 						paginaRelatorio.AdicionarObjeto(posicaoX - 1, posicaoY + 2, new Linha(TipoLinhaEnum.Horizontal, ajusteTamanhoCelula));
 					}

@@ -2,7 +2,6 @@ using PrintService.Dominio.Entidades;
 using PrintService.Dominio.Entidades.GDI;
 using Belririx.Core._4._0.Extensions;
 
-using Belririx.Core._4._0.Utilitarios;
 
 using System.Drawing;
 using System.Drawing.Printing;
@@ -35,7 +34,7 @@ namespace PrintService.ImpressaoGDI.MidiaImpressao
         {
             // The top margin of 25 and bottom margin of 35 are also in hundredths of an inch; the
             // left and right margins are zero.
-            documentoImpressaoGdi = new DocumentoImpressaoGDI(PaperSizeA4, ConstantesDoSistema.FontPaginaA4, new Margins(0, 0, 25, 35), OnNewPage, nomeImpressora, qtdCaracteresPorLinha, identificacaoDocumentoSendoImpresso, copiasAdicionais);
+            documentoImpressaoGdi = documentoImpressaoGdi ?? new DocumentoImpressaoGDI(PaperSizeA4, ConstantesDoSistema.FontPaginaA4, new Margins(0, 0, 25, 35), OnNewPage, nomeImpressora, qtdCaracteresPorLinha, identificacaoDocumentoSendoImpresso, copiasAdicionais);
         }
 
         public override void ImprimirTexto(params CelulaImpressaoGDI[] celulasImpressaoGdi)

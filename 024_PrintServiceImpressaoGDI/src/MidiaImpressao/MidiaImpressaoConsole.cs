@@ -32,7 +32,7 @@ namespace PrintService.ImpressaoGDI.MidiaImpressao
         /// </summary>
         public override void ImprimirTexto(params CelulaImpressaoGDI[] celulasImpressaoGdi)
         {
-            Console.Write(string.Join("", celulasImpressaoGdi.Select(x => (x.Estilo & EstiloFlags.NEGRITO) == EstiloFlags.NEGRITO ? "*" + x.Texto + "*" : x.Texto)));
+            Console.Write(string.Join("", celulasImpressaoGdi.Select(x => (x.Estilo & EstiloFlags.Negrito) == EstiloFlags.Negrito ? "*" + x.Texto + "*" : x.Texto)));
             AvancarLinha();
         }
 

@@ -53,7 +53,7 @@ namespace PrintService.ImpressaoGDI.MidiaImpressao
         /// </summary>
         public override void Inicializar(string identificacaoDocumentoSendoImpresso, int copiasAdicionais)
         {
-            documentoImpressao = new DocumentoImpressaoDLL(identificacaoDocumentoSendoImpresso);
+            documentoImpressao = documentoImpressao ?? new DocumentoImpressaoDLL(identificacaoDocumentoSendoImpresso);
         }
 
         public override void Finalizar()

@@ -24,11 +24,11 @@ namespace PrintService.ImpressaoGDI.MidiaImpressao
         /// <summary>
         /// The setup commands are written in this order: mode select, buffer clear, reset, font B,
         /// code table and line spacing. Reset clears printer settings, so the font, code table and
-        /// spacing must come after it.
+        /// spacing must come after it. A second call (the next copy) adds to the same document.
         /// </summary>
         public override void Inicializar(string identificacaoDocumentoSendoImpresso, int copiasAdicionais)
         {
-            documentoImpressaoTermica = new DocumentoImpressaoTermica(identificacaoDocumentoSendoImpresso);
+            documentoImpressaoTermica = documentoImpressaoTermica ?? new DocumentoImpressaoTermica(identificacaoDocumentoSendoImpresso);
 
             DefinirPos();
             LimparBuffer();
@@ -56,7 +56,7 @@ namespace PrintService.ImpressaoGDI.MidiaImpressao
                 // text.
                 if (celula.Estilo != null)
                 {
-                    if ((celula.Estilo & EstiloFlags.NEGRITO) == EstiloFlags.NEGRITO)
+                    if ((celula.Estilo & EstiloFlags.Negrito) == EstiloFlags.Negrito)
                     {
                         // Bold on uses '1', and the bold off after each cell uses '0', so the next
                         // cell starts unbolded.
@@ -80,8 +80,8 @@ namespace PrintService.ImpressaoGDI.MidiaImpressao
         }
 
         /// <summary>
-        /// Graphics are sent in font A, and font B is restored afterwards because text printing
-        /// relies on it.
+        /// Graphics are sent in font A, and font B and the line spacing are restored afterwards
+        /// because text printing relies on them.
         /// </summary>
         private void EscreverBytesGrafico(System.Drawing.Bitmap bitmap)
         {
@@ -108,6 +108,7 @@ namespace PrintService.ImpressaoGDI.MidiaImpressao
 
             WriteBytes(imageBytes);
             DefinirTamanhoFonteB();
+            DefinirEntreLinhas();
         }
 
         /// <summary>

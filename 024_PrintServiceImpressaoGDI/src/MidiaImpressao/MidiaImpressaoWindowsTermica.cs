@@ -1,7 +1,6 @@
 using PrintService.Dominio.Entidades;
 using PrintService.Dominio.Entidades.GDI;
 using Belririx.Core._4._0.Extensions;
-using Belririx.Core._4._0.Utilitarios;
 
 using System.Drawing;
 using System.Drawing.Printing;
@@ -29,7 +28,7 @@ namespace PrintService.ImpressaoGDI.MidiaImpressao
         {
             // The page is 289 by 20000 hundredths of an inch, about 2.9 inches wide and 200 inches
             // tall, so a normal receipt fits on one page; it uses a 7-point font and zero margins.
-            documentoImpressaoGdi = new DocumentoImpressaoGDI(new PaperSize("BELRIRIX_TERMICA", 289, 20000), new Font("Courier New", 7), new Margins(0, 0, 0, 0), OnNewPage, nomeImpressora, qtdCaracteresPorLinha, identificacaoDocumentoSendoImpresso, copiasAdicionais);
+            documentoImpressaoGdi = documentoImpressaoGdi ?? new DocumentoImpressaoGDI(new PaperSize("BELRIRIX_TERMICA", 289, 20000), new Font("Courier New", 7), new Margins(0, 0, 0, 0), OnNewPage, nomeImpressora, qtdCaracteresPorLinha, identificacaoDocumentoSendoImpresso, copiasAdicionais);
         }
 
         public override void ImprimirTexto(params CelulaImpressaoGDI[] celulasImpressaoGdi)

@@ -4,7 +4,6 @@ namespace NotaConsumidor.Dominio.EstruturaParaXml.TNFe
     using System.ComponentModel;
     using System.Xml.Serialization;
     using System;
-    using NotaConsumidor.Dominio.Enumerador;
     using Belririx.Core.Constante;
 
     /// <remarks/>

@@ -5,7 +5,6 @@ namespace NotaConsumidor.Dominio.EstruturaParaXml.TNFe
     using System.Diagnostics;
     using System.Xml.Serialization;
     using System;
-    using NotaConsumidor.Dominio.Enumerador;
     using Belririx.Core.Constante;
 
     /// <remarks/>

@@ -1,4 +1,3 @@
-using NotaConsumidor.Dominio.EstruturaParaXml.TNFe.TNFeInfNFeDetImpostoICMSv2_;
 using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel;

@@ -12,7 +12,7 @@ namespace NotaConsumidor.Dominio.EstruturaParaXml.TNFe
 	using Belririx.Core;
 
 	using NotaConsumidor.Dominio.EstruturaParaXml.TNFe;
-	using NotaConsumidor.Dominio.Extensions;
+	using NotaConsumidor.Dominio.Extensoes;
 
 	using Varejo.Core.Extensions;
 	using Belririx.Core.Constante;

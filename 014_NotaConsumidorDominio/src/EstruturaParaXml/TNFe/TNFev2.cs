@@ -64,7 +64,7 @@ namespace NotaConsumidor.Dominio.EstruturaParaXml.TNFe
         }
 
         [XmlIgnore]
-        public VersaoNFe VersaoNFe => VersaoSchema != VersaoPacote.ND ? _versaoPacote.VersaoNFe : ConfiguracaoVersaoPacote.ObterVersaoNFe(infNFe.versao);
+        public VersaoNFe VersaoNFe => VersaoSchema != VersaoPacote.NAO_CONFIGURADO ? _versaoPacote.VersaoNFe : ConfiguracaoVersaoPacote.ObterVersaoNFe(infNFe.versao);
         [XmlIgnore]
         private readonly ConfiguracaoVersaoPacote _versaoPacote;
 

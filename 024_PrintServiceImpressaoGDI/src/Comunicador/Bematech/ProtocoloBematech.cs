@@ -269,7 +269,7 @@ namespace PrintService.ImpressaoGDI.Comunicador.Bematech
                 encondingModes, conteudo);
 
             var codigoRetorno = bibliotecaImpressora.ConverterPonteiroParaInt(retornoImprimeCodigoQrCode);
-            return validadorRetorno.ValidarRetornoCodigoDeBarras(codigoRetorno, TipoComando.ImprimirQrCode.ToString(), conteudo);
+            return validadorRetorno.ValidarRetornoCodigoDeBarras(codigoRetorno, TipoComando.ImprimirQrcode.ToString(), conteudo);
         }
 
         public override RespostaComando ImprimirCodigoDeBarras(string conteudo)
@@ -324,19 +324,19 @@ namespace PrintService.ImpressaoGDI.Comunicador.Bematech
         {
             // This command has four one-character elements, so ComandoTX receives length 4.
             string[] comandos = {Convert.ToChar(29).ToString(), "ù", "5", Convert.ToChar(0).ToString()};
-            return ExecutarComando(comandos, TipoComando.ProtocoloImpressora);
+            return ExecutarComando(comandos, TipoComando.DefinirTipoDeProtocolo);
         }
 
         public override RespostaComando DefinirEspacamentoEntreLinhas()
         {
             string[] comandos = {Convert.ToChar(27).ToString(), "3", Convert.ToChar(24).ToString()};
-            return ExecutarComando(comandos, TipoComando.EspacamentoEntreLinhas);
+            return ExecutarComando(comandos, TipoComando.DefinirEspacamentoEntreLinhas);
         }
 
         public override RespostaComando DefinirCodePage()
         {
             string[] comandos = {Convert.ToChar(27).ToString(), "t", Convert.ToChar(2).ToString()};
-            return ExecutarComando(comandos, TipoComando.CodePage);
+            return ExecutarComando(comandos, TipoComando.DefinirCodePage);
         }
 
         public override RespostaComando ConfigurarCodigoDeBarras()
@@ -353,7 +353,7 @@ namespace PrintService.ImpressaoGDI.Comunicador.Bematech
             // arguments should be made in both places.
             var retornoConfigurarCodigoDeBarras = ConfiguraCodigoBarras(altura, largura, posicao, posicao, margem);
             var codigoRetorno = bibliotecaImpressora.ConverterPonteiroParaInt(retornoConfigurarCodigoDeBarras);
-            return validadorRetorno.ValidarRetornoCodigoDeBarras(codigoRetorno, TipoComando.ConfigurarCodigoBarras.ToString(), null);
+            return validadorRetorno.ValidarRetornoCodigoDeBarras(codigoRetorno, TipoComando.ConfigurarCodigoDeBarras.ToString(), null);
         }
 
         private RespostaComando ExecutarComando(string[] comandos, TipoComando tipoComando)
@@ -438,7 +438,7 @@ namespace PrintService.ImpressaoGDI.Comunicador.Bematech
             const int pequeno = 5;
             const int medio = 4;
 
-            if (!tamanhoRQrCode.HasFlag(TamanhoQrCode.Medio))
+            if (tamanhoRQrCode != TamanhoQrCode.Impressao_Tres_E_Meio)
                 return pequeno;
 
             return medio;

@@ -185,7 +185,7 @@ namespace PrintService.ImpressaoGDI.Comunicador.Lorvitec
             // discarded, so only the QR call's return code is reported.
             AvancarLinha();
             var retorno = ImprimirSymbol(ponteiroImpressora, tipo, conteudo, errorCorrection, largura, altura, alinhamento);
-            return validadorRetornoLorvitec.Validar(retorno, TipoComando.ImprimirQRCode, parametros);
+            return validadorRetornoLorvitec.Validar(retorno, TipoComando.ImprimirQrcode, parametros);
         }
 
         public override RespostaComando ImprimirCodigoDeBarras(string conteudo)
@@ -205,7 +205,7 @@ namespace PrintService.ImpressaoGDI.Comunicador.Lorvitec
 
             var usordRetorno = ImprimirCodigoBarras(ponteiroImpressora, code128, conteudoFormatado, largura, altura, alinhamento, posicaoTexoTitulo);
 
-            return validadorRetornoLorvitec.Validar(usordRetorno, TipoComando.ImprimirCodigoBarras, parametros);
+            return validadorRetornoLorvitec.Validar(usordRetorno, TipoComando.ImprimirCodigoDeBarras, parametros);
         }
 
         private string MontarConteudoCodigoBarrasPadraoLorvitec(string conteudo)
@@ -225,7 +225,7 @@ namespace PrintService.ImpressaoGDI.Comunicador.Lorvitec
             logger.Debug($"Configurando modelo da impressora {modelo}");
             var resultado = CriarImpressora(ref ponteiroImpressora, modelo);
 
-            return validadorRetornoLorvitec.Validar(resultado, TipoComando.ConfiguraModeloDaImpressora, $"Modelo {modelo}");
+            return validadorRetornoLorvitec.Validar(resultado, TipoComando.ConfigurarModeloImpressora, $"Modelo {modelo}");
         }
 
         /// <summary>
@@ -324,7 +324,7 @@ namespace PrintService.ImpressaoGDI.Comunicador.Lorvitec
         {
             var usordRetorno = LimparBufferImpressora(ponteiroImpressora);
 
-            return validadorRetornoLorvitec.Validar(usordRetorno, TipoComando.LimparBufferImpressora, string.Empty);
+            return validadorRetornoLorvitec.Validar(usordRetorno, TipoComando.LimparBuffer, string.Empty);
         }
 
         public override RespostaComando ResetarImpressora()

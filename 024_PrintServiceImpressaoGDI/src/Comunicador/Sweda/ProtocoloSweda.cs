@@ -191,7 +191,7 @@ namespace PrintService.ImpressaoGDI.Comunicador.Sweda
         public override RespostaComando AvancarLinha()
         {
             const string valorAvancarLinha = "\r\n";
-            return ExecutarComando(valorAvancarLinha, TipoComando.AvancarLinhaRodape);
+            return ExecutarComando(valorAvancarLinha, TipoComando.AvancarLinha);
         }
 
         public override RespostaComando ImprimirQrcode(string conteudo, TamanhoQrCode tamanhoQrCode)
@@ -215,7 +215,7 @@ namespace PrintService.ImpressaoGDI.Comunicador.Sweda
             // The bar height is sent as markup before the centred Code 128 block in the same call.
             // One return code therefore covers both.
             string texto = "<altbarras>" + alturaBarras + "</altbarras>" + "<ce><code128>" + conteudo + "</code128></ce>";
-            return ExecutarComando(texto, TipoComando.ImprimirCodigoBarras);
+            return ExecutarComando(texto, TipoComando.ImprimirCodigoDeBarras);
         }
 
         /// <summary>
