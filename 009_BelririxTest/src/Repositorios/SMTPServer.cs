@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -20,17 +21,14 @@ namespace Belririx.Test.Repositorios
         private readonly StreamWriter writer;
 
         /// <summary>
-        /// Static lists shared by every connection; each new SMTPServer replaces both, dropping
-        /// earlier entries.
+        /// Static lists shared by every connection; SMTPServerStarter empties them.
         /// </summary>
-        public static IList<Thread> Threads;
-        public static IList<string> Messages;
+        public static IList<Thread> Threads = new List<Thread>();
+        public static IList<string> Messages = new List<string>();
 
         public SMTPServer(TcpClient client)
         {
             this.client = client;
-            Messages = new List<string>();
-            Threads = new List<Thread>();
             this.stream = client.GetStream();
             this.reader = new StreamReader(this.stream);
             this.writer = new StreamWriter(this.stream) { NewLine = "\r\n", AutoFlush = true };
@@ -40,9 +38,9 @@ namespace Belririx.Test.Repositorios
         {
             try
             {
-                // Port 25 on loopback; starting fails if the port is taken or needs elevated
-                // rights, and that exception is swallowed.
-                var tcpListener = new TcpListener(IPAddress.Loopback, 25);
+                // Loopback, on the port of the PortaServidorSmtp setting (25 without it); starting
+                // fails if the port is taken or needs elevated rights, and that exception is swallowed.
+                var tcpListener = new TcpListener(IPAddress.Loopback, Convert.ToInt32(ConfigurationManager.AppSettings["PortaServidorSmtp"] ?? "25"));
                 tcpListener.Start();
 
                 // Runs until the thread is aborted or the listener throws; any exception just ends

@@ -1,3 +1,5 @@
+using Email = Belririx.Email.Entidades.EmailEnvio;
+
 namespace PontoDeVenda.Dominio.Emails
 {
     /// <summary>

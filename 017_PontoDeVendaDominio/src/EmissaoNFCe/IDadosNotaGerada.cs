@@ -1,5 +1,4 @@
 using System.Xml;
-using Belririx.Core.Extensoes;
 
 namespace PontoDeVenda.Dominio.EmissaoNFCe
 {

@@ -7,6 +7,13 @@ namespace PontoDeVenda.Dominio.Impressao
     {
         NaoImprimir = 0,
 
-        Termica = 1
+        Termica = 1,
+
+        // Names the callers use for the same two forms: every "no printer" form is NaoImprimir and
+        // the carnê form prints on the thermal printer.
+        NaoImprime = NaoImprimir,
+        NaoDefinida = NaoImprimir,
+        NotaFiscalConsumidor = NaoImprimir,
+        Carne = Termica
     }
 }

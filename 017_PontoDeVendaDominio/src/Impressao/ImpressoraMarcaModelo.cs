@@ -11,6 +11,10 @@ namespace PontoDeVenda.Dominio.Impressao
         NaoInformado = 0,
 
         [StringValue("Outros")]
-        Outros = 1
+        Outros = 1,
+
+        // Name the executor uses for NaoInformado.
+        [StringValue("Não Informado")]
+        NaoDefinido = NaoInformado
     }
 }

@@ -7,6 +7,9 @@ namespace PontoDeVenda.Dominio.Impressao
     {
         Um = 1,
         UmEMeio = 2,
-        Dois = 3
+        Dois = 3,
+
+        // Name the receipt printer uses for Um.
+        UM = Um
     }
 }

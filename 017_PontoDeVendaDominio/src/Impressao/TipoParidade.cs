@@ -14,6 +14,10 @@ namespace PontoDeVenda.Dominio.Impressao
         Par = 2,
 
         [StringValue("O")]
-        Impar = 3
+        Impar = 3,
+
+        // Name the receipt printer uses for Nenhum.
+        [StringValue("N")]
+        NENHUMA = Nenhum
     }
 }

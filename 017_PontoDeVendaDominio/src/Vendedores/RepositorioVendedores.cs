@@ -1,5 +1,5 @@
 using Varejo.BancoDados;
-using Varejo.Core.Extensoes;
+using Varejo.Core.Extensions;
 
 namespace PontoDeVenda.Dominio.Vendedores
 {

@@ -26,7 +26,7 @@ namespace PontoDeVenda.Launcher.Processos
 			logger.Debug("Iniciando processo no Windows.");
 
 			var processInfo = new ProcessStartInfo(caminhoExecutavel);
-			processInfo.Arguments = @"--app=http:\\localhost:3579\#\ --load-and-launch-app=..\..\..\galnovan-extension --start-maximized --disable-save-password-bubble --enable-download-notification --lang=pt-br";
+			processInfo.Arguments = @"--app=http://localhost:3579/#/ --load-and-launch-app=..\..\..\galnovan-extension --start-maximized --disable-save-password-bubble --enable-download-notification --lang=pt-br";
 			
 			this.processo = Process.Start(processInfo);
 			logger.Debug("Processo iniciado com sucesso.");

@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Linq;
 
 namespace PontoDeVenda.Launcher.Processos
 {
@@ -11,7 +12,7 @@ namespace PontoDeVenda.Launcher.Processos
 		public bool EstahExecutando()
 		{
 			Process processoAtual = Process.GetCurrentProcess();
-			Process[] processosLauncher = Process.GetProcessesByName(processoAtual.ProcessName);
+			Process[] processosLauncher = new ProcessoWindows(processoAtual.ProcessName + ".exe").ObterProcessos().ToArray();
 			// The current process is always in the list, so more than one means another copy runs.
 			return processosLauncher.Length > 1;
 		}

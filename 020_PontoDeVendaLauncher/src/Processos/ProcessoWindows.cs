@@ -97,7 +97,9 @@ namespace PontoDeVenda.Launcher.Processos
 		{
 			var nomeProcesso = this.NomeProcesso();
 			logger.DebugFormat("Obtendo processo com nome '{0}'.", nomeProcesso);
-			var processos = Process.GetProcessesByName(nomeProcesso);
+			// Under Mono the other managed programs are named "mono-sgen": their command line names the .exe.
+			var processos = Process.GetProcessesByName(nomeProcesso).Concat(Process.GetProcessesByName("mono-sgen").Where(p => p.Id != Process.GetCurrentProcess().Id
+				&& File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains(nomeProcesso + ".exe"))).ToArray();
 
 			if (processos.Length > 0)
 			{

@@ -6,6 +6,9 @@ namespace PontoDeVenda.Dominio.Configuracoes.Enums
     public enum TipoGeracaoCodigoProduto
     {
         Manual,
-        Automatico
+        Automatico,
+
+        // Name the product import uses for Automatico.
+        Automatica = Automatico
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using ChaveNFe = NotaConsumidor.Dominio.ObjetosDeValor.ChaveNFCe;
 
 namespace PontoDeVenda.Dominio.EmissaoNFCe.Consultas
 {

@@ -9,6 +9,13 @@ namespace PontoDeVenda.Dominio.Produtos.Enums
         IsencaoICMSSimplesNacionalFaixaReceitaBruta103 = 103,
         Imune300 = 300,
         NaoTributadaSimplesNacional400 = 400,
-        CobradoAnteriormentePorSTOuAntecipacao500 = 500
+        CobradoAnteriormentePorSTOuAntecipacao500 = 500,
+
+        // Names the note converter uses for the same codes.
+        Csosn102 = TributadaSimplesNacionalSemPermissaoCredito102,
+        Csosn103 = IsencaoICMSSimplesNacionalFaixaReceitaBruta103,
+        Csosn300 = Imune300,
+        Csosn400 = NaoTributadaSimplesNacional400,
+        Csosn500 = CobradoAnteriormentePorSTOuAntecipacao500
     }
 }

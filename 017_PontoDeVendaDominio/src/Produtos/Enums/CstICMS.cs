@@ -11,6 +11,15 @@ namespace PontoDeVenda.Dominio.Produtos.Enums
         NaoTributada41 = 41,
         Suspensao = 50,
         Diferimento = 51,
-        CobradoAnteriormentePorST60 = 60
+        CobradoAnteriormentePorST60 = 60,
+
+        // Names the note converter uses for the same codes.
+        Cst00 = TributadaIntegralmente00,
+        Cst20 = ComReducaoBaseCalculo20,
+        Cst40 = Isenta40,
+        Cst41 = NaoTributada41,
+        Cst50 = Suspensao,
+        Cst51 = Diferimento,
+        Cst60 = CobradoAnteriormentePorST60
     }
 }

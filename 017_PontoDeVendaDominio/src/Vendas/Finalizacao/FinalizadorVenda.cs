@@ -1,8 +1,6 @@
 using System;
-using System.Extensions;
 using System.Linq;
 using System.Reflection;
-using Belririx.Core.AcessoAdaptadoresExternos;
 using Belririx.Repositorios;
 using log4net;
 using PontoDeVenda.Dominio.CupomFiscal;
