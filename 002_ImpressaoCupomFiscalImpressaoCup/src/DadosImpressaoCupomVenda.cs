@@ -1,5 +1,4 @@
 using System.Drawing;
-using PrintService.Dominio.Entidades.Impressao;
 using PrintService.ImpressaoGDI.Dispositivo;
 using PontoDeVenda.Dominio.Vendas.Entidades;
 using PontoDeVenda.Dominio.EmpresaEmissora;

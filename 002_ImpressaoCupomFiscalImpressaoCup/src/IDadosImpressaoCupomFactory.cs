@@ -1,7 +1,6 @@
 using PontoDeVenda.Dominio.EmpresaEmissora;
 using PontoDeVenda.Dominio.Vendas.Entidades;
 using PrintService.Dominio.Configuracao;
-using PrintService.ImpressaoGDI.Qrcode;
 
 namespace ImpressaoCupomFiscal.Impressao.CupomFiscal
 {

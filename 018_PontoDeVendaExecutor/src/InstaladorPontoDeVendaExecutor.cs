@@ -1,3 +1,4 @@
+using Belririx.EDocsPack.CSV.Relatorio;
 using PontoDeVenda.Dominio.Marketing.Comunicadores;
 using PontoDeVenda.Executor.Raygun;
 using PontoDeVenda.Executor.Servicos.Imagens;
@@ -7,6 +8,7 @@ using PontoDeVenda.Executor.Sistema;
 using PontoDeVenda.Dominio.Metricas;
 using PontoDeVenda.Setup.Banco;
 using Varejo.Core.Ambiente;
+using Varejo.Core.Email;
 using Varejo.Core.Excecoes;
 using Varejo.Core.IoC;
 
@@ -40,6 +42,8 @@ namespace PontoDeVenda.Executor
             container.Registrar<IServicoImagem, ServicoImagem>();
             container.Registrar<IGerenciadorMetricas, GerenciadorMetricas>();
             container.Registrar<IEnviadorErros, EnviadorErrosViaRaygun>();
+            container.Registrar<ITestadorConexaoSmtp, TestadorConexaoSmtp>();
+            container.Registrar<IGeradorRelatorioCSV, GeradorRelatorioCSV>();
         }
     }
 }

@@ -16,11 +16,13 @@ namespace RestauradorBases
 			Configuration configuration = ConfigurationManager.OpenExeConfiguration(caminho);
 
 			string diretorioMySQL = configuration.AppSettings.Settings["LocalInstalacaoMySQL"].Value;
-			string executavelMySQL = Path.Combine(diretorioMySQL, "mysql.exe");
+			string executavelMySQL = Path.Combine(diretorioMySQL, Path.DirectorySeparatorChar == '\\' ? "mysql.exe" : "mysql");
 			// Double quotes are stripped so the file name cannot close the quoted -e argument
 			// early; a null name becomes empty.
 			string arquivoSeguro = (nomeArquivoBackup ?? string.Empty).Replace("\"", string.Empty);
-			string argumentos = string.Format("-u root -pSENHA_MYSQL -P 10864 -e \"source {0}\"", arquivoSeguro);
+			// No port is given, so the client connects as its option files say (the local socket, where
+			// root signs in); a port would make it use TCP.
+			string argumentos = string.Format("-u root -pSENHA_MYSQL -e \"source {0}\"", arquivoSeguro);
 			ProcessStartInfo processStartInfo = new ProcessStartInfo(executavelMySQL, argumentos)
 			{
 				WindowStyle = ProcessWindowStyle.Hidden

@@ -54,6 +54,9 @@ namespace Nancy
 
         public bool HasValue => Value != null;
 
+        /// <summary>As Nancy 1.x: a route or query value passed where a long is expected (e.g. a method argument).</summary>
+        public static implicit operator long(DynamicDictionaryValue valor) => (long)Conversor.Converter(valor.Value, typeof(long));
+
         public override bool TryConvert(ConvertBinder binder, out object result)
         {
             if (Value == null)
@@ -85,6 +88,15 @@ namespace Nancy
                 if (tipo == typeof(string)) return texto;
                 if (texto.Trim().Length == 0) return tipo.IsValueType && tipo == destino ? Activator.CreateInstance(tipo) : null;
                 if (tipo.IsEnum) return Enum.Parse(tipo, texto, true);
+                if (tipo.IsArray)
+                {
+                    // As Nancy 1.x: "1,2" (a repeated key arrives joined so) gives one element per part.
+                    var partes = texto.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                    var vetor = Array.CreateInstance(tipo.GetElementType(), partes.Length);
+                    for (var i = 0; i < partes.Length; i++)
+                        vetor.SetValue(Converter(partes[i].Trim(), tipo.GetElementType()), i);
+                    return vetor;
+                }
                 if (tipo == typeof(bool)) return texto.Equals("on", StringComparison.OrdinalIgnoreCase) || bool.Parse(texto);
                 if (tipo == typeof(decimal) || tipo == typeof(double) || tipo == typeof(float))
                 {

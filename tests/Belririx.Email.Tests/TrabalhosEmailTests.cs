@@ -14,6 +14,7 @@ using PontoDeVenda.Dominio.EmissaoNFCe.ArmazenamentoNFCe;
 using PontoDeVenda.Dominio.EmissaoNFCe.Email;
 using PontoDeVenda.Dominio.EmissaoNFCe.Email.Entidades;
 using PontoDeVenda.Dominio.EmpresaEmissora;
+using PontoDeVenda.Dominio.Localizacao;
 using PontoDeVenda.Dominio.Pagamentos.Enums;
 using PontoDeVenda.Dominio.Vendas.Entidades;
 using PontoDeVenda.Executor.Models.Configuracao;
@@ -95,13 +96,18 @@ namespace Belririx.Email.Tests
             return Em(() =>
             {
                 var repositorio = container.Resolver<IRepositorio>();
-                if (container.Resolver<IRepositorioEmpresa>().ObterEmpresa() == null)
-                    repositorio.SalvarOuAtualizar(new Empresa
-                    {
-                        Cnpj = 11222333000181, RazaoSocial = "Loja Teste Ltda", NomeFantasia = "Loja Teste", InscricaoEstadual = "1234567890",
-                        Contato = new ContatoEmpresa { Email = "loja@exemplo.com.br" },
-                        Endereco = new EnderecoEmpresa { Logradouro = "Rua A", Numero = "1", Bairro = "Centro", Cep = 90000000 }
-                    });
+                var empresa = container.Resolver<IRepositorioEmpresa>().ObterEmpresa() ?? new Empresa
+                {
+                    Cnpj = 11222333000181, RazaoSocial = "Loja Teste Ltda", NomeFantasia = "Loja Teste", InscricaoEstadual = "1234567890",
+                    Contato = new ContatoEmpresa { Email = "loja@exemplo.com.br" },
+                    Endereco = new EnderecoEmpresa { Logradouro = "Rua A", Numero = "1", Bairro = "Centro", Cep = 90000000 }
+                };
+                if (empresa.Endereco.Municipio == null)
+                {
+                    empresa.Endereco.Municipio = repositorio.BuscarUm<Municipio>(m => m.Codigo == 4314902);
+                    empresa.Endereco.Estado = empresa.Endereco.Municipio.Estado;
+                }
+                repositorio.SalvarOuAtualizar(empresa);
 
                 var chave = "43" + DateTime.Now.ToString("yyMMddHHmmssfff").PadRight(42, '1');
                 var xml = new XmlDocument();
@@ -125,7 +131,7 @@ namespace Belririx.Email.Tests
         private static void AssertEmailComXmlEPdf(string mensagem, Venda venda, params string[] destinatarios)
         {
             StringAssert.Contains("To: " + string.Join(", ", destinatarios), mensagem);
-            StringAssert.Contains(venda.Nota.Chave + "-procNFe.xml", mensagem);
+            StringAssert.Contains(venda.Nota.Chave + "-nfce.xml", mensagem);
             StringAssert.Contains(venda.Nota.Chave + ".pdf", mensagem);
             StringAssert.Contains("application/pdf", mensagem);
         }
@@ -166,7 +172,7 @@ namespace Belririx.Email.Tests
         }
 
         [Test]
-        public void ServicoTemporizadoEnviaOEmailAgendadoNaFinalizacao()
+        public void ServicoTemporizadoEnviaOEmailAgendado()
         {
             var venda = CriarVendaAutorizada("consumidor@exemplo.com.br");
             var agendamento = Em(() =>
@@ -178,7 +184,8 @@ namespace Belririx.Email.Tests
 
             container.Resolver<ServicoParaEnviarEmailsNFCe>().Executar();
 
-            AssertEmailComXmlEPdf(ServidorSmtp.AguardarMensagens(1).Single(), venda, "consumidor@exemplo.com.br");
+            // Pending e-mails left in the database by earlier runs go out too.
+            AssertEmailComXmlEPdf(ServidorSmtp.AguardarMensagens(1).Single(m => m.Contains(venda.Nota.Chave)), venda, "consumidor@exemplo.com.br");
             Assert.AreEqual(StatusEnvioEmail.EnviadoComSucesso, Em(() => container.Resolver<IRepositorio>().Obter<AgendamentoEmailNFCe>(agendamento.Id).Status));
         }
     }

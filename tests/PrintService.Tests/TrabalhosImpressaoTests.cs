@@ -1,22 +1,25 @@
 using System;
+using System.Collections.Concurrent;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using Belririx.Core.Dominio.Servicos.ManipulacaoArquivos;
 using Belririx.Core.Dominio.Servicos.Xml;
+using iTextSharp.text;
 using iTextSharp.text.pdf;
+using log4net.Appender;
+using log4net.Config;
 using NUnit.Framework;
 using PrintService.Dominio.Configuracao;
 using PrintService.Dominio.Entidades;
 using PrintService.Dominio.Enum;
 using PrintService.Dominio.Factory;
 using PrintService.Dominio.Servico;
-using PrintService.Impressao.EmissaoPdf;
-using PrintService.Impressao.Gerador;
-using PrintService.Impressao.Impressao;
+using PrintService.Host;
+using PrintService.Impressao.Solicitador;
 using PrintService.ImpressaoGDI.Comunicador;
 using PrintService.ImpressaoGDI.Dispositivo;
 using PrintService.ImpressaoGDI.Formatador;
@@ -24,70 +27,172 @@ using PrintService.ImpressaoGDI.Formatador;
 namespace PrintService.Tests
 {
     /// <summary>
-    /// One job each: a thermal receipt reaching a network printer through the print service, a
-    /// print object saved as PDF, and a receipt PDF.
+    /// The print service's jobs through its host over HTTP, as its clients send them: a thermal receipt reaching a
+    /// network printer, a template page saved as PDF in the configured folder, an A4 (GDI) document drawn by the GDI
+    /// printer; and the two mistakes it logs (an unknown template, a printer that does not answer). Plus the receipt PDF.
     /// </summary>
     public class TrabalhosImpressaoTests
     {
-        private readonly TransformadorObjetoParaTransmissao transformador = new TransformadorObjetoParaTransmissao(new CompactadorDescompactador());
+        private readonly MemoryAppender log = new MemoryAppender();
+        private readonly BlockingCollection<byte[]> recebidosImpressora = new BlockingCollection<byte[]>();
+        private TcpListener impressoraDeRede;
+        private InicializadorPrintService host;
+        private string servico;
+        private string pasta;
+
+        [OneTimeSetUp]
+        public void IniciarPrintService()
+        {
+            BasicConfigurator.Configure(log);
+            Environment.SetEnvironmentVariable("TEMP", Path.GetTempPath());
+            impressoraDeRede = new TcpListener(IPAddress.Loopback, 0);
+            impressoraDeRede.Start();
+            Task.Run(() =>
+            {
+                while (true)
+                    using (var cliente = impressoraDeRede.AcceptTcpClient())
+                    using (var memoria = new MemoryStream())
+                    {
+                        cliente.GetStream().CopyTo(memoria);
+                        recebidosImpressora.Add(memoria.ToArray());
+                    }
+            });
+
+            pasta = Path.Combine(Path.GetTempPath(), "printservice-teste-" + Guid.NewGuid().ToString("N"));
+            new LeitorEscritorConfiguracoesPrintService(new Serializador(), new Deserializador()).GravarConfiguracoes(new ConfiguracoesPrintService
+            {
+                ModoDeComunicacaoComImpressora = ModosDeComunicacaoImpressora.TransmissaoParaImpressoraDeRede,
+                NomeImpressora = "127.0.0.1:" + ((IPEndPoint)impressoraDeRede.LocalEndpoint).Port,
+                Pasta = pasta
+            });
+
+            servico = "127.0.0.1:" + PortaLivre();
+            host = new InicializadorPrintService();
+            host.Iniciar("http://" + servico + "/");
+        }
+
+        [OneTimeTearDown]
+        public void PararPrintService()
+        {
+            host.Parar();
+            impressoraDeRede.Stop();
+            if (Directory.Exists(pasta))
+                Directory.Delete(pasta, true);
+        }
+
+        private static int PortaLivre()
+        {
+            var ouvinte = new TcpListener(IPAddress.Loopback, 0);
+            ouvinte.Start();
+            var porta = ((IPEndPoint)ouvinte.LocalEndpoint).Port;
+            ouvinte.Stop();
+            return porta;
+        }
+
+        private static void Aguardar(Func<bool> condicao)
+        {
+            var limite = DateTime.Now.AddSeconds(20);
+            while (!condicao() && DateTime.Now < limite)
+                Thread.Sleep(50);
+            Thread.Sleep(200);
+        }
+
+        private string AguardarErroNoLog(string trecho)
+        {
+            Func<string> erro = () => log.GetEvents().Where(e => e.Level == log4net.Core.Level.Error)
+                .Select(e => e.RenderedMessage).FirstOrDefault(m => m.Contains(trecho));
+            Aguardar(() => erro() != null);
+            return erro();
+        }
 
         [Test]
         public void CupomTermicoComDuasVias_ChegaAImpressoraDeRedePeloPrintService()
         {
-            var ouvinte = new TcpListener(IPAddress.Loopback, 0);
-            ouvinte.Start();
-            var recebido = Task.Run(() =>
-            {
-                using (var cliente = ouvinte.AcceptTcpClient())
-                using (var memoria = new MemoryStream())
-                {
-                    cliente.GetStream().CopyTo(memoria);
-                    return memoria.ToArray();
-                }
-            });
-            var configuracoes = new ConfiguracoesPrintService { NomeImpressora = "127.0.0.1:" + ((IPEndPoint)ouvinte.LocalEndpoint).Port };
-            var gerenciador = new GerenciadorImpressao(null, null, null, new Configuracoes(configuracoes), new DestinadoresImpressao(), null,
-                ComunicadorImpressoraFactory.Obter(new ConfiguracaoIntegracao(TipoImpressora.Rede)));
-
             ArmazemLayoutsDeImpressao<DadosCupom>.RegistrarLayoutImpressao(new LayoutCupom());
-            var documento = new ImpressoraCupomFactory().ObterPara(TipoImpressora.PrintServiceImpressaoTermica, "")
+            var documento = new ImpressoraCupomFactory().ObterPara(TipoImpressora.PrintServiceImpressaoTermica, servico)
                 .ObterImpressora<DadosCupom>(48).GerarDocumentoParaImpressao(new DadosCupom { Total = "TOTAL R$ 12,50" });
-            gerenciador.Solicitar(transformador.TransformarAhPartirDoConteudoTransmitido<EntidadeImpressao>(transformador.TransformarParaConteudoAhTransmitir(documento)));
 
-            Assert.IsTrue(recebido.Wait(10000), "a impressora de rede não recebeu nada");
-            var texto = Encoding.GetEncoding(860).GetString(recebido.Result);
+            ComunicadorImpressoraFactory.Obter(new ConfiguracaoIntegracao(TipoImpressora.PrintServiceImpressaoTermica)).Enviar(documento, servico);
+
+            byte[] recebido;
+            Assert.IsTrue(recebidosImpressora.TryTake(out recebido, 20000), "a impressora de rede não recebeu nada");
+            var texto = Encoding.GetEncoding(860).GetString(recebido);
             StringAssert.Contains("Via Consumidor", texto);
             StringAssert.Contains("Via Estabelecimento", texto);
             StringAssert.Contains("TOTAL R$ 12,50", texto);
             StringAssert.Contains("\x1B*!", texto, "QR code em imagem ESC *");
             Assert.AreEqual(2, texto.Split(new[] { "\x1D\x56\x42\x01" }, StringSplitOptions.None).Length - 1, "um corte por via");
-            ouvinte.Stop();
         }
 
         [Test]
-        public void ObjetoImpressaoComQrCode_EhSalvoComoPdfNaPasta()
+        public void PaginaDeTemplateComQrCode_EhSalvaComoPdfNaPastaConfigurada()
         {
-            var pasta = Path.Combine(Path.GetTempPath(), "printservice-teste-" + Guid.NewGuid().ToString("N"));
-            var configuracoes = new Configuracoes(new ConfiguracoesPrintService { Pasta = pasta });
-            var destinadores = new DestinadoresImpressao();
-            var gerenciador = new GerenciadorImpressao(new GeradorPdf(null), null,
-                new EmissorPdfEmDisco(new SalvadorArquivo(new MovedorArquivo(), new CriadorDiretorio()), configuracoes, destinadores),
-                configuracoes, destinadores, null, null);
-            var objeto = new ObjetoImpressaoFactory().CriarObjetoImpressaoPaginaTeste(TipoOperacao.Salvar);
-            objeto.PaginaImpressao[0].AdicionarInformacaoImpressao(new InformacaoImpressaoFactory().CriarElementoQrCode("https://127.0.0.1/consulta?chave=1", 30, 560, 100, 100, NivelCorrecaoErroQrCode.High));
+            var templates = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates");
+            Directory.CreateDirectory(templates);
+            using (var documento = new Document(new Rectangle(300, 400)))
+            {
+                PdfWriter.GetInstance(documento, new FileStream(Path.Combine(templates, "Recibo.pdf"), FileMode.Create));
+                documento.Open();
+                documento.Add(new Paragraph("MODELO RECIBO"));
+            }
+            var objeto = new ObjetoImpressao(TipoOperacao.Salvar, "REC1", "Recibo-1.pdf");
+            var pagina = new PaginaImpressao("Recibo.pdf");
+            pagina.AdicionarInformacaoImpressao(new InformacaoImpressaoFactory().CriarElementoTexto("Cliente: Maria", 20, 300));
+            pagina.AdicionarInformacaoImpressao(new InformacaoImpressaoFactory().CriarElementoQrCode("https://127.0.0.1/consulta?chave=1", 20, 150, 100, 100, NivelCorrecaoErroQrCode.High));
+            objeto.AdicionarPaginaImpressao(pagina);
 
-            gerenciador.Solicitar(transformador.TransformarAhPartirDoConteudoTransmitido<EntidadeImpressao>(transformador.TransformarParaConteudoAhTransmitir(objeto)));
+            var resposta = new ComunicadorPrintService(new TransformadorObjetoParaTransmissao(new CompactadorDescompactador())).SolicitarImpressao(objeto, servico);
 
-            var arquivo = Path.Combine(pasta, "PaginaTeste.pdf");
-            var limite = DateTime.Now.AddSeconds(20);
-            while (!File.Exists(arquivo) && DateTime.Now < limite)
-                Thread.Sleep(50);
-            Thread.Sleep(200);
+            Assert.AreEqual(StatusSolicitacao.Sucesso, resposta.StatusSolicitacao);
+            var arquivo = Path.Combine(pasta, "Recibo-1.pdf");
+            Aguardar(() => File.Exists(arquivo));
             var leitor = new PdfReader(arquivo);
-            Assert.AreEqual(1, leitor.NumberOfPages);
-            StringAssert.Contains("(Print Service)", Encoding.ASCII.GetString(leitor.GetPageContent(1)));
-            StringAssert.Contains(" Do", Encoding.ASCII.GetString(leitor.GetPageContent(1)), "QR code desenhado como imagem");
-            Directory.Delete(pasta, true);
+            var conteudo = Encoding.ASCII.GetString(leitor.GetPageContent(1));
+            Assert.AreEqual(400, leitor.GetPageSize(1).Height, "página do tamanho do template");
+            StringAssert.Contains("MODELO RECIBO", conteudo);
+            StringAssert.Contains("(Cliente: Maria)", conteudo);
+            StringAssert.Contains(" Do", conteudo, "QR code desenhado como imagem");
+        }
+
+        [Test]
+        public void DocumentoA4_EhDesenhadoPelaImpressoraGdi()
+        {
+            var arquivo = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ImpressoraGDI", "cupom.pdf");
+            File.Delete(arquivo);
+            ArmazemLayoutsDeImpressao<DadosCupom>.RegistrarLayoutImpressao(new LayoutCupom());
+            var documento = new ImpressoraCupomFactory().ObterPara(TipoImpressora.PrintServiceLayoutA4, servico)
+                .ObterImpressora<DadosCupom>(48).GerarDocumentoParaImpressao(new DadosCupom { Total = "TOTAL R$ 99,90" });
+
+            ComunicadorImpressoraFactory.Obter(new ConfiguracaoIntegracao(TipoImpressora.PrintServiceLayoutA4)).Enviar(documento, servico);
+
+            Aguardar(() => File.Exists(arquivo));
+            var conteudo = Encoding.ASCII.GetString(new PdfReader(arquivo).GetPageContent(1));
+            StringAssert.Contains("TOTAL R$ 99,90)Tj", conteudo);
+            StringAssert.Contains("Via Estabelecimento)Tj", conteudo);
+            StringAssert.Contains("/img1 Do", conteudo, "os dois QR codes desenhados");
+        }
+
+        [Test]
+        public void TemplateDesconhecido_NadaEhSalvoEOErroFicaNoLog()
+        {
+            var objeto = new ObjetoImpressao(TipoOperacao.Salvar, "SEM_MODELO", "SemModelo.pdf");
+            objeto.AdicionarPaginaImpressao(new PaginaImpressao("NaoExiste.pdf"));
+
+            new ComunicadorPrintService(new TransformadorObjetoParaTransmissao(new CompactadorDescompactador())).SolicitarImpressao(objeto, servico);
+
+            StringAssert.Contains("FileNotFoundException", AguardarErroNoLog("SEM_MODELO"));
+            Assert.IsFalse(File.Exists(Path.Combine(pasta, "SemModelo.pdf")));
+        }
+
+        [Test]
+        public void ImpressoraQueNaoResponde_OErroDeComunicacaoFicaNoLog()
+        {
+            var comunicador = new ComunicadorPrintService(new TransformadorObjetoParaTransmissao(new CompactadorDescompactador()));
+
+            var resposta = comunicador.SolicitarTesteImpressao(servico, "127.0.0.1:" + PortaLivre(), null, TipoOperacao.Imprimir);
+
+            Assert.AreEqual(StatusSolicitacao.Sucesso, resposta.StatusSolicitacao, "a fila aceita o pedido");
+            Assert.IsNotNull(AguardarErroNoLog("SocketError: ConnectionRefused"));
         }
 
         [Test]
@@ -135,16 +240,6 @@ namespace PrintService.Tests
                 formatadorTexto.TextoDireita(dados.Total);
                 return formatadorTexto.ObterPDF();
             }
-        }
-
-        private class Configuracoes : IConfiguracoesPrintServiceFactory
-        {
-            public Configuracoes(ConfiguracoesPrintService configuracoes)
-            {
-                ConfiguracoesPrintService = configuracoes;
-            }
-
-            public ConfiguracoesPrintService ConfiguracoesPrintService { get; }
         }
     }
 }

@@ -1,4 +1,3 @@
-using Varejo.Core.Formatacoes;
 using System;
 using System.Linq;
 using PrintService.ImpressaoGDI.MidiaImpressao;
@@ -130,11 +129,11 @@ namespace ImpressaoCupomFiscal.Impressao.CupomFiscal.PDF {
 
                     // Fixed widths are code 10, quantity 11, unit 4, and two values of 11 each;
                     // values longer than these push the line past 100.
-                    CelulaImpressaoGDI celulaImpressaoCodigoProduto = new CelulaImpressaoGDI(produto.Codigo.PadRight(QtdCaracteresReservadoParaCodigoProduto, ' '), BordaFlags.LimiteDireito | BordaFlags.LimiteEsquerdo);
-                    CelulaImpressaoGDI celulaImpressaoQtdItemVenda = new CelulaImpressaoGDI(itemVenda.Quantidade.ToString("##,##0.000 ", Constantes.CulturePtBR).PadLeft(QtdCaracteresReservadoParaQtdItem, ' '), BordaFlags.LimiteDireito | BordaFlags.LimiteEsquerdo);
-                    CelulaImpressaoGDI celulaImpressaoUnidadeDeMedida = new CelulaImpressaoGDI(produto.UnidadeComercial.PadRight(QtdCaracteresReservadoQtdUnidadeMedida, ' '), BordaFlags.LimiteDireito | BordaFlags.LimiteEsquerdo);
-                    CelulaImpressaoGDI celulaImpressaoValorProduto = new CelulaImpressaoGDI(produto.ValorUnitario.ToString("##,##0.00 ", Constantes.CulturePtBR).PadLeft(QtdCaracteresReservadoParaValorDecimal, ' '), BordaFlags.LimiteDireito | BordaFlags.LimiteEsquerdo);
-                    CelulaImpressaoGDI celulaImpressaoTotalDoItem = new CelulaImpressaoGDI(itemVenda.CalcularValorTotal().ToString("#,##0.00 ", Constantes.CulturePtBR).PadLeft(QtdCaracteresReservadoParaValorDecimal, ' '), BordaFlags.LimiteDireito | BordaFlags.LimiteEsquerdo);
+                    CelulaImpressaoGDI celulaImpressaoCodigoProduto = new CelulaImpressaoGDI(produto.Codigo.PadRight(QtdCaracteresReservadoParaCodigoProduto, ' '), BordaFlags.Direita | BordaFlags.Esquerda);
+                    CelulaImpressaoGDI celulaImpressaoQtdItemVenda = new CelulaImpressaoGDI(itemVenda.Quantidade.ToString("##,##0.000 ", Constantes.CulturePtBR).PadLeft(QtdCaracteresReservadoParaQtdItem, ' '), BordaFlags.Direita | BordaFlags.Esquerda);
+                    CelulaImpressaoGDI celulaImpressaoUnidadeDeMedida = new CelulaImpressaoGDI(produto.UnidadeComercial.PadRight(QtdCaracteresReservadoQtdUnidadeMedida, ' '), BordaFlags.Direita | BordaFlags.Esquerda);
+                    CelulaImpressaoGDI celulaImpressaoValorProduto = new CelulaImpressaoGDI(produto.ValorUnitario.ToString("##,##0.00 ", Constantes.CulturePtBR).PadLeft(QtdCaracteresReservadoParaValorDecimal, ' '), BordaFlags.Direita | BordaFlags.Esquerda);
+                    CelulaImpressaoGDI celulaImpressaoTotalDoItem = new CelulaImpressaoGDI(itemVenda.CalcularValorTotal().ToString("#,##0.00 ", Constantes.CulturePtBR).PadLeft(QtdCaracteresReservadoParaValorDecimal, ' '), BordaFlags.Direita | BordaFlags.Esquerda);
 
                     //Descricao do produto vendido
                     int qtdCaracteresReservadoOutrasCelulas = celulaImpressaoCodigoProduto.Texto.Length +
@@ -146,7 +145,7 @@ namespace ImpressaoCupomFiscal.Impressao.CupomFiscal.PDF {
                     var qtdCaracteresRestantes = QtdeCaracteresPorLinha - (qtdCaracteresReservadoOutrasCelulas);
                     string descProduto = produto.Descricao.Length > qtdCaracteresRestantes ? produto.Descricao.Substring(0, qtdCaracteresRestantes) : produto.Descricao;
 
-                    CelulaImpressaoGDI celulaImpressaoDescricaoProduto = new CelulaImpressaoGDI(descProduto.PadRight(qtdCaracteresRestantes, ' '), BordaFlags.LimiteDireito | BordaFlags.LimiteEsquerdo);
+                    CelulaImpressaoGDI celulaImpressaoDescricaoProduto = new CelulaImpressaoGDI(descProduto.PadRight(qtdCaracteresRestantes, ' '), BordaFlags.Direita | BordaFlags.Esquerda);
 
                     formatadorTexto.ImprimirTexto(celulaImpressaoCodigoProduto, celulaImpressaoDescricaoProduto, celulaImpressaoQtdItemVenda,
                                                   celulaImpressaoUnidadeDeMedida, celulaImpressaoValorProduto, celulaImpressaoTotalDoItem);
@@ -161,15 +160,15 @@ namespace ImpressaoCupomFiscal.Impressao.CupomFiscal.PDF {
         /// Widths must match those of the item rows, or the columns misalign.
         /// </summary>
         private void ImprimirCabecalhoItens() {
-            CelulaImpressaoGDI celulaImpressaoCabCodigoItem = new CelulaImpressaoGDI("Código".PadRight(QtdCaracteresReservadoParaCodigoProduto, ' '), BordaFlags.LimiteEsquerdo | BordaFlags.LimiteDireito | BordaFlags.LimiteSuperior | BordaFlags.LimiteInferior);
-            CelulaImpressaoGDI celulaImpressaoCabQtdItemVenda = new CelulaImpressaoGDI("Qtde ".PadLeft(QtdCaracteresReservadoParaQtdItem, ' '), BordaFlags.LimiteEsquerdo | BordaFlags.LimiteDireito | BordaFlags.LimiteSuperior | BordaFlags.LimiteInferior);
-            CelulaImpressaoGDI celulaImpressaoCabUnidadeDeMedida = new CelulaImpressaoGDI("Un".PadRight(QtdCaracteresReservadoQtdUnidadeMedida, ' '), BordaFlags.LimiteEsquerdo | BordaFlags.LimiteDireito | BordaFlags.LimiteSuperior | BordaFlags.LimiteInferior);
-            CelulaImpressaoGDI celulaImpressaoCabValorProduto = new CelulaImpressaoGDI("Vl Unit. ".PadLeft(QtdCaracteresReservadoParaValorDecimal, ' '), BordaFlags.LimiteEsquerdo | BordaFlags.LimiteDireito | BordaFlags.LimiteSuperior | BordaFlags.LimiteInferior);
-            CelulaImpressaoGDI celulaImpressaoCabTotalDoItem = new CelulaImpressaoGDI("Vl Total ".PadLeft(QtdCaracteresReservadoParaValorDecimal, ' '), BordaFlags.LimiteEsquerdo | BordaFlags.LimiteDireito | BordaFlags.LimiteSuperior | BordaFlags.LimiteInferior);
+            CelulaImpressaoGDI celulaImpressaoCabCodigoItem = new CelulaImpressaoGDI("Código".PadRight(QtdCaracteresReservadoParaCodigoProduto, ' '), BordaFlags.Esquerda | BordaFlags.Direita | BordaFlags.Topo | BordaFlags.Inferior);
+            CelulaImpressaoGDI celulaImpressaoCabQtdItemVenda = new CelulaImpressaoGDI("Qtde ".PadLeft(QtdCaracteresReservadoParaQtdItem, ' '), BordaFlags.Esquerda | BordaFlags.Direita | BordaFlags.Topo | BordaFlags.Inferior);
+            CelulaImpressaoGDI celulaImpressaoCabUnidadeDeMedida = new CelulaImpressaoGDI("Un".PadRight(QtdCaracteresReservadoQtdUnidadeMedida, ' '), BordaFlags.Esquerda | BordaFlags.Direita | BordaFlags.Topo | BordaFlags.Inferior);
+            CelulaImpressaoGDI celulaImpressaoCabValorProduto = new CelulaImpressaoGDI("Vl Unit. ".PadLeft(QtdCaracteresReservadoParaValorDecimal, ' '), BordaFlags.Esquerda | BordaFlags.Direita | BordaFlags.Topo | BordaFlags.Inferior);
+            CelulaImpressaoGDI celulaImpressaoCabTotalDoItem = new CelulaImpressaoGDI("Vl Total ".PadLeft(QtdCaracteresReservadoParaValorDecimal, ' '), BordaFlags.Esquerda | BordaFlags.Direita | BordaFlags.Topo | BordaFlags.Inferior);
 
             int qtdCaracteresReservadoOutrasCelulas = celulaImpressaoCabCodigoItem.Texto.Length + celulaImpressaoCabQtdItemVenda.Texto.Length + celulaImpressaoCabUnidadeDeMedida.Texto.Length + celulaImpressaoCabValorProduto.Texto.Length + celulaImpressaoCabTotalDoItem.Texto.Length;
             int qtdCaracteresRestantes = QtdeCaracteresPorLinha - (qtdCaracteresReservadoOutrasCelulas);
-            CelulaImpressaoGDI celulaImpressaoCabDescricaoProduto = new CelulaImpressaoGDI("Descrição".PadRight(qtdCaracteresRestantes, ' '), BordaFlags.LimiteEsquerdo | BordaFlags.LimiteDireito | BordaFlags.LimiteSuperior | BordaFlags.LimiteInferior);
+            CelulaImpressaoGDI celulaImpressaoCabDescricaoProduto = new CelulaImpressaoGDI("Descrição".PadRight(qtdCaracteresRestantes, ' '), BordaFlags.Esquerda | BordaFlags.Direita | BordaFlags.Topo | BordaFlags.Inferior);
 
             formatadorTexto.ImprimirTexto(celulaImpressaoCabCodigoItem, celulaImpressaoCabDescricaoProduto, celulaImpressaoCabQtdItemVenda, celulaImpressaoCabUnidadeDeMedida, celulaImpressaoCabValorProduto, celulaImpressaoCabTotalDoItem);
 

@@ -1,6 +1,5 @@
 using ImpressaoCupomFiscal.Impressao.CupomFiscal.Termico.Configuracao;
 using Belririx.Core.Constante;
-using Belririx.Core.Dominio.ValueObjects;
 using Belririx.Core.Extensions;
 using log4net;
 using PontoDeVenda.Dominio.Arquivamento;
@@ -9,6 +8,7 @@ using PontoDeVenda.Dominio.Configuracoes.Entidades;
 using PontoDeVenda.Dominio.CupomFiscal;
 using PontoDeVenda.Dominio.CupomFiscal.Termico;
 using PontoDeVenda.Dominio.EmpresaEmissora;
+using PontoDeVenda.Dominio.Impressao;
 using PrintService.Dominio.Configuracao;
 using PrintService.ImpressaoGDI.Dispositivo;
 using PrintService.ImpressaoGDI.Comunicador;
@@ -114,17 +114,17 @@ namespace ImpressaoCupomFiscal.Impressao.CupomFiscal.Termico
                     // image.
                     var byteArrayLogoEmpresa = logo != null ? logo.Arquivo.Conteudo : null;
 
-                    string portaCOM = null;
+                    // The non-serial path prints to the named printer ("ip:porta" is a network
+                    // printer). The serial path uses ESC/POS and passes the port with its serial
+                    // settings to the communicator.
+                    string portaCOM = configuracaoImpressora.NomeImpressora;
 
-                    // The non-serial path uses the native-driver type, and the port stays null.
-                    // The serial path uses ESC/POS and passes the configured port to the
-                    // communicator.
-                    TipoImpressora tipoImpressora = TipoImpressora.Hardware_Nativo_Epson_Matricial;
+                    TipoImpressora tipoImpressora = ObterTipoImpressoraPeloNome(configuracaoImpressora.NomeImpressora);
 
                     if (configuracaoImpressora.UsaComunicacaoSerial)
                     {
-                        tipoImpressora = TipoImpressora.Impressora_Termica_ESCPOS;
-                        portaCOM = configuracaoImpressora.Porta;
+                        tipoImpressora = TipoImpressora.Serial;
+                        portaCOM = ObterConfiguracaoPortaSerial(configuracaoImpressoraTermicaSerialFactory.ConfiguracaoPadrao(), configuracaoImpressora.Porta);
                     }
 
                     var dadosImpressao = dadosImpressaoCupomFactory.Obter
@@ -154,8 +154,7 @@ namespace ImpressaoCupomFiscal.Impressao.CupomFiscal.Termico
         /// </summary>
         private GeradorDocumentoImpressaoCupomBase<DadosImpressaoCupomVenda> ObterImpressora(IConfiguracaoImpressoraTermica configuracaoImpressora)
         {
-            const TipoImpressora USB = TipoImpressora.Hardware_Nativo_Epson_Matricial;
-            const TipoImpressora SERIAL = TipoImpressora.Impressora_Termica_ESCPOS;
+            const TipoImpressora SERIAL = TipoImpressora.Serial;
 
             // Registers the NFC-e layout with the layout store on every call, before the printer
             // factory builds a generator.
@@ -172,12 +171,27 @@ namespace ImpressaoCupomFiscal.Impressao.CupomFiscal.Termico
                 return new ImpressoraCupomFactory().ObterPara(SERIAL, configuracaoSerial).ObterImpressora<DadosImpressaoCupomVenda>(quantidade);
             }
 
-            return new ImpressoraCupomFactory().ObterPara(USB, configuracaoImpressora.NomeImpressora).ObterImpressora<DadosImpressaoCupomVenda>(quantidade);
+            return new ImpressoraCupomFactory().ObterPara(ObterTipoImpressoraPeloNome(configuracaoImpressora.NomeImpressora), configuracaoImpressora.NomeImpressora).ObterImpressora<DadosImpressaoCupomVenda>(quantidade);
         }
 
         /// <summary>
-        /// Builds the serial settings string "port,baud,parity,stopbits,databits", with enums
-        /// written as their integer values. Example: "COM3,9600,0,1,8".
+        /// A printer named by a numeric "ip:porta" is a network printer; any other name is a
+        /// Windows printer.
+        /// </summary>
+        private static TipoImpressora ObterTipoImpressoraPeloNome(string nomeImpressora)
+        {
+            var partes = (nomeImpressora ?? string.Empty).Split(':');
+            System.Net.IPAddress ip;
+            int porta;
+
+            return partes.Length == 2 && System.Net.IPAddress.TryParse(partes[0], out ip) && int.TryParse(partes[1], out porta)
+                ? TipoImpressora.Rede
+                : TipoImpressora.WindowsLayoutTermico;
+        }
+
+        /// <summary>
+        /// Builds the serial settings string "port,baud,parity,stopbits,databits"; parity is
+        /// written as the helpers read it (0 none, 1 odd, 2 even). Example: "COM3,9600,0,1,8".
         /// </summary>
         private string ObterConfiguracaoPortaSerial(IConfiguracaoImpressoraTermicaSerial configuracaoPadrao, string portaCOM)
         {
@@ -185,7 +199,7 @@ namespace ImpressaoCupomFiscal.Impressao.CupomFiscal.Termico
 
             configuracaoSerial.Append(portaCOM).Append(",");
             configuracaoSerial.Append(configuracaoPadrao.BitsPorSegundo).Append(",");
-            configuracaoSerial.Append((int)configuracaoPadrao.Paridade).Append(",");
+            configuracaoSerial.Append(configuracaoPadrao.Paridade == TipoParidade.Nenhum ? 0 : configuracaoPadrao.Paridade == TipoParidade.Impar ? 1 : 2).Append(",");
             configuracaoSerial.Append((int)configuracaoPadrao.BitsParada).Append(",");
             configuracaoSerial.Append(configuracaoPadrao.BitsDados);
 

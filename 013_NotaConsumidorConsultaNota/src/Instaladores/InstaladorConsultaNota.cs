@@ -1,3 +1,4 @@
+using NotaConsumidor.ComunicacaoSefaz.Comunicacao;
 using NotaConsumidor.ConsultaNota.ObjetosDeValor;
 using NotaConsumidor.ConsultaNota.TransmissaoSefaz;
 using NotaConsumidor.Dominio.ObjetosDeValor;
@@ -9,7 +10,7 @@ namespace NotaConsumidor.ConsultaNota.Instaladores
     public class InstaladorConsultaNota : IInstaladorIoC
     {
         /// <summary>
-        /// All three services are registered with true, the same flag for each; the factory is
+        /// Every service is registered with true, the same flag for each; the factory is
         /// registered as its own concrete type because it has no interface.
         /// </summary>
         public void Instalar(IContainerIoC container)
@@ -17,6 +18,8 @@ namespace NotaConsumidor.ConsultaNota.Instaladores
             container.Registrar<ITransmissorConsultaNotaSefaz, TransmissorConsultaNotaSefaz>(true);
             container.Registrar<ConfiguracaoConsultaNotaWsFactory, ConfiguracaoConsultaNotaWsFactory>(true);
             container.Registrar<IConsultaNotaAutorizadaSefaz, ConsultaNotaAutorizadaSefaz>(true);
+            // The SEFAZ transport shared by consultation, emission, cancellation and voiding.
+            container.Registrar<IComunicadorWebService, ComunicadorWebService>(true);
         }
     }
 }

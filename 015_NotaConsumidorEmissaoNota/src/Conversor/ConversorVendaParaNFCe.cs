@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Belririx.Core._4._0.Extensions;
 using NotaConsumidor.Dominio.EstruturaParaXml.TNFe;
+using NotaConsumidor.Dominio.ObjetosDeValor;
 using PontoDeVenda.Dominio.EmissaoNFCe;
 using PontoDeVenda.Dominio.Enums;
 using PontoDeVenda.Dominio.Pagamentos.Enums;
@@ -84,6 +85,13 @@ namespace NotaConsumidor.EmissaoNota.Conversor
                     }
                 }
             };
+
+            // A note rebuilt from a sale whose key is stored (e.g. issued offline, now resent) keeps
+            // that key's numeric code, so it goes out under the key already printed and stored.
+            if (venda.Nota.Chave.HasValue())
+            {
+                notaFiscal.infNFe.ide.cNF = new ChaveNFCe(venda.Nota.Chave).CodigoNumerico;
+            }
 
             // A registered consumer takes precedence. The document typed for the invoice is used
             // only when there is no valid consumer, and it fills just CPF/CNPJ and email.

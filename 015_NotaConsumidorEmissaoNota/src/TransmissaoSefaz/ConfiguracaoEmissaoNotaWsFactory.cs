@@ -46,7 +46,7 @@ namespace NotaConsumidor.EmissaoNota.TransmissaoSefaz
                    Dominio.PacoteXmlSchema.ConfiguracaoVersaoPacote.Ultimo.VersaoSchema.EnviNFe,
                    (int)uf,
                    true,
-                   VersaoNFe.Versao400);
+                   VersaoNFe.Versao4);
 
         }
     }

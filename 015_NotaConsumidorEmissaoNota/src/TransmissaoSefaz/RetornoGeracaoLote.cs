@@ -2,7 +2,6 @@ using NotaConsumidor.Dominio.Erros;
 using System.Xml.Serialization;
 using NotaConsumidor.ComunicacaoSefaz.Comunicacao;
 using NotaConsumidor.ComunicacaoSefaz.Comunicacao.ObjetosDeValor;
-using NotaConsumidor.Dominio.ComunicacaoSefaz;
 using NotaConsumidor.Dominio.EstruturaParaXml.TNFe;
 using NotaConsumidor.EmissaoNota.TransmissaoSefaz.ObjetosDeValor;
 

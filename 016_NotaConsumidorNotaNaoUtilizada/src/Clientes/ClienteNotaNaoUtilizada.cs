@@ -1,8 +1,8 @@
 using System.Reflection;
-using NotaConsumidor.CancelamentoNota.Dominio;
 using NotaConsumidor.CancelamentoNota.TransmissaoSefaz;
 using NotaConsumidor.ConsultaNota.ObjetosDeValor;
 using NotaConsumidor.ConsultaNota.TransmissaoSefaz;
+using NotaConsumidor.Dominio.Ambiente;
 using NotaConsumidor.Dominio.ObjetosDeValor;
 using NotaConsumidor.InutilizacaoNota.TransmissaoSefaz;
 using NotaConsumidor.NotaNaoUtilizada.Wokflows;
@@ -42,7 +42,8 @@ namespace NotaConsumidor.NotaNaoUtilizada.Clientes
             // Model 65 is fixed here, so every key built by this client is for a consumer invoice;
             // series and number come from the point of sale, state code and CNPJ from the issuer
             // provider.
-            var dadosChaveNFCe = new
+            // The stored key is the one SEFAZ knows; a failed online note never stored one.
+            var dadosChaveNFCe = !string.IsNullOrEmpty(dadosNotaNaoUtilizada.Chave) ? new ChaveNFCe(dadosNotaNaoUtilizada.Chave) : new
                 ChaveNFCe(
                     dadosEmissor.CodigoUF,
                     dadosNotaNaoUtilizada.DataHoraEmissao,
@@ -54,7 +55,7 @@ namespace NotaConsumidor.NotaNaoUtilizada.Clientes
                     );
             
             var retornoNotaNaoUtilizada = 
-                this.workflowNotaNaoUtilizada.NaoUtilizar(dadosChaveNFCe, dadosNotaNaoUtilizada.AmbienteEmissao, dadosNotaNaoUtilizada.Motivo);
+                this.workflowNotaNaoUtilizada.NaoUtilizar(dadosChaveNFCe, (TipoAmbiente)dadosNotaNaoUtilizada.AmbienteEmissao, dadosNotaNaoUtilizada.Motivo);
 
             // Logs the full result including XML, which RetornoNotaNaoUtilizada.ToString renders.
             logger.DebugFormat("Retornando ao PDV: {0}", retornoNotaNaoUtilizada);

@@ -1,6 +1,5 @@
 using System;
 using System.Reflection;
-using NotaConsumidor.CancelamentoNota.Dominio;
 using NotaConsumidor.CancelamentoNota.TransmissaoSefaz;
 using NotaConsumidor.ConsultaNota.ObjetosDeValor;
 using NotaConsumidor.ConsultaNota.TransmissaoSefaz;

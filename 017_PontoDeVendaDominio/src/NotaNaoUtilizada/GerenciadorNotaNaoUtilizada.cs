@@ -36,7 +36,8 @@ namespace PontoDeVenda.Dominio.NotaNaoUtilizada
                 Serie = venda.Nota.Serie.Value,
                 Numero = venda.Nota.Numero.Value,
                 EmContingencia = venda.EmissaoEmContingencia,
-                Motivo = comando.Motivo
+                Motivo = comando.Motivo,
+                Chave = venda.Nota.Chave
             };
 
             var resultado = clienteNotaNaoUtilizada.CancelarOuInutilizar(dados);
@@ -62,6 +63,7 @@ namespace PontoDeVenda.Dominio.NotaNaoUtilizada
             public int Numero { get; set; }
             public bool EmContingencia { get; set; }
             public string Motivo { get; set; }
+            public string Chave { get; set; }
         }
     }
 }

@@ -14,5 +14,6 @@ namespace PontoDeVenda.Dominio.NotaNaoUtilizada
         int Numero { get; }
         bool EmContingencia { get; }
         string Motivo { get; }
+        string Chave { get; }
     }
 }

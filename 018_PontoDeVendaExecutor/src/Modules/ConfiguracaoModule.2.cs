@@ -4,34 +4,13 @@ namespace PontoDeVenda.Executor.Modules
     using Nancy.ModelBinding;
     using Nancy.Responses;
     using Nancy.Validation;
-    using PontoDeVenda.Executor.Excecoes;
     using PontoDeVenda.Executor.Modules.Base;
-    using PontoDeVenda.Executor.Servicos;
     using System;
-    using Varejo.BancoDados.Prisma;
-    using Varejo.BancoDados.Prisma.Componente;
-    using PontoDeVenda.Dominio.Entity.Administrativo;
-    using PontoDeVenda.Dominio.Entity.Cadastros;
-    using PontoDeVenda.Dominio.Entity.Cadastros.Fiscal;
-    using PontoDeVenda.Dominio.Entity.Cadastros.PDV;
-    using PontoDeVenda.Dominio.Entity.GerenciamentoDocumentoFiscal;
-    using Belririx.Repositorios.Repositorio;
     using PontoDeVenda.Executor.Models.Configuracao;
     using Varejo.Horario;
-    using PontoDeVenda.Executor.DAO;
-    using PontoDeVenda.Executor.Models.Administrativo;
-    using PontoDeVenda.Executor.Models.Faturamento;
-    using PontoDeVenda.Executor.ExtensionMethods;
-    using Varejo.Core.Entity.cadastros;
     using Varejo.Core;
-    using PontoDeVenda.Executor.Servicos.Faturamento;
-    using Nancy.Json;
-    using Varejo.Csv.Extensions;
-    using Varejo.Csv;
     using Belririx.Core;
     using Belririx.Certificado;
-    using System.Web.UI;
-    using PontoDeVenda.Dominio.Entity;
     using PontoDeVenda.Executor.Servicos.Configuracoes;
 
     public partial class ConfiguracaoModule : VarejoBaseModule

@@ -1,18 +1,13 @@
 using Belririx.Core._4._0.Extensions;
-using Belririx.Core._4._0.Security;
 using log4net;
 using Nancy;
 using Nancy.Validation;
 using PontoDeVenda.Executor.Models.Configuracao;
 using PontoDeVenda.Executor.Modules.Base;
 using PontoDeVenda.Executor.Servicos.Configuracoes;
-using PontoDeVenda.Executor.Servicos.Impressoras;
 using System;
 using System.Linq;
-using Varejo.Core.Repositorios;
-using Varejo.Csv;
 using Varejo.Horario;
-using Varejo.Horario.Extensoes;
 using Varejo.Nancy.Extensoes;
 
 namespace PontoDeVenda.Executor.Modules

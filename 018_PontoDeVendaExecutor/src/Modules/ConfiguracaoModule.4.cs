@@ -1,16 +1,8 @@
 using Nancy.ModelBinding;
-using PontoDeVenda.Dominio.Enumeracoes;
-using PontoDeVenda.Dominio.Enumeracoes.Configuracao;
-using PontoDeVenda.Executor.Mapeamentos;
 using PontoDeVenda.Executor.Models;
-using PontoDeVenda.Executor.Models.Certificado;
 using PontoDeVenda.Executor.Models.Configuracao;
-using PontoDeVenda.Executor.Models.ConfiguracaoTef;
 using PontoDeVenda.Executor.Modules.Base;
-using ImpressaoCupomFiscal.Impressao;
 using System;
-using PontoDeVenda.Utilitarios;
-using Belririx.Certificado.Util;
 using Belririx.Certificado;
 
 namespace PontoDeVenda.Executor.Modules

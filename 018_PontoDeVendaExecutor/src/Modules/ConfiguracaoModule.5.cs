@@ -22,7 +22,7 @@ namespace PontoDeVenda.Executor.Modules
         /// True when the printer brand value is either "other" or unset, compared as integers.
         /// </summary>
         private bool EhOutrosOuNaoInformado(int valor)
-            => valor == ImpressoraMarcaModelo.Outros.As<int>() ||
-                valor == ImpressoraMarcaModelo.NaoDefinido.As<int>();
+            => valor == (int)ImpressoraMarcaModelo.Outros ||
+                valor == (int)ImpressoraMarcaModelo.NaoDefinido;
     }
 }

@@ -33,7 +33,7 @@ namespace PontoDeVenda.Executor.Modules
                 // an empty success.
                 return consumidor != null ?
                     ResultadoOperacao.ComSucesso(consumidor) :
-                    ResultadoOperacao.ComFalha(ErrosVarejo.Vendas.ConsumidorNaoEncontrado(_.id));
+                    ResultadoOperacao.ComFalha(new ErroOperacao(ErrosVarejo.Vendas.ConsumidorNaoEncontrado(_.id)));
             };
 
             // Nancy matches literal segments ahead of captures, and "/{id:long}" only accepts

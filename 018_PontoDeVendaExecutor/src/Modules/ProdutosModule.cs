@@ -3,15 +3,8 @@ using PontoDeVenda.Executor.Servicos.Produtos;
 using Varejo.Nancy.Responses;
 using PontoDeVenda.Executor.Servicos.Bloqueios;
 using PontoDeVenda.Executor.Models.Produto;
-using Varejo.Nancy.Validators;
 using Nancy.ModelBinding;
-using PontoDeVenda.Executor.Models.Devolucao;
 using Nancy;
-using Varejo.Nancy.Models;
-using Varejo.Core.Utils.Constantes;
-using Varejo.Nancy.Validators.Common;
-using Varejo.Core.Utils;
-using Varejo.Nancy.Models.Validators;
 using PontoDeVenda.Dominio.Produtos.Enums;
 
 namespace PontoDeVenda.Executor.Modules

@@ -14,20 +14,20 @@ namespace PontoDeVenda.Executor.Sistema
     {
         public static void Configurar()
         {
-            ConfigurarMapeamentosParaDuplicacaoVenda();
+            Mapper.Initialize(ConfigurarMapeamentosParaDuplicacaoVenda);
 
             // Throws at start-up if any destination member is left unmapped, so a new property on
             // Venda, Item or Pagamento needs a mapping or an explicit Ignore here.
             Mapper.AssertConfigurationIsValid();
         }
 
-        private static void ConfigurarMapeamentosParaDuplicacaoVenda()
+        private static void ConfigurarMapeamentosParaDuplicacaoVenda(IMapperConfigurationExpression cfg)
         {
             // Copies a sale onto a new one: Id is left unset, and items, payments, cancellations
             // and contingency or automatic-retry state are not carried over.
-            Mapper.CreateMap<Venda, Venda>()
+            cfg.CreateMap<Venda, Venda>()
                 .ForMember(v => v.Id, opt => opt.Ignore())
-                .ForMember(v => v.Nota, opt => opt.ResolveUsing<DuplicadorDadosNota>())
+                .ForMember(v => v.Nota, opt => opt.MapFrom<DuplicadorDadosNota>())
                 .ForMember(v => v.Itens, opt => opt.Ignore())
                 .ForMember(v => v.Pagamentos, opt => opt.Ignore())
                 .ForMember(v => v.MotivosNaoAutorizacao, opt => opt.Ignore())
@@ -38,11 +38,11 @@ namespace PontoDeVenda.Executor.Sistema
 
             // Id and Venda are ignored so the copied item keeps no identity and no link to the
             // source sale.
-            Mapper.CreateMap<Item, Item>()
+            cfg.CreateMap<Item, Item>()
                 .ForMember(v => v.Id, opt => opt.Ignore())
                 .ForMember(v => v.Venda, opt => opt.Ignore());
 
-            Mapper.CreateMap<Pagamento, Pagamento>()
+            cfg.CreateMap<Pagamento, Pagamento>()
                 .ForMember(p => p.Id, opt => opt.Ignore())
                 .ForMember(p => p.Venda, opt => opt.Ignore());
         }

@@ -1,6 +1,6 @@
 using System;
 using System.Configuration;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Nancy.Hosting.Self;
 using PontoDeVenda.Dominio.Marketing;
 using PontoDeVenda.Setup.Banco;

@@ -2,7 +2,7 @@ using System;
 using System.Configuration;
 using PontoDeVenda.Executor.Sistema.Servicos;
 using Belririx.Core._4._0.Dominio.Servicos.ServiceBuilder;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace PontoDeVenda.Executor.Sistema
 {

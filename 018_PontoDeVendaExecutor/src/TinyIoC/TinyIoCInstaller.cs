@@ -1,5 +1,7 @@
 using System.Collections.Generic;
-using NotaConsumidor.IOC;
+using NotaConsumidor.ConsultaNota.Instaladores;
+using NotaConsumidor.EmissaoNota.Instaladores;
+//TEMP-issue8 using NotaConsumidor.NotaNaoUtilizada.Instaladores;
 using PontoDeVenda.Dominio;
 using PontoDeVenda.IntegracaoGalnovan;
 using PontoDeVenda.Setup;
@@ -8,7 +10,7 @@ using Varejo.Core.IoC;
 using Varejo.Horario;
 using ImpressaoCupomFiscal.Impressao;
 using Nancy.TinyIoc;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Varejo.Nancy.TinyIoC;
 
 namespace PontoDeVenda.Executor.TinyIoC
@@ -24,7 +26,9 @@ namespace PontoDeVenda.Executor.TinyIoC
                 new InstaladorBelririxCommons(), 
                 new InstaladorPontoDeVendaDominio(), 
                 new InstaladorPontoDeVendaExecutor(), 
-                new InstaladorNotaConsumidorEmissaoNota(), 
+                new InstaladorEmissaoNota(), 
+                new InstaladorConsultaNota(), 
+                //TEMP-issue8 new InstaladorNotaNaoUtilizada(), 
                 new InstaladorVarejoHorario(),
                 new InstaladorPontoDeVendaSetup(),
                 new InstaladorImpressaoCupomFiscalImpressao(),

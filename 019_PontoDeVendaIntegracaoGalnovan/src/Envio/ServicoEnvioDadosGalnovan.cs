@@ -123,7 +123,7 @@ namespace PontoDeVenda.IntegracaoGalnovan.Envio
 
             try
             {
-                const string formatoData = "dd/MM/yyyy hh:mm:ss hh:mm:ss";
+                const string formatoData = "dd/MM/yyyy HH:mm:ss";
                 return JsonConvert.DeserializeObject<DadosBloqueioViewModel>(retornoApi, new IsoDateTimeConverter { DateTimeFormat = formatoData });
             }
             catch

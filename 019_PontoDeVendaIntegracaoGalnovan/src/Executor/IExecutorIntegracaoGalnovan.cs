@@ -1,4 +1,3 @@
-using Belririx.IoC;
 using PontoDeVenda.IntegracaoGalnovan.Servicos;
 using System.Runtime.Remoting.Messaging;
 

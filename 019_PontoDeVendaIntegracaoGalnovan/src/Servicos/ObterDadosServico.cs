@@ -132,7 +132,7 @@ namespace PontoDeVenda.IntegracaoGalnovan.Servicos
             // authorisation file, are emitted or processing, and were finalised on or after the
             // fixed cutoff qualify. At most 100 are taken per call.
             var vendasDesintegradas = repositorioIntegracao.ObterEntidades<Venda>()
-                .Where(e => (e.Integrada == false && (e.Nota != null) && (e.Nota.ProtocoloAutorizacao != null) && (e.Nota.IdArquivoAutorizacao.HasValue) && ((e.StatusNFCe == StatusNotaConsumidor.Emitida) || (e.StatusNFCe == StatusNotaConsumidor.Processando)) && (e.DataFinalizacao != null) && (e.DataFinalizacao.Value >= new DateTime(2019, 1, 1)))).Take(100);
+                .Where(e => (e.Integrada == false && (e.Nota != null) && (e.Nota.ProtocoloAutorizacao != null) && (e.Nota.IdArquivoAutorizacao.HasValue) && ((e.StatusNFCe == StatusNotaConsumidor.Autorizada) || (e.StatusNFCe == StatusNotaConsumidor.EmitidaEmContingencia)) && (e.DataFinalizacao != null) && (e.DataFinalizacao.Value >= new DateTime(2019, 1, 1)))).Take(100);
             var vendasIntegracao = new System.Collections.Generic.List<VendaGalnovanViewModel>();
 
             foreach (var venda in vendasDesintegradas)

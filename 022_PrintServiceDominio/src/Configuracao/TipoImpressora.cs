@@ -15,6 +15,11 @@ namespace PrintService.Dominio.Configuracao
         [StringValue("Impressora Porta Serial (.NET Framework)")] SerialNetFramework = 6,
         [StringValue("Print Service (Impressão Térmica)")] PrintServiceImpressaoTermica = 7,
         [StringValue("Impressão Nativa do Fabricante")] DLL = 8,
-		[StringValue("Impressão Térmica via Rede")] Rede = 9
+		[StringValue("Impressão Térmica via Rede")] Rede = 9,
+
+        // Names the receipt (002) uses only to choose the header logo; no device prints them.
+        PDFA4 = 10,
+        LORVITEC_I8 = 11,
+        LORVITEC_I9 = 12
     }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using Varejo.Nancy.Validators;
 
 namespace PontoDeVenda.Executor.Models.Configuracao
 {

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using Varejo.Core.Ambiente;
-using Varejo.Nancy.Validators;
 using PontoDeVenda.Dominio.Configuracoes.Enums;
 
 namespace PontoDeVenda.Executor.Models.Configuracao

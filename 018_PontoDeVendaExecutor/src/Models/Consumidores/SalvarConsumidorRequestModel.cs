@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using Belririx.Core._4._0.Extensions;
-using Varejo.Nancy.Validators;
 
 namespace PontoDeVenda.Executor.Models.Consumidores
 {

@@ -2,7 +2,6 @@ using PontoDeVenda.Dominio.ControleCadastral.Enums;
 using System.ComponentModel.DataAnnotations;
 using Varejo.Core.Excecoes;
 using Varejo.Nancy;
-using Varejo.Nancy.Validators;
 
 namespace PontoDeVenda.Executor.Models.ControleCadastral
 {

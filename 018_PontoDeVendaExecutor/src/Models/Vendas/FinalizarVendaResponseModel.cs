@@ -1,4 +1,3 @@
-using PontoDeVenda.Dominio.NotasConsumidor.Enums;
 using PontoDeVenda.Executor.Servicos.Vendas;
 using System.Collections.Generic;
 

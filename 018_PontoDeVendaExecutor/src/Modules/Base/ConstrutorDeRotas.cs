@@ -1,5 +1,5 @@
 using Belririx.Repositorios;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Nancy;
 using Nancy.ModelBinding;
 using System;

@@ -1,11 +1,11 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Drawing.Printing;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
 using System.Reflection;
-using Antlr.Runtime.Collections;
 using Belririx.Core._4._0.Extensions;
 using Belririx.Core.Dominio.Entidades;
 using Belririx.Core.Dominio.Servicos.Criptografia;
@@ -27,7 +27,6 @@ using PontoDeVenda.Executor.Models.Configuracao;
 using PontoDeVenda.Executor.Raygun;
 using Varejo.Core.Ambiente;
 using Varejo.Core.Excecoes;
-using Varejo.Horario.Extensions;
 
 namespace PontoDeVenda.Executor.Servicos.Configuracoes
 {
@@ -341,7 +340,7 @@ namespace PontoDeVenda.Executor.Servicos.Configuracoes
             }
             catch (Exception exception)
             {
-                RaygunVarejo.Enviar(exception, new HashList());
+                RaygunVarejo.Enviar(exception, new Hashtable());
                 logger.Error("Não foi possível obter a lista de impressoras.", exception);
                 return new string[0];
             }

@@ -76,7 +76,7 @@ namespace PontoDeVenda.Executor.Servicos.Propaganda
             var informacaoBanner = new InformacaoBanner(
                 cnpj: empresa.Cnpj,
                 uf: empresa.Endereco.Estado.ToString(),
-                idCidade: empresa.Endereco.Municipio.Codigo,
+                cidade: empresa.Endereco.Municipio.Codigo,
                 email: empresa.Contato.Email,
                 nomeContato: empresa.Contato.Nome,
                 telefone: empresa.Contato.Telefone,

@@ -27,12 +27,12 @@ namespace PontoDeVenda.Executor.Sistema.Servicos
                 uow.ExecutarEmTransacao(() =>
                 {
                     var vendasSemAgendamento = repositorio.ObterVendasEmProcessamentoSemAgendamento();
-                    vendasSemAgendamento.ForEach(v =>
+                    foreach (var v in vendasSemAgendamento)
                     {
                         logger.DebugFormat("Agendando cancelamento/inutilização da venda {0}.", v.Id);
                         v.AgendarCancelamentoOuInutilizacaoAutomaticos();
                         repositorio.Salvar(v);
-                    });
+                    }
                 });
             }
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Reflection;
 using log4net;
-using PontoDeVenda.Dominio.AgendamentoExecucaoExes;
 using Belririx.Core._4._0.Dominio.Servicos.ServiceBuilder;
 using Belririx.Repositorios;
 using Varejo.Horario;

@@ -35,7 +35,7 @@ namespace PontoDeVenda.Executor.Sistema.Servicos
             // The block query runs before the block data is read and before any sync, even when
             // that data is later null or expired.
             executorIntegracaoGalnovan.ConsultarBloqueio();
-            EmpresaEmissora.DadosBloqueio dadosBloqueio = servicoBloqueios.RetornarDadosBloqueios();
+            var dadosBloqueio = servicoBloqueios.RetornarDadosBloqueios();
             // Null block data means nothing is synced.
             if (dadosBloqueio != null)
             {
