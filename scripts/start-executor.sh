@@ -2,7 +2,7 @@
 # Starts the point of sale's executor in the foreground on http://localhost:3579/ (build not included: build the
 # solution first), with what it talks to, all on 127.0.0.1:
 #   MariaDB      scripts/mariadb-setup.sh, which also writes Varejo.Config into the executor's folder
-#   SEFAZ        stubs/SefazStub on port 18018 (XmlWebServices.xml)
+#   SEFAZ        stubs/SefazStub on port 18015 (XmlWebServices.xml)
 #   Galnovan     stubs/GalnovanStub on port 18019 (App.config UriGalnovan)
 #   NTP          stubs/NtpStub on UDP port 123 (App.config ServidorNtp; binding port 123 needs root)
 # Ctrl+C (or SIGTERM) stops the executor, then the stand-ins; MariaDB keeps running for the next start.
@@ -11,7 +11,7 @@ cd "$(dirname "$0")/.."
 EXECUTOR=018_PontoDeVendaExecutor/bin/Debug
 
 bash scripts/mariadb-setup.sh "$EXECUTOR"
-mono stubs/SefazStub/bin/Debug/SefazStub.exe 18018 & standins=$!
+mono stubs/SefazStub/bin/Debug/SefazStub.exe 18015 & standins=$!
 mono stubs/GalnovanStub/bin/Debug/GalnovanStub.exe 18019 & standins="$standins $!"
 mono stubs/NtpStub/bin/Debug/NtpStub.exe 123 & standins="$standins $!"
 

@@ -13,6 +13,7 @@ using Belririx.NHibernate;
 using Belririx.Repositorios;
 using MySql.Data.MySqlClient;
 using Nancy.TinyIoc;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using NUnit.Framework;
 using PontoDeVenda.Dominio;
@@ -23,6 +24,7 @@ using PontoDeVenda.Dominio.Consumidores;
 using PontoDeVenda.Dominio.Consumidores.Enderecos;
 using PontoDeVenda.Dominio.Criptografia;
 using PontoDeVenda.Dominio.EmpresaEmissora;
+using PontoDeVenda.Dominio.Estatisticas;
 using PontoDeVenda.Dominio.Localizacao;
 using PontoDeVenda.Dominio.Produtos;
 using PontoDeVenda.Dominio.Produtos.Enums;
@@ -78,19 +80,6 @@ namespace PontoDeVenda.Integracao.Tests
         [OneTimeSetUp]
         public void CriarBanco()
         {
-            // The settings 019 reads: the stand-in's address and its user's token.
-            porta = PortaLivre();
-            var arquivo = new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile };
-            var configuracao = ConfigurationManager.OpenMappedExeConfiguration(arquivo, ConfigurationUserLevel.None);
-            configuracao.AppSettings.Settings["UriGalnovan"].Value = "http://127.0.0.1:" + porta + "/";
-            configuracao.AppSettings.Settings["UriGalnovanToken"].Value = CriptografiaProvider.Criptografar(UsuarioSenha, "PdvGratuito");
-            configuracao.Save(ConfigurationSaveMode.Modified);
-            ConfigurationManager.RefreshSection("appSettings");
-            // Mono keeps the configuration it loaded first (its RefreshSection does nothing): it is dropped to be read again.
-            var sistema = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static)?.GetValue(null);
-            sistema?.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance)?.SetValue(sistema, null);
-            log4net.Config.BasicConfigurator.Configure(); ((log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository()).Root.Level = log4net.Core.Level.Error; //DEBUG
-
             var origem = Environment.GetEnvironmentVariable("VAREJO_CONFIG") ?? "/tmp/varejo-mariadb/Varejo.Config";
             File.Copy(origem, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Varejo.Config"), true);
             var configuracaoBanco = ArmazenadorConfiguracaoBanco.Carregar();
@@ -162,12 +151,6 @@ namespace PontoDeVenda.Integracao.Tests
             if (standIn != null && !standIn.HasExited)
                 standIn.Kill();
             standIn = null;
-            NHibernateSessionFactory.CloseAllSessions();
-        }
-
-        [OneTimeTearDown]
-        public void FecharSessoes()
-        {
             NHibernateSessionFactory.CloseAllSessions();
         }
 
@@ -259,6 +242,7 @@ namespace PontoDeVenda.Integracao.Tests
         {
             // A listener of this test answers the login and the block query; the answer is only read,
             // never stored.
+            var container = CriarContainer();
             var ouvinte = new HttpListener();
             ouvinte.Prefixes.Add("http://127.0.0.1:" + porta + "/");
             ouvinte.Start();
@@ -280,7 +264,6 @@ namespace PontoDeVenda.Integracao.Tests
             atendimento.Start();
             try
             {
-                var container = CriarContainer();
                 var servicoEnvio = new ServicoEnvioDadosGalnovan(new ComunicadorHttp(container.Resolver<IAmbienteExecucao>()));
 
                 var dados = servicoEnvio.ObterDadosBloqueio(Cnpj);
@@ -293,6 +276,39 @@ namespace PontoDeVenda.Integracao.Tests
                 atendimento.Join(5000);
                 ouvinte.Close();
             }
+        }
+
+        [Test]
+        public void EstatisticasDasNotasEmitidasChegamAoServicoDeRetaguarda()
+        {
+            var container = CriarContainer();
+            string recebido = null;
+            var ouvinte = new HttpListener();
+            ouvinte.Prefixes.Add("http://127.0.0.1:" + porta + "/");
+            ouvinte.Start();
+            var atendimento = new Thread(() =>
+            {
+                var contexto = ouvinte.GetContext();
+                recebido = new StreamReader(contexto.Request.InputStream).ReadToEnd();
+                contexto.Response.Close();
+            });
+            atendimento.Start();
+            try
+            {
+                // As the executor's statistics job does: collect, serialize, post to UrlWebServiceRetaguarda.
+                var estatisticas = Executar(() => container.Resolver<IColetorEstatisticas>().ColetarEstatisticas());
+                container.Resolver<IEnviadorEstatiscas>().Enviar("http://127.0.0.1:" + porta + "/estatisticas", JsonConvert.SerializeObject(estatisticas));
+                atendimento.Join(5000);
+            }
+            finally
+            {
+                ouvinte.Close();
+            }
+
+            var json = JObject.Parse(recebido);
+            Assert.That((long)json["Cnpj"], Is.EqualTo(Cnpj));
+            Assert.That((long)json["TotaisVendas"]["QuantidadeVendas"], Is.EqualTo(2));
+            Assert.That((decimal)json["TotaisVendas"]["ValorTotal"], Is.EqualTo(20m));
         }
 
         [Test]
@@ -311,14 +327,28 @@ namespace PontoDeVenda.Integracao.Tests
 
         private IContainerIoC IniciarGalnovan(string usuarioSenhaDoStandIn)
         {
+            var container = CriarContainer();
             standIn = IniciarProcesso("GalnovanStub.exe", porta + " \"\" " + usuarioSenhaDoStandIn);
-            TestContext.Progress.WriteLine("DEBUG porta {0} uri {1} saiu {2}", porta, ConfigurationManager.AppSettings["UriGalnovan"], standIn.HasExited); //DEBUG
-            return CriarContainer();
+            return container;
         }
 
-        /// <summary>The executor's installers on a TinyIoC container.</summary>
-        private static IContainerIoC CriarContainer()
+        /// <summary>
+        /// The executor's installers on a TinyIoC container, after the settings 019 reads are
+        /// written: a new port for each test's stand-in, and its user's token.
+        /// </summary>
+        private IContainerIoC CriarContainer()
         {
+            porta = PortaLivre();
+            var arquivo = new ExeConfigurationFileMap { ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile };
+            var configuracao = ConfigurationManager.OpenMappedExeConfiguration(arquivo, ConfigurationUserLevel.None);
+            configuracao.AppSettings.Settings["UriGalnovan"].Value = "http://127.0.0.1:" + porta + "/";
+            configuracao.AppSettings.Settings["UriGalnovanToken"].Value = CriptografiaProvider.Criptografar(UsuarioSenha, "PdvGratuito");
+            configuracao.Save(ConfigurationSaveMode.Modified);
+            ConfigurationManager.RefreshSection("appSettings");
+            // Mono keeps the configuration it loaded first (its RefreshSection does nothing): it is dropped to be read again.
+            var sistema = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static)?.GetValue(null);
+            sistema?.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance)?.SetValue(sistema, null);
+
             var container = new ContainerTinyIoC(new TinyIoCContainer());
             foreach (var instalador in new IInstaladorIoC[] { new InstaladorBelririxCommons(), new InstaladorPontoDeVendaDominio(), new InstaladorVarejoHorario(), new InstaladorIntegracaoGalnovan() })
                 instalador.Instalar(container);
@@ -339,8 +369,6 @@ namespace PontoDeVenda.Integracao.Tests
 
         private JArray Recebidos()
         {
-            if (standIn == null || standIn.HasExited)
-                return new JArray();
             using (var cliente = new WebClient())
                 return JArray.Parse(cliente.DownloadString("http://127.0.0.1:" + porta + "/recebidos"));
         }

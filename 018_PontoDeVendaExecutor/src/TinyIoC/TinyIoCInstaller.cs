@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using NotaConsumidor.ConsultaNota.Instaladores;
 using NotaConsumidor.EmissaoNota.Instaladores;
-//TEMP-issue8 using NotaConsumidor.NotaNaoUtilizada.Instaladores;
+using NotaConsumidor.NotaNaoUtilizada.Instaladores;
+using NotaConsumidor.CancelamentoNota.Instaladores;
+using NotaConsumidor.InutilizacaoNota.Instaladores;
 using PontoDeVenda.Dominio;
 using PontoDeVenda.IntegracaoGalnovan;
 using PontoDeVenda.Setup;
@@ -28,7 +30,9 @@ namespace PontoDeVenda.Executor.TinyIoC
                 new InstaladorPontoDeVendaExecutor(), 
                 new InstaladorEmissaoNota(), 
                 new InstaladorConsultaNota(), 
-                //TEMP-issue8 new InstaladorNotaNaoUtilizada(), 
+                new InstaladorNotaNaoUtilizada(), 
+                new InstaladorCancelamentoNota(), 
+                new InstaladorInutilizacaoNota(), 
                 new InstaladorVarejoHorario(),
                 new InstaladorPontoDeVendaSetup(),
                 new InstaladorImpressaoCupomFiscalImpressao(),
