@@ -3,7 +3,9 @@
 # solution first), with what it talks to, all on 127.0.0.1:
 #   MariaDB      scripts/mariadb-setup.sh, which also writes Varejo.Config into the executor's folder
 #   SEFAZ        stubs/SefazStub on port 18015 (XmlWebServices.xml)
-#   Galnovan     stubs/GalnovanStub on port 18019 (App.config UriGalnovan)
+#   Galnovan     stubs/GalnovanStub on port 18019 (App.config UriGalnovan; also the statistics receiver,
+#                UrlWebServiceRetaguarda, and the banner server, UrlBannerVarejo*); the login token of its
+#                user (pdv:pdv) is written into the executor's bin config by scripts/galnovan-token.sh
 #   NTP          stubs/NtpStub on UDP port 123 (App.config ServidorNtp; binding port 123 needs root)
 # Ctrl+C (or SIGTERM) stops the executor, then the stand-ins; MariaDB keeps running for the next start.
 set -euo pipefail
@@ -11,6 +13,8 @@ cd "$(dirname "$0")/.."
 EXECUTOR=018_PontoDeVendaExecutor/bin/Debug
 
 bash scripts/mariadb-setup.sh "$EXECUTOR"
+TOKEN=$(bash scripts/galnovan-token.sh pdv:pdv)
+sed -i -E "s|key=\"(UriGalnovanTokenH?)\" value=\"[^\"]*\"|key=\"\\1\" value=\"$TOKEN\"|" "$EXECUTOR/PontoDeVenda.Executor.exe.config"
 mono stubs/SefazStub/bin/Debug/SefazStub.exe 18015 & standins=$!
 mono stubs/GalnovanStub/bin/Debug/GalnovanStub.exe 18019 & standins="$standins $!"
 mono stubs/NtpStub/bin/Debug/NtpStub.exe 123 & standins="$standins $!"

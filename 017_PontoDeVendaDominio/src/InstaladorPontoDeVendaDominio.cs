@@ -1,3 +1,4 @@
+using Belririx.Repositorios;
 using PontoDeVenda.Dominio.Arquivamento;
 using PontoDeVenda.Dominio.Cancelamentos;
 using PontoDeVenda.Dominio.Certificados;
@@ -116,7 +117,8 @@ namespace PontoDeVenda.Dominio
                 c.Resolver<IConsolidadorConsumidor>(),
                 () => c.Resolver<IFinalizadorVenda>(),
                 () => c.Resolver<IGerenciadorCancelamento>(),
-                () => c.Resolver<IEnviadorEmailVenda>()));
+                () => c.Resolver<IEnviadorEmailVenda>(),
+                c.Resolver<IUnitOfWorkFactory>()));
             container.Registrar<IFachadaVenda>(c => new FachadaVenda(
                 c.Resolver<IGerenciadorVendas>(),
                 c.Resolver<IGerenciadorPagamentosVenda>(),

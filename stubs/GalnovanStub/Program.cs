@@ -1,5 +1,6 @@
-// Stand-in for the Galnovan API that 019_PontoDeVendaIntegracaoGalnovan calls (UriGalnovan), for runs
-// and tests on 127.0.0.1 only:
+// Stand-in for the Galnovan API that 019_PontoDeVendaIntegracaoGalnovan calls (UriGalnovan), and for the
+// back-office statistics receiver (UrlWebServiceRetaguarda) and the banner server (UrlBannerVarejo*) of
+// 018_PontoDeVendaExecutor, for runs and tests on 127.0.0.1 only:
 //   POST ControleAcesso/Sessao/Entrar (form usuario=U&senha=P): the right pair gets 302 and a session
 //        cookie with Path=/; a wrong pair gets 401.
 //   POST apigateway/integracoes/v1/<entidade>/criar: with a session, the JSON body is kept as received
@@ -7,6 +8,8 @@
 //        answered; without a session, 401.
 //   GET  apigateway/integracoes/v1/empresa/obterDadosBloqueio: always refused (403), like a licence
 //        server's stand-in; it never hands out block data.
+//   POST <any path ending in>/estatisticas: the JSON body is kept as a post to /criar is (no session needed).
+//   GET  banner/<anything>: a plain SVG banner.
 //   GET  recebidos: the kept posts as a JSON array [{Caminho, Corpo}], for tests.
 // Usage: mono GalnovanStub.exe <port> [file-of-posts|""] [usuario:senha]  (default pair: pdv:pdv)
 using System;
@@ -24,6 +27,9 @@ namespace GalnovanStub
     {
         private const string PrefixoCriar = "/apigateway/integracoes/v1/";
         private const string NomeCookie = "SessaoGalnovan";
+
+        private const string Banner = "<svg xmlns=\"http://www.w3.org/2000/svg\" width=\"728\" height=\"90\"><rect width=\"728\" height=\"90\" fill=\"#2a6\"/>" +
+            "<text x=\"20\" y=\"55\" font-size=\"32\" fill=\"#fff\">Banner de teste</text></svg>";
 
         private static readonly object trava = new object();
         private static readonly HashSet<string> sessoes = new HashSet<string>();
@@ -71,6 +77,10 @@ namespace GalnovanStub
                     Escrever(resposta, 403, "{\"Mensagem\":\"Dados de bloqueio indisponíveis: acesso recusado.\"}");
                 else if (requisicao.HttpMethod == "POST" && caminho.StartsWith(PrefixoCriar, StringComparison.OrdinalIgnoreCase) && caminho.EndsWith("/criar", StringComparison.OrdinalIgnoreCase))
                     Criar(caminho, corpo, requisicao, resposta);
+                else if (requisicao.HttpMethod == "POST" && caminho.EndsWith("/estatisticas", StringComparison.OrdinalIgnoreCase))
+                    Guardar(caminho, corpo, resposta);
+                else if (requisicao.HttpMethod == "GET" && caminho.StartsWith("/banner/", StringComparison.OrdinalIgnoreCase))
+                    Escrever(resposta, 200, Banner, "image/svg+xml");
                 else if (requisicao.HttpMethod == "GET" && caminho.Equals("/recebidos", StringComparison.OrdinalIgnoreCase))
                     lock (trava)
                         Escrever(resposta, 200, new JArray(recebidos).ToString(Formatting.None));
@@ -121,7 +131,15 @@ namespace GalnovanStub
                     Escrever(resposta, 401, "{\"Mensagem\":\"Sessão inválida.\"}");
                     return;
                 }
+            }
 
+            Guardar(caminho, corpo, resposta);
+        }
+
+        private static void Guardar(string caminho, string corpo, HttpListenerResponse resposta)
+        {
+            lock (trava)
+            {
                 JToken conteudo;
                 try
                 {
@@ -143,11 +161,11 @@ namespace GalnovanStub
             Escrever(resposta, 200, "");
         }
 
-        private static void Escrever(HttpListenerResponse resposta, int status, string json)
+        private static void Escrever(HttpListenerResponse resposta, int status, string json, string tipo = "application/json")
         {
             var bytes = new UTF8Encoding(false).GetBytes(json);
             resposta.StatusCode = status;
-            resposta.ContentType = "application/json; charset=utf-8";
+            resposta.ContentType = tipo + "; charset=utf-8";
             resposta.ContentLength64 = bytes.Length;
             resposta.OutputStream.Write(bytes, 0, bytes.Length);
         }

@@ -85,7 +85,7 @@ namespace PontoDeVenda.Dominio.Tests
             var calculadoraICMS = new CalculadoraICMSParaProdutos(new CalculadoraICMS(), new RepositorioAliquotasICMS(), new RepositorioEmpresa());
             gerenciadorVendas = new GerenciadorVendas(repositorioVendas, new RepositorioConfiguracao(),
                 new ConsolidadorItem(repositorioProdutos, new RepositorioVendedores(), calculadoraICMS),
-                new ConsolidadorConsumidor(new RepositorioConsumidor()), null, null, null);
+                new ConsolidadorConsumidor(new RepositorioConsumidor()), null, null, null, fabrica);
             gerenciadorPagamentos = new GerenciadorPagamentosVenda(repositorioVendas, new CalculadoraDesconto());
 
             produtos = Executar(() =>

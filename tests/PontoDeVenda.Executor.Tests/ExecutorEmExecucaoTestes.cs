@@ -25,8 +25,9 @@ namespace PontoDeVenda.Executor.Tests
     {
         private readonly StringBuilder saida = new StringBuilder();
         private Process executor;
-        private HttpClient cliente;
-        private string conexao;
+        internal HttpClient cliente;
+        internal string conexao;
+        private string endereco;
 
         [OneTimeSetUp]
         public void IniciarExecutor()
@@ -41,11 +42,19 @@ namespace PontoDeVenda.Executor.Tests
             Sql(new MySqlConnectionStringBuilder(conexao) { Database = "" }.ConnectionString,
                 string.Format("DROP DATABASE IF EXISTS `{0}`; CREATE DATABASE `{0}`", configuracao.NomeInstancia));
 
-            var endereco = "http://127.0.0.1:" + PortaLivre() + "/";
+            endereco = "http://127.0.0.1:" + PortaLivre() + "/";
             var appConfig = File.ReadAllText(Path.Combine(pasta, "Executor.App.config"));
             File.WriteAllText(Path.Combine(pasta, "PontoDeVenda.Executor.exe.config"),
                 Regex.Replace(appConfig, "key=\"UriNancy\" value=\"[^\"]*\"", "key=\"UriNancy\" value=\"" + endereco + "\""));
+            IniciarProcesso();
+        }
 
+        /// <summary>
+        /// Starts the executor's process on the database and address set up above, and waits until it answers.
+        /// </summary>
+        internal void IniciarProcesso()
+        {
+            var pasta = AppDomain.CurrentDomain.BaseDirectory;
             var inicio = new ProcessStartInfo("mono", "PontoDeVenda.Executor.exe")
             {
                 WorkingDirectory = pasta,
@@ -142,12 +151,12 @@ namespace PontoDeVenda.Executor.Tests
             }
         }
 
-        private JObject Obter(string rota)
+        internal JObject Obter(string rota)
         {
             return JObject.Parse(cliente.GetStringAsync(rota).Result);
         }
 
-        private static JToken Dados(JObject resposta)
+        internal static JToken Dados(JObject resposta)
         {
             Assert.AreEqual(true, (bool)resposta["sucesso"], resposta.ToString());
             return resposta["dados"];
@@ -162,7 +171,7 @@ namespace PontoDeVenda.Executor.Tests
             return porta;
         }
 
-        private static void Sql(string connectionString, string sql, params MySqlParameter[] parametros)
+        internal static void Sql(string connectionString, string sql, params MySqlParameter[] parametros)
         {
             using (var conexaoMySql = new MySqlConnection(new MySqlConnectionStringBuilder(connectionString) { Pooling = false }.ConnectionString))
             {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Belririx.Repositorios;
 using log4net;
 using PontoDeVenda.Dominio.Cancelamentos;
 using PontoDeVenda.Dominio.Cancelamentos.Entidades;
@@ -32,6 +33,7 @@ namespace PontoDeVenda.Dominio.Vendas
 		private readonly Func<IFinalizadorVenda> finalizadorVenda;
 		private readonly Func<IGerenciadorCancelamento> gerenciadorCancelamento;
 		private readonly Func<IEnviadorEmailVenda> enviadorEmailVenda;
+		private readonly IUnitOfWorkFactory unitOfWorkFactory;
 
 		public GerenciadorVendas(
 			IRepositorioVendas repositorioVendas,
@@ -40,7 +42,8 @@ namespace PontoDeVenda.Dominio.Vendas
 			IConsolidadorConsumidor consolidadorConsumidor,
 			Func<IFinalizadorVenda> finalizadorVenda,
 			Func<IGerenciadorCancelamento> gerenciadorCancelamento,
-			Func<IEnviadorEmailVenda> enviadorEmailVenda)
+			Func<IEnviadorEmailVenda> enviadorEmailVenda,
+			IUnitOfWorkFactory unitOfWorkFactory)
 		{
 			this.repositorioVendas = repositorioVendas;
 			this.repositorioConfiguracao = repositorioConfiguracao;
@@ -49,22 +52,27 @@ namespace PontoDeVenda.Dominio.Vendas
 			this.finalizadorVenda = finalizadorVenda;
 			this.gerenciadorCancelamento = gerenciadorCancelamento;
 			this.enviadorEmailVenda = enviadorEmailVenda;
+			this.unitOfWorkFactory = unitOfWorkFactory;
 		}
 
 		/// <summary>
 		/// Sales left open are abandoned, so only the new one is open. It is issued in the
-		/// configured environment.
+		/// configured environment. Its route opens no transaction, so it runs in its own.
 		/// </summary>
 		public long IniciarVenda()
 		{
-			repositorioVendas.AbandonarVendasAbertas();
+			using (var unitOfWork = unitOfWorkFactory.Criar())
+				return unitOfWork.ExecutarEmTransacao(() =>
+				{
+					repositorioVendas.AbandonarVendasAbertas();
 
-			var configuracao = repositorioConfiguracao.ObterConfiguracao();
-			var venda = new Venda(configuracao != null ? configuracao.TipoAmbiente : AmbienteEmissao.Indefinido);
-			repositorioVendas.Salvar(venda);
+					var configuracao = repositorioConfiguracao.ObterConfiguracao();
+					var venda = new Venda(configuracao != null ? configuracao.TipoAmbiente : AmbienteEmissao.Indefinido);
+					repositorioVendas.Salvar(venda);
 
-			logger.InfoFormat("Venda {0} iniciada.", venda.Id);
-			return venda.Id;
+					logger.InfoFormat("Venda {0} iniciada.", venda.Id);
+					return venda.Id;
+				});
 		}
 
 		public long AdicionarItem(long idVenda, ItemResumido itemResumido)
@@ -111,13 +119,20 @@ namespace PontoDeVenda.Dominio.Vendas
 			repositorioVendas.Salvar(venda);
 		}
 
+		/// <summary>
+		/// Its route opens no transaction, so it runs in its own.
+		/// </summary>
 		public void DefinirConsumidor(long idVenda, long idConsumidor)
 		{
-			var venda = repositorioVendas.Obter(idVenda);
-			VerificarSeVendaPodeSerAlterada(venda);
+			using (var unitOfWork = unitOfWorkFactory.Criar())
+				unitOfWork.ExecutarEmTransacao(() =>
+				{
+					var venda = repositorioVendas.Obter(idVenda);
+					VerificarSeVendaPodeSerAlterada(venda);
 
-			consolidadorConsumidor.ConsolidarInformacoesBasicasDoConsumidor(venda, idConsumidor);
-			repositorioVendas.Salvar(venda);
+					consolidadorConsumidor.ConsolidarInformacoesBasicasDoConsumidor(venda, idConsumidor);
+					repositorioVendas.Salvar(venda);
+				});
 		}
 
 		public void FinalizarVenda(ComandoFinalizarVenda comandoFinalizarVenda)

@@ -46,7 +46,7 @@ namespace PontoDeVenda.Executor.Modules
                 {
                     // Any failure falls back to the bundled banner image, so the page always shows
                     // something.
-                    return Response.AsImage("static\\assets\\imagens\\bg-banner.jpg");
+                    return Response.AsImage("Static\\assets\\imagens\\bg-banner.jpg");
                 }
 			};
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Reflection;
+using Belririx.NHibernate;
 using log4net;
 using Nancy;
 using Nancy.Bootstrapper;
@@ -18,7 +19,8 @@ namespace PontoDeVenda.Executor.Sistema
     /// Builds the executor's Nancy application: the installers and the AutoMapper maps when the
     /// container is set up; a domain error (ErroVarejoException) answers as a failed
     /// ResultadoOperacao, any other error goes to IEnviadorErros; responses are gzipped when the
-    /// client accepts it; static files come from Static and Content.
+    /// client accepts it; the thread's database sessions are closed after each request; static files
+    /// come from Static and Content.
     /// </summary>
     public class VarejoBootstrapper : DefaultNancyBootstrapper
     {
@@ -43,6 +45,9 @@ namespace PontoDeVenda.Executor.Sistema
             base.ApplicationStartup(container, pipelines);
             pipelines.OnError += (contexto, erro) => TratarErro(container, contexto, erro);
             pipelines.AfterRequest += contexto => new CompactadorGzipNancy().Compactar(contexto);
+            // Routes without a transaction read through the thread's session; closed here, it never
+            // carries cached entities into the next request served by the same pool thread.
+            pipelines.AfterRequest += contexto => NHibernateSessionFactory.CloseAllSessions();
         }
 
         private static object TratarErro(TinyIoCContainer container, NancyContext contexto, Exception erro)

@@ -61,7 +61,15 @@ namespace PontoDeVenda.IntegracaoGalnovan.Envio
                 else
                     httpRequest.ContentLength = 0;
 
-                httpResponse = httpRequest.GetResponse() as HttpWebResponse;
+                // GetResponse throws on a 401; its response is taken so the check below sees it.
+                try
+                {
+                    httpResponse = httpRequest.GetResponse() as HttpWebResponse;
+                }
+                catch (WebException erro) when ((erro.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.Unauthorized)
+                {
+                    httpResponse = (HttpWebResponse)erro.Response;
+                }
 
                 // A 401 triggers a new login, but the request is not retried; the caller gets
                 // Unauthorized and must send again.

@@ -205,9 +205,9 @@ namespace PontoDeVenda.Executor.Servicos.Consumidores
             else
             {
                 consumidor.IdEstrangeiro = null;
-                // Convert.ToInt64 throws if the document holds punctuation or letters, so it must
-                // arrive as digits only.
-                consumidor.CpfCnpj = Convert.ToInt64(model.Documento);
+                // Punctuation is stripped as in the search, so a formatted CPF/CNPJ is stored as
+                // its number.
+                consumidor.CpfCnpj = Convert.ToInt64(model.Documento.RemoverCaracteresNaoNumericos());
 
                 consumidor.Endereco.Estado = model.Endereco.EstadoEnum;
                 // The municipality is optional for Brazilian customers; when it is absent the

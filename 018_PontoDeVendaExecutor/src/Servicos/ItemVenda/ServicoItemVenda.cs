@@ -1,3 +1,4 @@
+using Belririx.Core._4._0.Extensions;
 using PontoDeVenda.Dominio.Vendas.Calculadores;
 using PontoDeVenda.Dominio.Vendas.Entidades;
 using PontoDeVenda.Dominio.Vendas.Fachada;
@@ -33,7 +34,7 @@ namespace PontoDeVenda.Executor.Servicos.ItemVenda
             
             // The discount applies to the line total, e.g. 3 × 10.00 = 30.00 with 10% gives 3.00
             // off and 27.00 final.
-            decimal valorTotalItem = quantidade * valorUnitario;
+            decimal valorTotalItem = (quantidade * valorUnitario).EmDinheiro();
             // A null result from the calculator means no discount and counts as zero.
             decimal valorDesconto = calculadoraDesconto.Calcular(valorTotalItem, model.DescontoPercentual, model.DescontoEmReais) ?? 0;
             decimal valorFinal = valorTotalItem - valorDesconto;

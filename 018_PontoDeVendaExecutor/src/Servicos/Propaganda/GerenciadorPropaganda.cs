@@ -1,6 +1,7 @@
 using PontoDeVenda.Dominio.EmpresaEmissora;
 using Varejo.Core.Propaganda;
 using System;
+using System.Configuration;
 using System.Reflection;
 using Varejo.Core.Ambiente;
 
@@ -12,8 +13,8 @@ namespace PontoDeVenda.Executor.Servicos.Propaganda
     /// </summary>
     public class GerenciadorPropaganda
     {
-        public const string UrlBannerVarejo = "http://banner.vendor.example/gratuito/";
-        public const string UrlBannerVarejoDemo = "http://demo.vendor.example/banner/gratuito/";
+        public static readonly string UrlBannerVarejo = ConfigurationManager.AppSettings["UrlBannerVarejo"];
+        public static readonly string UrlBannerVarejoDemo = ConfigurationManager.AppSettings["UrlBannerVarejoDemo"];
 
         private readonly IRepositorioEmpresa repositorioEmpresa;
         private readonly IAmbienteExecucao ambiente;

@@ -52,9 +52,8 @@ namespace PontoDeVenda.Executor.Servicos.Vendedores
         {
             var vendedor = repositorioVendedores.BuscarPorId(idVendedor);
             vendedor.Nome = vendedorModel.Nome;
-            // Unlike insertion, nothing is stripped here, so a formatted CPF makes the conversion
-            // throw.
-            vendedor.Cpf = Convert.ToInt64(vendedorModel.Cpf);
+            // Formatting characters are stripped as on insertion.
+            vendedor.Cpf = Convert.ToInt64(vendedorModel.Cpf.RemoverCaracteresNaoNumericos());
             repositorioVendedores.Salvar(vendedor);
         }
 

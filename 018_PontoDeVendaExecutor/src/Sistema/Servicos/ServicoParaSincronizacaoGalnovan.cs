@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using log4net;
+using Belririx.Repositorios;
 using PontoDeVenda.Dominio;
 using PontoDeVenda.Executor.Servicos.Bloqueios;
 using PontoDeVenda.IntegracaoGalnovan.Executor;
@@ -15,18 +16,29 @@ namespace PontoDeVenda.Executor.Sistema.Servicos
         private readonly IExecutorIntegracaoGalnovan executorIntegracaoGalnovan;
         private readonly ServicoBloqueios servicoBloqueios;
         private readonly IServicoIntegracaoGalnovan servicoIntegracaoGalnovan;
+        private readonly IUnitOfWorkFactory unitOfWorkFactory;
 
         public ServicoParaSincronizacaoGalnovan(
             IExecutorIntegracaoGalnovan executorIntegracaoGalnovan,
             ServicoBloqueios servicoBloqueios,
-            IServicoIntegracaoGalnovan servicoIntegracaoGalnovan)
+            IServicoIntegracaoGalnovan servicoIntegracaoGalnovan,
+            IUnitOfWorkFactory unitOfWorkFactory)
         {
             this.executorIntegracaoGalnovan = executorIntegracaoGalnovan;
             this.servicoBloqueios = servicoBloqueios;
             this.servicoIntegracaoGalnovan = servicoIntegracaoGalnovan;
+            this.unitOfWorkFactory = unitOfWorkFactory;
         }
 
         protected override void ExecutarServico()
+        {
+            // One unit of work per run, as the statistics job opens: each run reads the stored data
+            // afresh and leaves no session open on the pool thread.
+            using (unitOfWorkFactory.Criar())
+                Sincronizar();
+        }
+
+        private void Sincronizar()
         {
             // SAT companies skip the whole run, including the block query below.
             if (servicoIntegracaoGalnovan.EmpresaSat()) return;
