@@ -4,16 +4,17 @@
 # ConfiguracaoBanco) that the executor and the tests read.
 #   bash scripts/mariadb-setup.sh [DIR...]   also copies Varejo.Config into each DIR (e.g. the executor's bin)
 # Settings (environment): VAREJO_DB_DIR (/tmp/varejo-mariadb), VAREJO_DB_PORT (3306), VAREJO_DB_NAME (varejo),
-# VAREJO_DB_USER (varejo), VAREJO_DB_PASSWORD (random when unset). Runs again safely: a running server is reused.
+# VAREJO_DB_USER (varejo), VAREJO_DB_PASSWORD (when unset, a random one kept in DIR/senha). Runs again safely: a running server is reused.
 # The user may also create and drop the database "teste_<name>", which the tests deploy into.
 set -euo pipefail
 DIR=${VAREJO_DB_DIR:-/tmp/varejo-mariadb}
 PORT=${VAREJO_DB_PORT:-3306}
 NOME=${VAREJO_DB_NAME:-varejo}
 USUARIO=${VAREJO_DB_USER:-varejo}
-SENHA=${VAREJO_DB_PASSWORD:-$(head -c 12 /dev/urandom | od -An -tx1 | tr -d ' \n')}
 CNF=$DIR/my.cnf
 mkdir -p "$DIR/data"
+[ -s "$DIR/senha" ] || head -c 12 /dev/urandom | od -An -tx1 | tr -d ' \n' > "$DIR/senha"
+SENHA=${VAREJO_DB_PASSWORD:-$(cat "$DIR/senha")}
 
 cat > "$CNF" <<EOF
 [client]

@@ -9,7 +9,7 @@
 //   GET  apigateway/integracoes/v1/empresa/obterDadosBloqueio: always refused (403), like a licence
 //        server's stand-in; it never hands out block data.
 //   POST <any path ending in>/estatisticas: the JSON body is kept as a post to /criar is (no session needed).
-//   GET  banner/<anything>: a plain SVG banner.
+//   GET  banner/<anything>: a plain SVG banner; GET comercial/<anything>: a plain purchase page (UrlCompraGalnovan).
 //   GET  recebidos: the kept posts as a JSON array [{Caminho, Corpo}], for tests.
 // Usage: mono GalnovanStub.exe <port> [file-of-posts|""] [usuario:senha]  (default pair: pdv:pdv)
 using System;
@@ -81,6 +81,8 @@ namespace GalnovanStub
                     Guardar(caminho, corpo, resposta);
                 else if (requisicao.HttpMethod == "GET" && caminho.StartsWith("/banner/", StringComparison.OrdinalIgnoreCase))
                     Escrever(resposta, 200, Banner, "image/svg+xml");
+                else if (requisicao.HttpMethod == "GET" && caminho.StartsWith("/comercial/", StringComparison.OrdinalIgnoreCase))
+                    Escrever(resposta, 200, "<html><body><h1>Compra (stand-in)</h1></body></html>", "text/html");
                 else if (requisicao.HttpMethod == "GET" && caminho.Equals("/recebidos", StringComparison.OrdinalIgnoreCase))
                     lock (trava)
                         Escrever(resposta, 200, new JArray(recebidos).ToString(Formatting.None));

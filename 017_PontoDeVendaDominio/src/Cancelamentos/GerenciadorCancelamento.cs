@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using Belririx.Core.Dominio.Servicos.Xml;
+using Belririx.Repositorios;
 using PontoDeVenda.Dominio.Arquivamento;
 using PontoDeVenda.Dominio.Cancelamentos.Entidades;
 using PontoDeVenda.Dominio.EmissaoNFCe.ArmazenamentoNFCe;
@@ -24,11 +25,14 @@ namespace PontoDeVenda.Dominio.Cancelamentos
         private readonly IProvedorDataHora provedorDataHora;
         private readonly IArmazenadorArquivosCompactados armazenadorArquivosCompactados;
         private readonly ICompactadorDescompactador compactadorDescompactador;
+        private readonly IUnitOfWorkFactory unitOfWorkFactory;
 
         public GerenciadorCancelamento(IClienteCancelamentoSefaz clienteCancelamentoSefaz, IRepositorioCancelamento repositorioCancelamento,
             IRepositorioVendas repositorioVendas, IArmazenadorNFCe armazenadorNFCe, IProvedorDataHora provedorDataHora,
-            IArmazenadorArquivosCompactados armazenadorArquivosCompactados, ICompactadorDescompactador compactadorDescompactador)
+            IArmazenadorArquivosCompactados armazenadorArquivosCompactados, ICompactadorDescompactador compactadorDescompactador,
+            IUnitOfWorkFactory unitOfWorkFactory)
         {
+            this.unitOfWorkFactory = unitOfWorkFactory;
             this.armazenadorArquivosCompactados = armazenadorArquivosCompactados;
             this.compactadorDescompactador = compactadorDescompactador;
             this.clienteCancelamentoSefaz = clienteCancelamentoSefaz;
@@ -67,7 +71,9 @@ namespace PontoDeVenda.Dominio.Cancelamentos
                 return;
             }
 
-            RegistrarCancelamento(venda, comandoCancelarNota.Motivo, null, dataHora, resultado.Xml);
+            // The venda/cancelar route opens no transaction, so the record is saved in its own.
+            using (var unitOfWork = unitOfWorkFactory.Criar())
+                unitOfWork.ExecutarEmTransacao(() => RegistrarCancelamento(venda, comandoCancelarNota.Motivo, null, dataHora, resultado.Xml));
             comandoCancelarNota.Resultado.Sucesso();
         }
 

@@ -169,7 +169,8 @@ namespace PontoDeVenda.IntegracaoGalnovan.Envio
                 streamWriter.Write(formContent);
             }
 
-            var response = httpRequest.GetResponse() as HttpWebResponse;
+            // Closed when read, so the login does not keep one of the host's connections.
+            using (var response = httpRequest.GetResponse() as HttpWebResponse)
             if (response.StatusCode == HttpStatusCode.OK || response.StatusCode == HttpStatusCode.Found)
             {
                 cookieContainer = new CookieContainer();

@@ -1,5 +1,6 @@
 namespace Varejo.Core.Propaganda
 {
+    using System.Configuration;
     using System.Text;
     using System.Web;
 
@@ -8,7 +9,7 @@ namespace Varejo.Core.Propaganda
     /// </summary>
     public class GeradorUrlGalnovan
     {
-        private static string UrlGalnovan = "http://prd.loja-compras.example/comercial/api/intencaocompra/upgradevarejo";
+        private static string UrlGalnovan = ConfigurationManager.AppSettings["UrlCompraGalnovan"];
 
         /// <summary>
         /// Gera uma url do site de compras a partir de <see cref="InformacaoBanner"/>
