@@ -66,10 +66,11 @@ namespace Belririx.Base.Tests
             var certificado = gerador.Generate(new Asn1SignatureFactory("SHA256WITHRSA", chaves.Private));
             var pkcs12 = new Pkcs12StoreBuilder().Build();
             pkcs12.SetKeyEntry("teste", new AsymmetricKeyEntry(chaves.Private), new[] { new X509CertificateEntry(certificado) });
+            var senha = Guid.NewGuid().ToString("N");
             using (var pfx = new MemoryStream())
             {
-                pkcs12.Save(pfx, "t".ToCharArray(), new SecureRandom());
-                return new X509Certificate2(pfx.ToArray(), "t", X509KeyStorageFlags.Exportable);
+                pkcs12.Save(pfx, senha.ToCharArray(), new SecureRandom());
+                return new X509Certificate2(pfx.ToArray(), senha, X509KeyStorageFlags.Exportable);
             }
         }
 

@@ -7,12 +7,14 @@ using Varejo.Horario.NTP;
 namespace Varejo.Horario.DataHoraBrasilia
 {
     /// <summary>
-    /// Queries the public NTP server for the current time and converts the reply to local time or a
+    /// Queries the NTP server for the current time and converts the reply to local time or a
     /// millisecond offset from the machine clock.
     /// </summary>
     internal class ConsultadorHorarioBrasiliaViaNtp : IConsultadorHorarioBrasilia
     {
-        private static readonly string EnderecoNtpBrasil = System.Configuration.ConfigurationManager.AppSettings["ServidorNtp"] ?? "a.ntp.br";
+        // The host (a.ntp.br in the field) comes only from the ServidorNtp setting; without it the
+        // query fails and the caller keeps the machine clock.
+        private static readonly string EnderecoNtpBrasil = System.Configuration.ConfigurationManager.AppSettings["ServidorNtp"];
         public DateTime ObterDataEHoraDeBrasilia()
         {
             // The 40 is used as the byte offset where the reply's timestamp is read, not as a
