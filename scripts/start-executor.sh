@@ -18,6 +18,9 @@ sed -i -E "s|key=\"(UriGalnovanTokenH?)\" value=\"[^\"]*\"|key=\"\\1\" value=\"$
 mono stubs/SefazStub/bin/Debug/SefazStub.exe 18015 & standins=$!
 mono stubs/GalnovanStub/bin/Debug/GalnovanStub.exe 18019 & standins="$standins $!"
 mono stubs/NtpStub/bin/Debug/NtpStub.exe 123 & standins="$standins $!"
+# "-- COMMAND..." runs COMMAND (the launcher, 020, which starts the executor itself) from the repository root
+# instead of the executor; the stand-ins stop when it ends.
+if [ "${1:-}" = -- ]; then shift; trap 'kill $standins 2>/dev/null || true' EXIT; "$@"; exit; fi
 
 cd "$EXECUTOR"
 MONO_IOMAP=all mono PontoDeVenda.Executor.exe & executor=$!

@@ -7,6 +7,7 @@ using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 using MySql.Data.MySqlClient;
 using Nancy.TinyIoc;
 using Newtonsoft.Json.Linq;
@@ -27,11 +28,11 @@ using Varejo.BancoDados.Setup;
 namespace PontoDeVenda.Executor.Tests
 {
     /// <summary>
-    /// The NFC-e jobs as a new user meets them, over the HTTP API of the executor started by
-    /// ExecutorEmExecucaoTestes, with the SEFAZ stand-in on a free port (XmlWebServices.xml rewritten to it;
-    /// down until the online test starts it). The tests run in order on one database. The background jobs
-    /// (start-up and timed) run once each in this process through the executor's container, on the same
-    /// database and stand-in, because the timers first fire 3 to 7 minutes after the start.
+    /// The NFC-e jobs as a new user meets them, in order on one database, over the HTTP API of the executor
+    /// started as ExecutorEmExecucaoTestes starts it, with the SEFAZ stand-in on a free port (XmlWebServices.xml
+    /// rewritten to it; down until the online test starts it). The start-up jobs run by restarting the executor;
+    /// the timed ones, whose timers first fire 3 to 7 minutes after the start, run once in this process through
+    /// the executor's container, on the same database and stand-in.
     /// </summary>
     [TestFixture]
     [NonParallelizable]
@@ -40,8 +41,6 @@ namespace PontoDeVenda.Executor.Tests
         private readonly ExecutorEmExecucaoTestes executor = new ExecutorEmExecucaoTestes();
         private Process sefaz;
         private int portaSefaz;
-        private HttpClient cliente;
-        private string conexao;
         private TinyIoCContainer container;
         private long vendaNaoUtilizada, vendaContingencia, vendaPendente, vendaOnline, vendaRejeitada;
 
@@ -53,9 +52,6 @@ namespace PontoDeVenda.Executor.Tests
             var enderecos = Path.Combine(pasta, "XmlWebServices.xml");
             File.WriteAllText(enderecos, Regex.Replace(File.ReadAllText(enderecos), @"127\.0\.0\.1:\d+", "127.0.0.1:" + portaSefaz));
             executor.IniciarExecutor();
-            var config = File.ReadAllText(Path.Combine(pasta, "PontoDeVenda.Executor.exe.config"));
-            cliente = new HttpClient { BaseAddress = new Uri(Regex.Match(config, "key=\"UriNancy\" value=\"([^\"]*)\"").Groups[1].Value) };
-            conexao = ConfiguracoesBancoDados.ObterInformacoesAcessoAoBanco(ArmazenadorConfiguracaoBanco.Carregar()).ConnectionString;
 
             Dados(Post("empresa", new
             {
@@ -106,9 +102,8 @@ namespace PontoDeVenda.Executor.Tests
         [Test, Order(3)]
         public void Finalizar_com_a_sefaz_fora_emite_em_contingencia()
         {
-            vendaPendente = NovaVenda(30m, "2|3", "3|2", "1|4");
-
             Assert.AreEqual(2, (int)Dados(Finalizar(vendaNaoUtilizada))["statusEmissao"]);
+            vendaPendente = NovaVenda(30m, "2|3", "3|2", "1|4");
             Assert.AreEqual(2, (int)Dados(Finalizar(vendaPendente))["statusEmissao"]);
 
             vendaContingencia = Convert.ToInt64(Sql("SELECT ID FROM VENDA WHERE VENDA_ORIGEM_ID = " + vendaNaoUtilizada));
@@ -170,6 +165,7 @@ namespace PontoDeVenda.Executor.Tests
 
             Assert.AreEqual("Somente vendas com a nota autorizada podem ser canceladas.", (string)segunda["mensagem"]);
             StringAssert.Contains("<cStat>135</cStat>", XmlArmazenado("SELECT ARQUIVO_XML_ID FROM CANCELAMENTO WHERE VENDA_ID = " + vendaOnline));
+            StringAssert.IsMatch("^[0-9]{15}$", Sql("SELECT PROTOCOLO FROM CANCELAMENTO WHERE VENDA_ID = " + vendaOnline).ToString());
         }
 
         [Test, Order(9)]
@@ -206,9 +202,9 @@ namespace PontoDeVenda.Executor.Tests
         [Test, Order(12)]
         public void Servico_de_inicio_agenda_as_notas_em_processamento()
         {
-            Executar<ServicoParaAgendarNotasEmProcessamento>();
+            Reiniciar();
 
-            Assert.AreEqual(true, Convert.ToBoolean(Sql("SELECT TENTAR_CANCELAR_OU_INUTILIZAR FROM VENDA WHERE ID = " + vendaPendente)));
+            Assert.IsTrue(Aguardar(() => Convert.ToBoolean(Sql("SELECT TENTAR_CANCELAR_OU_INUTILIZAR FROM VENDA WHERE ID = " + vendaPendente))));
         }
 
         [Test, Order(13)]
@@ -235,9 +231,9 @@ namespace PontoDeVenda.Executor.Tests
             var protocolo = Sql("SELECT NOTA_NUMERO_PROTOCOLO FROM VENDA WHERE ID = " + vendaOnline);
             Sql("UPDATE VENDA SET NOTA_NUMERO_PROTOCOLO = NULL, NOTA_DATA_HORA_AUTORIZACAO = NULL WHERE ID = " + vendaOnline);
 
-            Executar<ServicoParaCorrigirNotasCanceladasAutomaticamenteSemProtocoloDeAutorizacao>();
+            Reiniciar();
 
-            Assert.AreEqual(protocolo, Sql("SELECT NOTA_NUMERO_PROTOCOLO FROM VENDA WHERE ID = " + vendaOnline));
+            Assert.IsTrue(Aguardar(() => protocolo.Equals(Sql("SELECT NOTA_NUMERO_PROTOCOLO FROM VENDA WHERE ID = " + vendaOnline))));
         }
 
         private long NovaVenda(decimal pagamento, params string[] itens)
@@ -293,6 +289,21 @@ namespace PontoDeVenda.Executor.Tests
             sefaz.StandardOutput.ReadLine();
         }
 
+        private void Reiniciar()
+        {
+            executor.PararExecutor();
+            executor.IniciarProcesso();
+        }
+
+        /// <summary>The start-up jobs run just after the executor answers: waits up to 30 s for their effect.</summary>
+        private static bool Aguardar(Func<bool> condicao)
+        {
+            var limite = DateTime.Now.AddSeconds(30);
+            while (!condicao() && DateTime.Now < limite)
+                Thread.Sleep(300);
+            return condicao();
+        }
+
         /// <summary>The job once, resolved from the executor's container in this process.</summary>
         private void Executar<T>() where T : ServicoGenericoComEnvioErros
         {
@@ -319,23 +330,16 @@ namespace PontoDeVenda.Executor.Tests
 
         private JObject Enviar(string rota, HttpContent conteudo)
         {
-            return JObject.Parse(cliente.PostAsync(rota, conteudo).Result.Content.ReadAsStringAsync().Result);
+            return JObject.Parse(executor.cliente.PostAsync(rota, conteudo).Result.Content.ReadAsStringAsync().Result);
         }
 
-        private JObject Get(string rota)
-        {
-            return JObject.Parse(cliente.GetStringAsync(rota).Result);
-        }
+        private JObject Get(string rota) => executor.Obter(rota);
 
-        private static JToken Dados(JObject resposta)
-        {
-            Assert.AreEqual(true, (bool)resposta["sucesso"], resposta.ToString());
-            return resposta["dados"];
-        }
+        private static JToken Dados(JObject resposta) => ExecutorEmExecucaoTestes.Dados(resposta);
 
         private object Sql(string sql)
         {
-            using (var conexaoMySql = new MySqlConnection(new MySqlConnectionStringBuilder(conexao) { Pooling = false }.ConnectionString))
+            using (var conexaoMySql = new MySqlConnection(new MySqlConnectionStringBuilder(executor.conexao) { Pooling = false }.ConnectionString))
             {
                 conexaoMySql.Open();
                 return new MySqlCommand(sql, conexaoMySql).ExecuteScalar();

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Xml;
 using Belririx.Core.Dominio.Servicos.Xml;
 using Belririx.Repositorios;
@@ -71,9 +72,12 @@ namespace PontoDeVenda.Dominio.Cancelamentos
                 return;
             }
 
+            // The event's protocol (nProt of retEvento) stands in the returned procEventoNFe.
+            var protocolo = resultado.Xml?.GetElementsByTagName("nProt").Cast<XmlNode>().LastOrDefault()?.InnerText;
+
             // The venda/cancelar route opens no transaction, so the record is saved in its own.
             using (var unitOfWork = unitOfWorkFactory.Criar())
-                unitOfWork.ExecutarEmTransacao(() => RegistrarCancelamento(venda, comandoCancelarNota.Motivo, null, dataHora, resultado.Xml));
+                unitOfWork.ExecutarEmTransacao(() => RegistrarCancelamento(venda, comandoCancelarNota.Motivo, protocolo, dataHora, resultado.Xml));
             comandoCancelarNota.Resultado.Sucesso();
         }
 
