@@ -2,12 +2,16 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Threading.Tasks;
+using Belririx.Core._4._0.Dominio.Servicos.ServiceBuilder;
+using Belririx.Test;
 using MySql.Data.MySqlClient;
 using Nancy.TinyIoc;
 using Newtonsoft.Json.Linq;
@@ -236,6 +240,74 @@ namespace PontoDeVenda.Executor.Tests
             Assert.IsTrue(Aguardar(() => protocolo.Equals(Sql("SELECT NOTA_NUMERO_PROTOCOLO FROM VENDA WHERE ID = " + vendaOnline))));
         }
 
+        [Test, Order(16)]
+        public void Finalizar_com_o_email_do_consumidor_agenda_a_mensagem_que_o_servico_temporizado_envia()
+        {
+            // 009's SMTP server on its default port 25 (the executor's settings name no PortaServidorSmtp).
+            var smtp = new SMTPServerStarter();
+            smtp.Start();
+            try
+            {
+                Dados(Enviar("configuracao", Configuracao(ProximoNumero(),
+                    "emailRemetente=loja@teste.local", "nomeRemetente=Loja", "servidorSmtp=127.0.0.1", "portaSmtp=25", "senhaSmtp=segredo")));
+                var idConsumidor = (long)Dados(Post("consumidores", new
+                {
+                    Documento = "52998224725", Nome = "Maria Silva", Email = "maria@cliente.test",
+                    Endereco = new { Logradouro = "Rua B", Numero = "2", Bairro = "Centro", Cep = "01001000", CodigoMunicipio = 3550308, CodigoEstado = 35 }
+                }))["idConsumidor"];
+                var venda = NovaVenda(5m, "1|4");
+                Dados(Post("venda/definir-consumidor", new { IdVenda = venda, IdConsumidor = idConsumidor }));
+
+                Assert.AreEqual(1, (int)Dados(Finalizar(venda))["statusEmissao"]);
+                Assert.AreEqual("maria@cliente.test 1", Sql("SELECT CONCAT(DESTINATARIO, ' ', STATUS) FROM AGENDAMENTO_EMAIL_NFCE WHERE VENDA_ID = " + venda));
+
+                Executar<ServicoParaEnviarEmailsNFCe>();
+
+                var chave = (string)Sql("SELECT NOTA_CHAVE FROM VENDA WHERE ID = " + venda);
+                Assert.IsTrue(Aguardar(() => smtp.Messages.Any(m => m.Contains(chave))), "o servidor SMTP não recebeu a mensagem");
+                var mensagem = smtp.Messages.Single(m => m.Contains(chave));
+                StringAssert.Contains("To: maria@cliente.test", mensagem);
+                StringAssert.StartsWith("<nfeProc", Anexo(mensagem, chave + "-nfce.xml"));
+                StringAssert.StartsWith("%PDF", Anexo(mensagem, chave + ".pdf"));
+                Assert.AreEqual(2, Convert.ToInt32(Sql("SELECT STATUS FROM AGENDAMENTO_EMAIL_NFCE WHERE VENDA_ID = " + venda)));
+            }
+            finally
+            {
+                smtp.Stop();
+            }
+        }
+
+        [Test, Order(17)]
+        public void Finalizar_com_impressora_de_rede_configurada_imprime_o_cupom_e_em_contingencia_duas_vias()
+        {
+            const string corte = "\x1D\x56\x42\x01";
+            using (var impressora = new ImpressoraDeRede())
+            {
+                Dados(Enviar("configuracao", Configuracao(ProximoNumero(), "formaImpressao=1", "impressoraSelecionada=" + impressora.Endereco,
+                    "caracteresPorLinha=48", "marcaImpressora=1", "marcaCustomImpressora=Genérica", "modeloImpressora=1", "modeloCustomImpressora=ESC/POS")));
+
+                var online = Dados(Finalizar(NovaVenda(15m, "1|3", "2|2")));
+
+                Assert.AreEqual(1, (int)online["statusEmissao"]);
+                CollectionAssert.IsEmpty(online["observacoes"] ?? new JArray(), online.ToString());
+                Assert.IsTrue(Aguardar(() => Contar(impressora.Recebido, corte) == 1), impressora.Recebido);
+                StringAssert.Contains("PAO FRANCES", impressora.Recebido);
+                StringAssert.Contains("REFRIGERANTE 2L", impressora.Recebido);
+                StringAssert.Contains("13,50", impressora.Recebido);
+
+                sefaz.Kill();
+                sefaz.WaitForExit();
+                Assert.AreEqual(2, (int)Dados(Finalizar(NovaVenda(5m, "3|1")))["statusEmissao"]);
+
+                Assert.IsTrue(Aguardar(() => Contar(impressora.Recebido, corte) == 3), impressora.Recebido);
+                // The homologation notice stands in place of the contingency one (layout rule).
+                var contingencia = impressora.Recebido.Substring(impressora.Recebido.IndexOf(corte) + corte.Length);
+                Assert.AreEqual(2, Contar(contingencia, "LEITE 1L"));
+                StringAssert.Contains("4,25", contingencia);
+                StringAssert.Contains("Via Estabelecimento", contingencia);
+            }
+        }
+
         private long NovaVenda(decimal pagamento, params string[] itens)
         {
             var idVenda = (long)Dados(Post("venda/iniciar", new { }))["idVenda"];
@@ -250,13 +322,59 @@ namespace PontoDeVenda.Executor.Tests
             return Post("venda/finalizar", new { IdVenda = idVenda });
         }
 
-        private static MultipartFormDataContent Configuracao(int proximoNumero)
+        /// <summary>The form of the configuration page; the fields given replace or add to the defaults.</summary>
+        private static MultipartFormDataContent Configuracao(int proximoNumero, params string[] campos)
         {
             var formulario = new MultipartFormDataContent();
             foreach (var campo in new[] { "serie=1", "proximoNumero=" + proximoNumero, "idCsc=000001", "csc=0123456789ABCDEF0123456789ABCDEF0123",
-                "tipoAmbiente=2", "quantidadeDiasHistoricoBackup=5", "formaImpressao=0", "proxyAtivo=false" })
-                formulario.Add(new StringContent(campo.Split('=')[1]), campo.Split('=')[0]);
+                "tipoAmbiente=2", "quantidadeDiasHistoricoBackup=5", "formaImpressao=0", "proxyAtivo=false" }
+                .Where(c => !campos.Any(o => o.Split('=')[0] == c.Split('=')[0])).Concat(campos))
+                formulario.Add(new StringContent(campo.Substring(campo.IndexOf('=') + 1)), campo.Split('=')[0]);
             return formulario;
+        }
+
+        private int ProximoNumero() => Convert.ToInt32(Sql("SELECT PROXIMO_NUMERO FROM CONFIGURACAO"));
+
+        /// <summary>The decoded content of the named base64 attachment of a MIME message.</summary>
+        private static string Anexo(string mensagem, string nome)
+        {
+            var inicio = mensagem.IndexOf("\n\n", mensagem.IndexOf(nome)) + 2;
+            return Encoding.UTF8.GetString(Convert.FromBase64String(mensagem.Substring(inicio, mensagem.IndexOf("--", inicio) - inicio)));
+        }
+
+        private static int Contar(string texto, string trecho) => (texto.Length - texto.Replace(trecho, "").Length) / trecho.Length;
+
+        /// <summary>A network printer: a TCP listener on 127.0.0.1 that keeps the bytes of every connection.</summary>
+        private class ImpressoraDeRede : IDisposable
+        {
+            private readonly TcpListener ouvinte = new TcpListener(IPAddress.Loopback, 0);
+            private readonly MemoryStream recebido = new MemoryStream();
+
+            public ImpressoraDeRede()
+            {
+                ouvinte.Start();
+                Task.Run(() =>
+                {
+                    while (true)
+                        using (var cliente = ouvinte.AcceptTcpClient())
+                        {
+                            var buffer = new byte[4096];
+                            int lidos;
+                            while ((lidos = cliente.GetStream().Read(buffer, 0, buffer.Length)) > 0)
+                                lock (recebido)
+                                    recebido.Write(buffer, 0, lidos);
+                        }
+                });
+            }
+
+            public string Endereco => "127.0.0.1:" + ((IPEndPoint)ouvinte.LocalEndpoint).Port;
+
+            public string Recebido
+            {
+                get { lock (recebido) return Encoding.GetEncoding(860).GetString(recebido.ToArray()); }
+            }
+
+            public void Dispose() => ouvinte.Stop();
         }
 
         /// <summary>A self-signed e-CNPJ of the company (subject ending in ":CNPJ"), as PKCS#12 under the given password.</summary>
@@ -305,7 +423,7 @@ namespace PontoDeVenda.Executor.Tests
         }
 
         /// <summary>The job once, resolved from the executor's container in this process.</summary>
-        private void Executar<T>() where T : ServicoGenericoComEnvioErros
+        private void Executar<T>() where T : class, IServicoGenerico
         {
             if (container == null)
             {
