@@ -8,19 +8,12 @@ using System.Threading.Tasks;
 using System.Xml;
 using System.Xml.Serialization;
 using Belririx.Certificado.Dominio.ObjetosDeValor;
+using NotaConsumidor.Tests.Sefaz;
 using NotaConsumidor.ComunicacaoSefaz.Comunicacao;
 using NotaConsumidor.ComunicacaoSefaz.Comunicacao.ObjetosDeValor;
 using NotaConsumidor.Dominio.Erros;
 using NotaConsumidor.Dominio.EstruturaParaXml.TNFe.Enum;
 using NUnit.Framework;
-using Org.BouncyCastle.Asn1.X509;
-using Org.BouncyCastle.Crypto;
-using Org.BouncyCastle.Crypto.Generators;
-using Org.BouncyCastle.Crypto.Operators;
-using Org.BouncyCastle.Math;
-using Org.BouncyCastle.Pkcs;
-using Org.BouncyCastle.Security;
-using Org.BouncyCastle.X509;
 
 namespace NotaConsumidor.Tests
 {
@@ -42,35 +35,10 @@ namespace NotaConsumidor.Tests
         [OneTimeSetUp]
         public void CriarCertificadoA1()
         {
-            var geradorChaves = new RsaKeyPairGenerator();
-            geradorChaves.Init(new KeyGenerationParameters(new SecureRandom(), 1024));
-            var chaves = geradorChaves.GenerateKeyPair();
-            var gerador = new X509V3CertificateGenerator();
-            gerador.SetSerialNumber(BigInteger.One);
-            gerador.SetIssuerDN(new X509Name("CN=Teste"));
-            gerador.SetSubjectDN(new X509Name("CN=Teste"));
-            gerador.SetNotBefore(DateTime.UtcNow.AddDays(-1));
-            gerador.SetNotAfter(DateTime.UtcNow.AddDays(1));
-            gerador.SetPublicKey(chaves.Public);
-            var x509 = gerador.Generate(new Asn1SignatureFactory("SHA256WITHRSA", chaves.Private));
-            var pkcs12 = new Pkcs12StoreBuilder().Build();
-            pkcs12.SetKeyEntry("teste", new AsymmetricKeyEntry(chaves.Private), new[] { new X509CertificateEntry(x509) });
-            var senha = Guid.NewGuid().ToString("N");
-            using (var pfx = new MemoryStream())
-            {
-                pkcs12.Save(pfx, senha.ToCharArray(), new SecureRandom());
-                certificado = new Certificado(pfx.ToArray(), senha);
-            }
+            certificado = AmbienteSefaz.CriarCertificadoA1();
         }
 
-        private static int PortaLivre()
-        {
-            var tcp = new TcpListener(IPAddress.Loopback, 0);
-            tcp.Start();
-            var porta = ((IPEndPoint)tcp.LocalEndpoint).Port;
-            tcp.Stop();
-            return porta;
-        }
+        private static int PortaLivre() => AmbienteSefaz.PortaLivre();
 
         private static InfConsultaWs<string, IRetornoConsultaTeste> Consultar(int porta)
         {

@@ -135,7 +135,7 @@ namespace NotaConsumidor.Tests.Sefaz
             };
         }
 
-        private static int PortaLivre()
+        internal static int PortaLivre()
         {
             var tcp = new TcpListener(IPAddress.Loopback, 0);
             tcp.Start();
@@ -144,7 +144,7 @@ namespace NotaConsumidor.Tests.Sefaz
             return numeroPorta;
         }
 
-        private static Certificado CriarCertificadoA1()
+        internal static Certificado CriarCertificadoA1()
         {
             var geradorChaves = new RsaKeyPairGenerator();
             geradorChaves.Init(new KeyGenerationParameters(new SecureRandom(), 1024));
