@@ -6,6 +6,7 @@ using Belririx.Core.Dominio.Servicos.Criptografia;
 using Belririx.Core.Dominio.Servicos.Xml;
 using Belririx.NHibernate;
 using Belririx.Repositorios;
+using MySql.Data.MySqlClient;
 using Nancy.TinyIoc;
 using NUnit.Framework;
 using PontoDeVenda.Dominio.Arquivamento;
@@ -32,8 +33,8 @@ namespace Belririx.Email.Tests
 {
     /// <summary>
     /// The executor's e-mail jobs through its own services and IoC wiring, on the MariaDB of
-    /// scripts/mariadb-setup.sh (Varejo.Config from VAREJO_CONFIG, default /tmp/varejo-mariadb) and
-    /// 009's SMTPServer.
+    /// scripts/mariadb-setup.sh (Varejo.Config from VAREJO_CONFIG, default /tmp/varejo-mariadb), in a database
+    /// "teste_&lt;name&gt;" made afresh, and 009's SMTPServer.
     /// </summary>
     [TestFixture]
     [NonParallelizable]
@@ -46,6 +47,15 @@ namespace Belririx.Email.Tests
         {
             var origem = Environment.GetEnvironmentVariable("VAREJO_CONFIG") ?? "/tmp/varejo-mariadb/Varejo.Config";
             File.Copy(origem, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Varejo.Config"), true);
+            var configuracaoBanco = ArmazenadorConfiguracaoBanco.Carregar();
+            configuracaoBanco.NomeInstancia = "teste_" + configuracaoBanco.NomeInstancia;
+            var connectionString = ConfiguracoesBancoDados.ObterInformacoesAcessoAoBanco(configuracaoBanco).ConnectionString;
+            using (var conexao = new MySqlConnection(new MySqlConnectionStringBuilder(connectionString) { Database = "" }.ConnectionString))
+            {
+                conexao.Open();
+                new MySqlCommand(string.Format("DROP DATABASE IF EXISTS `{0}`; CREATE DATABASE `{0}`", configuracaoBanco.NomeInstancia), conexao).ExecuteNonQuery();
+            }
+            ArmazenadorConfiguracaoBanco.Salvar(configuracaoBanco);
             ExecutorDbDeployPontoDeVenda.Executar();
             InicializadorNHibernate.Inicializar(new AssembliesMapeamentoPontoDeVenda());
             container = TinyIoCInstaller.Instalar(new TinyIoCContainer());
@@ -184,7 +194,6 @@ namespace Belririx.Email.Tests
 
             container.Resolver<ServicoParaEnviarEmailsNFCe>().Executar();
 
-            // Pending e-mails left in the database by earlier runs go out too.
             AssertEmailComXmlEPdf(ServidorSmtp.AguardarMensagens(1).Single(m => m.Contains(venda.Nota.Chave)), venda, "consumidor@exemplo.com.br");
             Assert.AreEqual(StatusEnvioEmail.EnviadoComSucesso, Em(() => container.Resolver<IRepositorio>().Obter<AgendamentoEmailNFCe>(agendamento.Id).Status));
         }

@@ -15,7 +15,7 @@ namespace Varejo.BancoDados.Tests
 {
     /// <summary>
     /// Runs against the MariaDB started by scripts/mariadb-setup.sh; its Varejo.Config is taken from
-    /// VAREJO_CONFIG (default /tmp/varejo-mariadb/Varejo.Config).
+    /// VAREJO_CONFIG (default /tmp/varejo-mariadb/Varejo.Config), in a database "teste_&lt;name&gt;" made afresh for each test.
     /// </summary>
     [TestFixture]
     [NonParallelizable]
@@ -28,12 +28,20 @@ namespace Varejo.BancoDados.Tests
 
         private readonly UnitOfWorkFactory fabrica = new UnitOfWorkFactory();
         private readonly Repositorio repositorio = new Repositorio();
+        private string connectionString;
 
         [SetUp]
-        public void CopiarVarejoConfig()
+        public void CriarBancoDeTeste()
         {
             var origem = Environment.GetEnvironmentVariable("VAREJO_CONFIG") ?? "/tmp/varejo-mariadb/Varejo.Config";
             File.Copy(origem, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Varejo.Config"), true);
+            var configuracao = ArmazenadorConfiguracaoBanco.Carregar();
+            configuracao.NomeInstancia = "teste_" + configuracao.NomeInstancia;
+            ArmazenadorConfiguracaoBanco.Salvar(configuracao);
+            connectionString = ConfiguracoesBancoDados.ObterInformacoesAcessoAoBanco(configuracao).ConnectionString;
+            var semBanco = new MySqlConnectionStringBuilder(connectionString) { Database = "" }.ConnectionString;
+            Contar(semBanco, "DROP DATABASE IF EXISTS `" + configuracao.NomeInstancia + "`");
+            Contar(semBanco, "CREATE DATABASE `" + configuracao.NomeInstancia + "`");
         }
 
         [TearDown]
@@ -54,20 +62,14 @@ namespace Varejo.BancoDados.Tests
         [Test]
         public void DbDeployAplicaOsScriptsUmaVezNumBancoVazio()
         {
-            var configuracao = ArmazenadorConfiguracaoBanco.Carregar();
-            configuracao.NomeInstancia = "teste_" + configuracao.NomeInstancia;
-            var connectionString = ConfiguracoesBancoDados.ObterInformacoesAcessoAoBanco(configuracao).ConnectionString;
-            var semBanco = new MySqlConnectionStringBuilder(connectionString) { Database = "" }.ConnectionString;
-            Contar(semBanco, "DROP DATABASE IF EXISTS `" + configuracao.NomeInstancia + "`");
-            Contar(semBanco, "CREATE DATABASE `" + configuracao.NomeInstancia + "`");
             var scripts = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Scripts"), "*.sql").Length;
 
-            ExecutorDbDeployPontoDeVenda.Executar("teste_");
+            ExecutorDbDeployPontoDeVenda.Executar();
             Assert.That(Contar(connectionString, "SELECT COUNT(*) FROM CHANGELOG"), Is.EqualTo(scripts));
             Assert.That(Contar(connectionString, "SELECT COUNT(*) FROM VENDEDOR"), Is.EqualTo(0));
 
             // A second run finds every script in CHANGELOG: re-running a CREATE TABLE would throw.
-            ExecutorDbDeployPontoDeVenda.Executar("teste_");
+            ExecutorDbDeployPontoDeVenda.Executar();
             Assert.That(Contar(connectionString, "SELECT COUNT(*) FROM CHANGELOG"), Is.EqualTo(scripts));
         }
 
