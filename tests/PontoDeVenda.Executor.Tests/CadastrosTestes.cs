@@ -147,7 +147,9 @@ namespace PontoDeVenda.Executor.Tests
         public void Paises_e_municipios_do_estado()
         {
             Assert.AreEqual("Brasil", (string)Dados(Obter("localizacao/paises"))["paises"].First(p => (int)p["codigo"] == 1058)["nome"]);
-            Assert.AreEqual("Curitiba", (string)Dados(Obter("localizacao/municipios?estado=41"))["municipios"].First(m => (int)m["codigo"] == 4106902)["nome"]);
+            var municipiosDoParana = Dados(Obter("localizacao/municipios?estado=41"))["municipios"];
+            Assert.AreEqual(399, municipiosDoParana.Count());
+            Assert.AreEqual("Curitiba", (string)municipiosDoParana.First(m => (int)m["codigo"] == 4106902)["nome"]);
             Assert.AreEqual("É obrigatório informar o CodigoEstado.", Erro(Obter("localizacao/municipios")));
         }
 

@@ -253,12 +253,13 @@ namespace PontoDeVenda.Executor.Tests
                 var idConsumidor = (long)Dados(Post("consumidores", new
                 {
                     Documento = "52998224725", Nome = "Maria Silva", Email = "maria@cliente.test",
-                    Endereco = new { Logradouro = "Rua B", Numero = "2", Bairro = "Centro", Cep = "01001000", CodigoMunicipio = 3550308, CodigoEstado = 35 }
+                    Endereco = new { Logradouro = "Rua B", Numero = "2", Bairro = "Centro", Cep = "86010000", CodigoMunicipio = 4113700, CodigoEstado = 41 }
                 }))["idConsumidor"];
                 var venda = NovaVenda(5m, "1|4");
                 Dados(Post("venda/definir-consumidor", new { IdVenda = venda, IdConsumidor = idConsumidor }));
 
                 Assert.AreEqual(1, (int)Dados(Finalizar(venda))["statusEmissao"]);
+                Assert.AreEqual("Londrina 4113700", Sql("SELECT CONCAT(CONSUMIDOR_NOME_MUNICIPIO, ' ', CONSUMIDOR_CODIGO_MUNICIPIO) FROM VENDA WHERE ID = " + venda));
                 Assert.AreEqual("maria@cliente.test 1", Sql("SELECT CONCAT(DESTINATARIO, ' ', STATUS) FROM AGENDAMENTO_EMAIL_NFCE WHERE VENDA_ID = " + venda));
 
                 Executar<ServicoParaEnviarEmailsNFCe>();
@@ -268,6 +269,7 @@ namespace PontoDeVenda.Executor.Tests
                 var mensagem = smtp.Messages.Single(m => m.Contains(chave));
                 StringAssert.Contains("To: maria@cliente.test", mensagem);
                 StringAssert.StartsWith("<nfeProc", Anexo(mensagem, chave + "-nfce.xml"));
+                StringAssert.Contains("<cMun>4113700</cMun><xMun>Londrina</xMun>", Anexo(mensagem, chave + "-nfce.xml"));
                 StringAssert.StartsWith("%PDF", Anexo(mensagem, chave + ".pdf"));
                 Assert.AreEqual(2, Convert.ToInt32(Sql("SELECT STATUS FROM AGENDAMENTO_EMAIL_NFCE WHERE VENDA_ID = " + venda)));
             }
