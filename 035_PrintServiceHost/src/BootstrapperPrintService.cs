@@ -1,11 +1,15 @@
 using System.Configuration;
 using Belririx.Core.Dominio.Servicos.ManipulacaoArquivos;
 using Belririx.Core.Dominio.Servicos.Xml;
+using Belririx.Core.Windows;
+using Belririx.Compactacao;
+using Belririx.Compactacao.Interfaces;
 using Nancy;
 using Nancy.TinyIoc;
 using PrintService.Dominio.Configuracao;
 using PrintService.Dominio.Interfaces;
 using PrintService.Dominio.Servico;
+using PrintService.Impressao.Atualizacao;
 using PrintService.Impressao.EmissaoPdf;
 using PrintService.Impressao.Emissor;
 using PrintService.Impressao.Factory;
@@ -31,6 +35,10 @@ namespace PrintService.Host
                 ? (IComunicadorImpressoraGDI)ComunicadorImpressoraFactory.Obter(new ConfiguracaoIntegracao(TipoImpressora.WindowsLayoutA4))
                 : new ImpressoraGDIEmPdf(pastaImpressoraGdi);
 
+            var compactadorDescompactadorArquivos = new CompactadorDescompactadorArquivos();
+            container.Register<ICompactadorDescompactadorArquivos>(compactadorDescompactadorArquivos);
+            container.Register<IInicializadorAtualizacaoPrintService>(new InicializadorAtualizacaoPrintService(compactadorDescompactadorArquivos,
+                new BuscadorInformacoesServico(Program.NomeServico), new ProcessRunner()));
             container.Register<ITransformadorObjetoParaTransmissao>(new TransformadorObjetoParaTransmissao(new CompactadorDescompactador()));
             // No boleto generator exists in the tree, so boleto content fails (and is logged) like any other print error.
             container.Register<IGerenciadorImpressao>(new GerenciadorImpressao(new GeradorPdf(null),

@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using Belririx.Compactacao.Interfaces;
 using Nancy;
 using Nancy.ModelBinding;
 using Newtonsoft.Json;
@@ -12,18 +15,23 @@ namespace PrintService.Host
 {
     /// <summary>
     /// The routes the print service's clients (ComunicadorPrintService) call: each Solicitar takes an ObjetoTransmissao
-    /// and answers whether the document was queued.
+    /// and answers whether the document was queued; the updates take the bytes as one base64 JSON string and answer a
+    /// RetornoAtualizacao: templates are unpacked into the Templates folder beside the service, a package goes to 023's
+    /// InicializadorAtualizacaoPrintService.
     /// </summary>
     public class PrintServiceModule : NancyModule
     {
         private readonly IGerenciadorImpressao gerenciadorImpressao;
         private readonly ITransformadorObjetoParaTransmissao transformadorObjetoParaTransmissao;
+        private readonly ICompactadorDescompactadorArquivos compactadorDescompactadorArquivos;
 
-        public PrintServiceModule(IGerenciadorImpressao gerenciadorImpressao, ITransformadorObjetoParaTransmissao transformadorObjetoParaTransmissao)
+        public PrintServiceModule(IGerenciadorImpressao gerenciadorImpressao, ITransformadorObjetoParaTransmissao transformadorObjetoParaTransmissao,
+            ICompactadorDescompactadorArquivos compactadorDescompactadorArquivos, IInicializadorAtualizacaoPrintService inicializadorAtualizacaoPrintService)
             : base("printService")
         {
             this.gerenciadorImpressao = gerenciadorImpressao;
             this.transformadorObjetoParaTransmissao = transformadorObjetoParaTransmissao;
+            this.compactadorDescompactadorArquivos = compactadorDescompactadorArquivos;
 
             Post["Impressao/Solicitar"] = p => Solicitar<ObjetoImpressao>();
             Post["ImpressaoGDI/Solicitar"] = p => Solicitar<DocumentoImpressaoGDI>();
@@ -31,6 +39,21 @@ namespace PrintService.Host
             Post["ImpressaoDLL/Solicitar"] = p => Solicitar<DocumentoImpressaoDLL>();
             Get["Impressao/Get"] = p => gerenciadorImpressao.DocumentosAguardandoImpressao.ToString();
             Get["Template/Get"] = p => JsonConvert.SerializeObject("Print Service");
+            Post["Template/Atualizar"] = p => AtualizarTemplates(this.Bind<byte[]>());
+            Post["PrintService/TransferirPacoteDeAtualizacao"] = p => inicializadorAtualizacaoPrintService.TransferirPacoteDeAtualizacao(this.Bind<byte[]>());
+        }
+
+        private RetornoAtualizacao AtualizarTemplates(byte[] templates)
+        {
+            try
+            {
+                compactadorDescompactadorArquivos.DescompactarPasta(templates, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates"));
+                return new RetornoAtualizacao(true, "Templates atualizados com sucesso");
+            }
+            catch (Exception exception)
+            {
+                return new RetornoAtualizacao(false, $"Erro ao atualizar templates. {exception.Message}");
+            }
         }
 
         private RespostaSolicitacaoImpressao Solicitar<T>() where T : EntidadeImpressao

@@ -8,6 +8,8 @@ namespace PrintService.Host
 {
     class Program
     {
+        public const string NomeServico = "PrintService";
+
         private static readonly ILog logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         static void Main(string[] args)
@@ -33,7 +35,7 @@ namespace PrintService.Host
                     });
                 });
 
-                x.SetServiceName("PrintService");
+                x.SetServiceName(NomeServico);
             });
         }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -28,8 +29,8 @@ namespace PrintService.Tests
 {
     /// <summary>
     /// The print service's jobs through its host over HTTP, as its clients send them: a thermal receipt reaching a
-    /// network printer, a template page saved as PDF in the configured folder, an A4 (GDI) document drawn by the GDI
-    /// printer; and the two mistakes it logs (an unknown template, a printer that does not answer). Plus the receipt PDF.
+    /// network printer, a template sent by the update call used for a page saved as PDF in the configured folder, an
+    /// update package's files copied into the service's folder, an A4 (GDI) document drawn by the GDI printer; and the two mistakes it logs (an unknown template, a printer that does not answer). Plus the receipt PDF.
     /// </summary>
     public class TrabalhosImpressaoTests
     {
@@ -127,21 +128,22 @@ namespace PrintService.Tests
         [Test]
         public void PaginaDeTemplateComQrCode_EhSalvaComoPdfNaPastaConfigurada()
         {
-            var templates = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates");
-            Directory.CreateDirectory(templates);
+            var modelo = new MemoryStream();
             using (var documento = new Document(new Rectangle(300, 400)))
             {
-                PdfWriter.GetInstance(documento, new FileStream(Path.Combine(templates, "Recibo.pdf"), FileMode.Create));
+                PdfWriter.GetInstance(documento, modelo);
                 documento.Open();
                 documento.Add(new Paragraph("MODELO RECIBO"));
             }
+            var comunicador = new ComunicadorPrintService(new TransformadorObjetoParaTransmissao(new CompactadorDescompactador()));
+            Assert.IsTrue(comunicador.SolicitarAtualizacaoTemplates(Compactar("Recibo.pdf", modelo.ToArray()), servico).Sucesso);
             var objeto = new ObjetoImpressao(TipoOperacao.Salvar, "REC1", "Recibo-1.pdf");
             var pagina = new PaginaImpressao("Recibo.pdf");
             pagina.AdicionarInformacaoImpressao(new InformacaoImpressaoFactory().CriarElementoTexto("Cliente: Maria", 20, 300));
             pagina.AdicionarInformacaoImpressao(new InformacaoImpressaoFactory().CriarElementoQrCode("https://127.0.0.1/consulta?chave=1", 20, 150, 100, 100, NivelCorrecaoErroQrCode.High));
             objeto.AdicionarPaginaImpressao(pagina);
 
-            var resposta = new ComunicadorPrintService(new TransformadorObjetoParaTransmissao(new CompactadorDescompactador())).SolicitarImpressao(objeto, servico);
+            var resposta = comunicador.SolicitarImpressao(objeto, servico);
 
             Assert.AreEqual(StatusSolicitacao.Sucesso, resposta.StatusSolicitacao);
             var arquivo = Path.Combine(pasta, "Recibo-1.pdf");
@@ -152,6 +154,21 @@ namespace PrintService.Tests
             StringAssert.Contains("MODELO RECIBO", conteudo);
             StringAssert.Contains("(Cliente: Maria)", conteudo);
             StringAssert.Contains(" Do", conteudo, "QR code desenhado como imagem");
+        }
+
+        [Test]
+        public void PacoteDeAtualizacao_TemSeusArquivosCopiadosParaAPastaDoServico()
+        {
+            var nome = "atualizado-" + Guid.NewGuid().ToString("N") + ".txt";
+            var arquivo = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, nome);
+            var comunicador = new ComunicadorPrintService(new TransformadorObjetoParaTransmissao(new CompactadorDescompactador()));
+
+            var retorno = comunicador.SolicitarAtualizacaoPrintService(Compactar("PrintService/" + nome, Encoding.UTF8.GetBytes("versão nova")), servico);
+
+            Assert.IsTrue(retorno.Sucesso, retorno.Mensagem);
+            Aguardar(() => File.Exists(arquivo));
+            Assert.AreEqual("versão nova", File.ReadAllText(arquivo));
+            File.Delete(arquivo);
         }
 
         [Test]
@@ -205,6 +222,17 @@ namespace PrintService.Tests
             var leitor = new PdfReader(pdf);
             Assert.AreEqual(1, leitor.NumberOfPages);
             StringAssert.Contains("TOTAL R$ 12,50", Encoding.ASCII.GetString(leitor.GetPageContent(1)));
+        }
+
+        private static byte[] Compactar(string nome, byte[] conteudo)
+        {
+            using (var memoria = new MemoryStream())
+            {
+                using (var zip = new ZipArchive(memoria, ZipArchiveMode.Create, true))
+                using (var entrada = zip.CreateEntry(nome).Open())
+                    entrada.Write(conteudo, 0, conteudo.Length);
+                return memoria.ToArray();
+            }
         }
 
         public class DadosCupom : IDadosImpressaoCupom
