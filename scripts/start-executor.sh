@@ -2,7 +2,8 @@
 # Starts the point of sale's executor in the foreground on http://localhost:3579/ (build not included: build the
 # solution first), with what it talks to, all on 127.0.0.1:
 #   MariaDB      scripts/mariadb-setup.sh, which also writes Varejo.Config into the executor's folder
-#   SEFAZ        stubs/SefazStub on port 18015 (XmlWebServices.xml)
+#   SEFAZ        stubs/SefazStub on port 18015 (XmlWebServices.xml); its notes, events and voided ranges are kept in
+#                sefaz.xml beside the database's data (VAREJO_DB_DIR), so they outlast a restart
 #   Galnovan     stubs/GalnovanStub on port 18019 (App.config UriGalnovan; also the statistics receiver,
 #                UrlWebServiceRetaguarda, and the banner server, UrlBannerVarejo*); the login token of its
 #                user (pdv:pdv) is written into the executor's bin config by scripts/galnovan-token.sh
@@ -15,7 +16,7 @@ EXECUTOR=018_PontoDeVendaExecutor/bin/Debug
 bash scripts/mariadb-setup.sh "$EXECUTOR"
 TOKEN=$(bash scripts/galnovan-token.sh pdv:pdv)
 sed -i -E "s|key=\"(UriGalnovanTokenH?)\" value=\"[^\"]*\"|key=\"\\1\" value=\"$TOKEN\"|" "$EXECUTOR/PontoDeVenda.Executor.exe.config"
-mono stubs/SefazStub/bin/Debug/SefazStub.exe 18015 & standins=$!
+mono stubs/SefazStub/bin/Debug/SefazStub.exe 18015 "${VAREJO_DB_DIR:-/tmp/varejo-mariadb}/sefaz.xml" & standins=$!
 mono stubs/GalnovanStub/bin/Debug/GalnovanStub.exe 18019 & standins="$standins $!"
 mono stubs/NtpStub/bin/Debug/NtpStub.exe 123 & standins="$standins $!"
 # "-- COMMAND..." runs COMMAND (the launcher, 020, which starts the executor itself) from the repository root

@@ -3,8 +3,10 @@
 //   NFeAutorizacao4 (enviNFe), NFeRetAutorizacao4 (consReciNFe), NFeConsultaProtocolo4 (consSitNFe),
 //   NFeRecepcaoEvento4 (envEvento, cancellation 110111), NFeInutilizacao4 (inutNFe).
 // The message is read from nfeDadosMsg and the answer goes back in nfeResultMsg (same namespace as
-// the request's nfeDadosMsg). Every answer is computed from the request; state lives in memory.
-// Signatures are not checked. Usage: mono SefazStub.exe <port>
+// the request's nfeDadosMsg). Every answer is computed from the request and the records kept: authorized
+// notes (protNFe, cancellation procEventoNFe), batch receipts, voided ranges and the protocol counter.
+// They live in memory and, when a file is given, are loaded from it at start and written back to it
+// (XML) after every message. Signatures are not checked. Usage: mono SefazStub.exe <port> [file]
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -25,7 +27,7 @@ namespace SefazStub
         {
             if (args.Length < 1)
             {
-                Console.Error.WriteLine("Uso: SefazStub.exe <porta>");
+                Console.Error.WriteLine("Uso: SefazStub.exe <porta> [arquivo]");
                 return 2;
             }
 
@@ -34,7 +36,7 @@ namespace SefazStub
             listener.Start();
             Console.WriteLine("SefazStub ouvindo em http://127.0.0.1:{0}/ws/", args[0]);
 
-            var sefaz = new SefazEmMemoria();
+            var sefaz = new SefazEmMemoria(args.Length > 1 && args[1] != "" ? args[1] : null);
             while (true)
             {
                 var contexto = listener.GetContext();
@@ -171,20 +173,73 @@ namespace SefazStub
         private readonly Dictionary<string, List<XElement>> recibos = new Dictionary<string, List<XElement>>();
         private readonly List<FaixaInutilizada> inutilizadas = new List<FaixaInutilizada>();
         private long sequencia;
+        private readonly string arquivo;
+
+        /// <summary>With a file, the records are loaded from it (when it exists) and saved after every message.</summary>
+        public SefazEmMemoria(string arquivo)
+        {
+            this.arquivo = arquivo;
+            if (arquivo == null || !File.Exists(arquivo))
+                return;
+            var raiz = XElement.Load(arquivo);
+            sequencia = (long)raiz.Attribute("sequencia");
+            foreach (var n in raiz.Elements("nota"))
+            {
+                // The rest follows from the key, which matched the note's fields when it was authorized.
+                var infProt = Filho(Filho(n, "protNFe"), "infProt");
+                var chave = Valor(infProt, "chNFe");
+                notas[chave] = new Nota
+                {
+                    Chave = chave, Cnpj = chave.Substring(6, 14), Ano = chave.Substring(2, 2), Modelo = Inteiro(chave.Substring(20, 2)),
+                    Serie = Inteiro(chave.Substring(22, 3)), Numero = Inteiro(chave.Substring(25, 9)), NProt = Valor(infProt, "nProt"),
+                    DataAutorizacao = (DateTimeOffset)n.Attribute("dataAutorizacao"), ProtNFe = Filho(n, "protNFe"), ProcEventoCancelamento = Filho(n, "procEventoNFe")
+                };
+            }
+            foreach (var r in raiz.Elements("recibo"))
+                recibos[(string)r.Attribute("nRec")] = r.Elements().ToList();
+            foreach (var f in raiz.Elements("faixa"))
+                inutilizadas.Add(new FaixaInutilizada { Cnpj = (string)f.Attribute("cnpj"), Ano = (string)f.Attribute("ano"), Modelo = (int)f.Attribute("mod"),
+                    Serie = (int)f.Attribute("serie"), Inicio = (int)f.Attribute("inicio"), Fim = (int)f.Attribute("fim") });
+        }
 
         public XElement Processar(XElement mensagem)
         {
             lock (trava)
             {
-                switch (mensagem.Name.LocalName)
+                try
                 {
-                    case "enviNFe": return Autorizar(mensagem);
-                    case "consReciNFe": return ConsultarRecibo(mensagem);
-                    case "consSitNFe": return ConsultarSituacao(mensagem);
-                    case "envEvento": return RegistrarEventos(mensagem);
-                    default: return Inutilizar(mensagem);
+                    switch (mensagem.Name.LocalName)
+                    {
+                        case "enviNFe": return Autorizar(mensagem);
+                        case "consReciNFe": return ConsultarRecibo(mensagem);
+                        case "consSitNFe": return ConsultarSituacao(mensagem);
+                        case "envEvento": return RegistrarEventos(mensagem);
+                        default: return Inutilizar(mensagem);
+                    }
+                }
+                finally
+                {
+                    Salvar();
                 }
             }
+        }
+
+        /// <summary>Writes every record to the file (to a temporary one first, then moved over it).</summary>
+        private void Salvar()
+        {
+            if (arquivo == null)
+                return;
+            var raiz = new XElement("sefaz", new XAttribute("sequencia", sequencia),
+                notas.Values.Select(n => new XElement("nota", new XAttribute("dataAutorizacao", n.DataAutorizacao), n.ProtNFe, n.ProcEventoCancelamento)),
+                recibos.Select(r => new XElement("recibo", new XAttribute("nRec", r.Key), r.Value)),
+                inutilizadas.Select(f => new XElement("faixa", new XAttribute("cnpj", f.Cnpj), new XAttribute("ano", f.Ano), new XAttribute("mod", f.Modelo),
+                    new XAttribute("serie", f.Serie), new XAttribute("inicio", f.Inicio), new XAttribute("fim", f.Fim))));
+            var temporario = arquivo + ".tmp";
+            raiz.Save(temporario);
+            if (File.Exists(arquivo))
+                File.Replace(temporario, arquivo, null);
+            else
+                File.Move(temporario, arquivo);
         }
 
         private XElement Autorizar(XElement enviNFe)
