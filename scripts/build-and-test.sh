@@ -7,6 +7,7 @@ export MONO_IOMAP=all
 bash stubs/FennoVoAgente/build.sh || exit 1
 dotnet build Varejo.slnx -nologo -v q || exit 1
 bash scripts/mariadb-setup.sh >/dev/null || exit 1
+bash scripts/cups-setup.sh || exit 1
 passed=0; failed=0; rc=0
 for t in $(grep -o 'tests/[^"]*\.csproj' Varejo.slnx); do
   out=$(xvfb-run -a dotnet test "$t" --no-build -nologo -v q 2>&1); r=$?

@@ -8,12 +8,14 @@
 #                UrlWebServiceRetaguarda, and the banner server, UrlBannerVarejo*); the login token of its
 #                user (pdv:pdv) is written into the executor's bin config by scripts/galnovan-token.sh
 #   NTP          stubs/NtpStub on UDP port 123 (App.config ServidorNtp; binding port 123 needs root)
+#   printers     CUPS with the queue PDF (scripts/cups-setup.sh): printed receipts land in ~/PDF
 # Ctrl+C (or SIGTERM) stops the executor, then the stand-ins; MariaDB keeps running for the next start.
 set -euo pipefail
 cd "$(dirname "$0")/.."
 EXECUTOR=018_PontoDeVendaExecutor/bin/Debug
 
 bash scripts/mariadb-setup.sh "$EXECUTOR"
+bash scripts/cups-setup.sh
 TOKEN=$(bash scripts/galnovan-token.sh pdv:pdv)
 sed -i -E "s|key=\"(UriGalnovanTokenH?)\" value=\"[^\"]*\"|key=\"\\1\" value=\"$TOKEN\"|" "$EXECUTOR/PontoDeVenda.Executor.exe.config"
 mono stubs/SefazStub/bin/Debug/SefazStub.exe 18015 "${VAREJO_DB_DIR:-/tmp/varejo-mariadb}/sefaz.xml" & standins=$!

@@ -1,4 +1,3 @@
-using System.Configuration;
 using Belririx.Core.Dominio.Servicos.ManipulacaoArquivos;
 using Belririx.Core.Dominio.Servicos.Xml;
 using Belririx.Core.Windows;
@@ -21,7 +20,8 @@ namespace PrintService.Host
 {
     /// <summary>
     /// Builds the print queue from the settings in ServiceConfigurations.config: PDFs to the printer or a folder,
-    /// GDI documents to the GDI printer, thermal and DLL documents to the communicator of the configured mode.
+    /// GDI documents to the system's printer they name (024's WindowsLayoutA4 communicator; CUPS under Mono), thermal
+    /// and DLL documents to the communicator of the configured mode.
     /// </summary>
     public class BootstrapperPrintService : DefaultNancyBootstrapper
     {
@@ -30,10 +30,7 @@ namespace PrintService.Host
             var configuracoes = new ConfiguracoesPrintServiceFactory(new LeitorEscritorConfiguracoesPrintService(new Serializador(), new Deserializador()));
             var destinadores = new DestinadoresImpressao();
             var salvadorArquivo = new SalvadorArquivo(new MovedorArquivo(), new CriadorDiretorio());
-            var pastaImpressoraGdi = ConfigurationManager.AppSettings["PastaImpressoraGDI"];
-            var comunicadorGdi = string.IsNullOrEmpty(pastaImpressoraGdi)
-                ? (IComunicadorImpressoraGDI)ComunicadorImpressoraFactory.Obter(new ConfiguracaoIntegracao(TipoImpressora.WindowsLayoutA4))
-                : new ImpressoraGDIEmPdf(pastaImpressoraGdi);
+            var comunicadorGdi = (IComunicadorImpressoraGDI)ComunicadorImpressoraFactory.Obter(new ConfiguracaoIntegracao(TipoImpressora.WindowsLayoutA4));
 
             var compactadorDescompactadorArquivos = new CompactadorDescompactadorArquivos();
             container.Register<ICompactadorDescompactadorArquivos>(compactadorDescompactadorArquivos);

@@ -28,6 +28,7 @@ using PontoDeVenda.Executor.Sistema.Servicos;
 using PontoDeVenda.Executor.TinyIoC;
 using PontoDeVenda.Setup.Banco;
 using Varejo.BancoDados.Setup;
+using Varejo.Testes;
 
 namespace PontoDeVenda.Executor.Tests
 {
@@ -308,6 +309,21 @@ namespace PontoDeVenda.Executor.Tests
                 StringAssert.Contains("4,25", contingencia);
                 StringAssert.Contains("Via Estabelecimento", contingencia);
             }
+        }
+
+        [Test, Order(18)]
+        public void Finalizar_com_impressora_do_sistema_escolhida_pelo_nome_imprime_o_cupom_nela()
+        {
+            CollectionAssert.Contains(Dados(Get("configuracao/impressoras")).Values<string>().ToList(), "PDF");
+            Dados(Enviar("configuracao", Configuracao(ProximoNumero(), "formaImpressao=1", "impressoraSelecionada=PDF", "caracteresPorLinha=48",
+                "marcaImpressora=1", "marcaCustomImpressora=Genérica", "modeloImpressora=1", "modeloCustomImpressora=ESC/POS")));
+            var anteriores = ImpressoraPdf.Impressos();
+
+            Dados(Finalizar(NovaVenda(10m, "2|1")));
+
+            var texto = "";
+            Assert.IsTrue(Aguardar(() => (texto = ImpressoraPdf.TextoDosNovos(anteriores)).Contains("REFRIGERANTE 2L")), texto);
+            StringAssert.Contains("6,00", texto);
         }
 
         private long NovaVenda(decimal pagamento, params string[] itens)

@@ -16,6 +16,7 @@ using log4net.Config;
 using NUnit.Framework;
 using PrintService.Dominio.Configuracao;
 using PrintService.Dominio.Entidades;
+using PrintService.Dominio.Entidades.GDI;
 using PrintService.Dominio.Enum;
 using PrintService.Dominio.Factory;
 using PrintService.Dominio.Servico;
@@ -24,13 +25,16 @@ using PrintService.Impressao.Solicitador;
 using PrintService.ImpressaoGDI.Comunicador;
 using PrintService.ImpressaoGDI.Dispositivo;
 using PrintService.ImpressaoGDI.Formatador;
+using Varejo.Testes;
 
 namespace PrintService.Tests
 {
     /// <summary>
     /// The print service's jobs through its host over HTTP, as its clients send them: a thermal receipt reaching a
     /// network printer, a template sent by the update call used for a page saved as PDF in the configured folder, an
-    /// update package's files copied into the service's folder, an A4 (GDI) document drawn by the GDI printer; and the two mistakes it logs (an unknown template, a printer that does not answer). Plus the receipt PDF.
+    /// update package's files copied into the service's folder, an A4 (GDI) document printed on the system's printer it
+    /// names (the CUPS queue PDF); and the two mistakes it logs (an unknown template, a printer that does not answer).
+    /// Plus the receipt PDF.
     /// </summary>
     public class TrabalhosImpressaoTests
     {
@@ -172,21 +176,20 @@ namespace PrintService.Tests
         }
 
         [Test]
-        public void DocumentoA4_EhDesenhadoPelaImpressoraGdi()
+        public void DocumentoA4_EhImpressoNaImpressoraDoSistemaQueNomeia()
         {
-            var arquivo = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ImpressoraGDI", "cupom.pdf");
-            File.Delete(arquivo);
             ArmazemLayoutsDeImpressao<DadosCupom>.RegistrarLayoutImpressao(new LayoutCupom());
-            var documento = new ImpressoraCupomFactory().ObterPara(TipoImpressora.PrintServiceLayoutA4, servico)
+            var documento = (DocumentoImpressaoGDI)new ImpressoraCupomFactory().ObterPara(TipoImpressora.PrintServiceLayoutA4, servico)
                 .ObterImpressora<DadosCupom>(48).GerarDocumentoParaImpressao(new DadosCupom { Total = "TOTAL R$ 99,90" });
+            documento.SetarNomeImpressora("PDF");
+            var anteriores = ImpressoraPdf.Impressos();
 
             ComunicadorImpressoraFactory.Obter(new ConfiguracaoIntegracao(TipoImpressora.PrintServiceLayoutA4)).Enviar(documento, servico);
 
-            Aguardar(() => File.Exists(arquivo));
-            var conteudo = Encoding.ASCII.GetString(new PdfReader(arquivo).GetPageContent(1));
-            StringAssert.Contains("TOTAL R$ 99,90)Tj", conteudo);
-            StringAssert.Contains("Via Estabelecimento)Tj", conteudo);
-            StringAssert.Contains("/img1 Do", conteudo, "os dois QR codes desenhados");
+            var texto = "";
+            Aguardar(() => (texto = ImpressoraPdf.TextoDosNovos(anteriores)).Contains("Via Estabelecimento"));
+            StringAssert.Contains("TOTAL R$ 99,90", texto);
+            StringAssert.Contains("Via Estabelecimento", texto);
         }
 
         [Test]
