@@ -1,6 +1,6 @@
 using System;
-using System.IO;
 using Belririx.Compactacao.Interfaces;
+using Belririx.EDocsPack.Artefatos;
 using Nancy;
 using Nancy.ModelBinding;
 using Newtonsoft.Json;
@@ -47,7 +47,7 @@ namespace PrintService.Host
         {
             try
             {
-                compactadorDescompactadorArquivos.DescompactarPasta(templates, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates"));
+                compactadorDescompactadorArquivos.DescompactarPasta(templates, Artefatos.Templates.Pasta);
                 return new RetornoAtualizacao(true, "Templates atualizados com sucesso");
             }
             catch (Exception exception)

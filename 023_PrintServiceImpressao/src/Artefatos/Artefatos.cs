@@ -15,19 +15,19 @@ namespace Belririx.EDocsPack.Artefatos
 
     public class RepositorioArtefatos
     {
-        private readonly string pasta;
-
         public RepositorioArtefatos(string pasta)
         {
-            this.pasta = pasta;
+            Pasta = pasta;
         }
+
+        public string Pasta { get; }
 
         /// <summary>
         /// Opens the named file for reading; an unknown name throws FileNotFoundException.
         /// </summary>
         public Arquivo Obter(string nome)
         {
-            return new Arquivo(nome, File.OpenRead(Path.Combine(pasta, nome)));
+            return new Arquivo(nome, File.OpenRead(Path.Combine(Pasta, nome)));
         }
     }
 }
