@@ -6,7 +6,8 @@
 // the request's nfeDadosMsg). Every answer is computed from the request and the records kept: authorized
 // notes (protNFe, cancellation procEventoNFe), batch receipts, voided ranges and the protocol counter.
 // They live in memory and, when a file is given, are loaded from it at start and written back to it
-// (XML) after every message. Signatures are not checked. Usage: mono SefazStub.exe <port> [file]
+// (XML) after every message that records (not after the queries). Signatures are not checked.
+// Usage: mono SefazStub.exe <port> [file]
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -175,7 +176,9 @@ namespace SefazStub
         private long sequencia;
         private readonly string arquivo;
 
-        /// <summary>With a file, the records are loaded from it (when it exists) and saved after every message.</summary>
+        /// <summary>
+        /// With a file, the records are loaded from it (when it exists) and saved after every message that records.
+        /// </summary>
         public SefazEmMemoria(string arquivo)
         {
             this.arquivo = arquivo;
@@ -219,7 +222,9 @@ namespace SefazStub
                 }
                 finally
                 {
-                    Salvar();
+                    // The two queries record nothing.
+                    if (!mensagem.Name.LocalName.StartsWith("cons"))
+                        Salvar();
                 }
             }
         }
