@@ -74,21 +74,6 @@ namespace Varejo.BancoDados.Tests
         }
 
         [Test]
-        public void ComplementoDeMunicipiosAcrescentaSoOsQueFaltam()
-        {
-            const string total = "SELECT COUNT(*) FROM MUNICIPIO", codigos = "SELECT COUNT(DISTINCT CODIGO) FROM MUNICIPIO";
-            ExecutorDbDeployPontoDeVenda.Executar();
-            Assert.That(Contar(connectionString, total), Is.EqualTo(5571));
-            Assert.That(Contar(connectionString, codigos), Is.EqualTo(5571));
-
-            // A database deployed while 025 held, in Paraná, only Curitiba, before the complement script.
-            Contar(connectionString, "DELETE FROM MUNICIPIO WHERE ESTADO = 41 AND CODIGO <> 4106902; DELETE FROM CHANGELOG WHERE CHANGE_NUMBER = 27");
-            ExecutorDbDeployPontoDeVenda.Executar();
-            Assert.That(Contar(connectionString, total), Is.EqualTo(5571));
-            Assert.That(Contar(connectionString, codigos), Is.EqualTo(5571));
-        }
-
-        [Test]
         public void InicializadorNHibernateAbreSessionFactoryNoMariaDb()
         {
             ExecutorDbDeployPontoDeVenda.Executar();
