@@ -1,12 +1,10 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Xml;
 using Belririx.Core.Dominio.Servicos.Criptografia;
 using Belririx.Core.Dominio.Servicos.Xml;
 using Belririx.NHibernate;
 using Belririx.Repositorios;
-using MySql.Data.MySqlClient;
 using Nancy.TinyIoc;
 using NUnit.Framework;
 using PontoDeVenda.Dominio.Arquivamento;
@@ -28,6 +26,7 @@ using PontoDeVenda.Setup.Banco;
 using Varejo.BancoDados.Setup;
 using Varejo.Core.Ambiente;
 using Varejo.Core.IoC;
+using Varejo.Testes;
 
 namespace Belririx.Email.Tests
 {
@@ -45,17 +44,7 @@ namespace Belririx.Email.Tests
         [OneTimeSetUp]
         public void IniciarExecutor()
         {
-            var origem = Environment.GetEnvironmentVariable("VAREJO_CONFIG") ?? "/tmp/varejo-mariadb/Varejo.Config";
-            File.Copy(origem, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Varejo.Config"), true);
-            var configuracaoBanco = ArmazenadorConfiguracaoBanco.Carregar();
-            configuracaoBanco.NomeInstancia = "teste_" + configuracaoBanco.NomeInstancia;
-            var connectionString = ConfiguracoesBancoDados.ObterInformacoesAcessoAoBanco(configuracaoBanco).ConnectionString;
-            using (var conexao = new MySqlConnection(new MySqlConnectionStringBuilder(connectionString) { Database = "" }.ConnectionString))
-            {
-                conexao.Open();
-                new MySqlCommand(string.Format("DROP DATABASE IF EXISTS `{0}`; CREATE DATABASE `{0}`", configuracaoBanco.NomeInstancia), conexao).ExecuteNonQuery();
-            }
-            ArmazenadorConfiguracaoBanco.Salvar(configuracaoBanco);
+            BancoDeTeste.Criar();
             ExecutorDbDeployPontoDeVenda.Executar();
             InicializadorNHibernate.Inicializar(new AssembliesMapeamentoPontoDeVenda());
             container = TinyIoCInstaller.Instalar(new TinyIoCContainer());

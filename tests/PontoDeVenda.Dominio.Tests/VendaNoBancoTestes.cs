@@ -1,9 +1,7 @@
 using System;
-using System.IO;
 using System.Linq;
 using Belririx.NHibernate;
 using FluentNHibernate.Cfg;
-using MySql.Data.MySqlClient;
 using NHibernate.Tool.hbm2ddl;
 using NUnit.Framework;
 using PontoDeVenda.Dominio.Configuracoes;
@@ -30,6 +28,7 @@ using PontoDeVenda.Setup.Banco;
 using Varejo.BancoDados.Setup;
 using Varejo.BancoDados.Setup.Mapeamentos;
 using Varejo.Core.Excecoes;
+using Varejo.Testes;
 
 namespace PontoDeVenda.Dominio.Tests
 {
@@ -67,17 +66,7 @@ namespace PontoDeVenda.Dominio.Tests
         [OneTimeSetUp]
         public void CriarBancoComProdutos()
         {
-            var origem = Environment.GetEnvironmentVariable("VAREJO_CONFIG") ?? "/tmp/varejo-mariadb/Varejo.Config";
-            File.Copy(origem, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Varejo.Config"), true);
-            var configuracaoBanco = ArmazenadorConfiguracaoBanco.Carregar();
-            configuracaoBanco.NomeInstancia = "teste_" + configuracaoBanco.NomeInstancia;
-            var connectionString = ConfiguracoesBancoDados.ObterInformacoesAcessoAoBanco(configuracaoBanco).ConnectionString;
-            using (var conexao = new MySqlConnection(new MySqlConnectionStringBuilder(connectionString) { Database = "" }.ConnectionString))
-            {
-                conexao.Open();
-                new MySqlCommand(string.Format("DROP DATABASE IF EXISTS `{0}`; CREATE DATABASE `{0}`", configuracaoBanco.NomeInstancia), conexao).ExecuteNonQuery();
-            }
-            ArmazenadorConfiguracaoBanco.Salvar(configuracaoBanco);
+            BancoDeTeste.Criar();
             ExecutorDbDeployPontoDeVenda.Executar();
             InicializadorNHibernate.Inicializar(new AssembliesMapeamentoDominio());
 

@@ -9,6 +9,7 @@ using Newtonsoft.Json.Linq;
 using NUnit.Framework;
 using PontoDeVenda.Setup.Banco;
 using Varejo.BancoDados.Setup;
+using Varejo.Testes;
 
 namespace PontoDeVenda.Executor.Servicos.Tests
 {
@@ -31,17 +32,9 @@ namespace PontoDeVenda.Executor.Servicos.Tests
         [OneTimeSetUp]
         public void Iniciar()
         {
-            var origem = Environment.GetEnvironmentVariable("VAREJO_CONFIG") ?? "/tmp/varejo-mariadb/Varejo.Config";
-            DiretorioMariaDb = Path.GetDirectoryName(origem);
-            File.Copy(origem, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Varejo.Config"), true);
-            var configuracao = ArmazenadorConfiguracaoBanco.Carregar();
-            configuracao.NomeInstancia = "teste_" + configuracao.NomeInstancia;
-            ArmazenadorConfiguracaoBanco.Salvar(configuracao);
-            NomeBanco = configuracao.NomeInstancia;
-
-            conexao = ConfiguracoesBancoDados.ObterInformacoesAcessoAoBanco(configuracao).ConnectionString;
-            var semBanco = new MySqlConnectionStringBuilder(conexao) { Database = "" }.ConnectionString;
-            Executar(semBanco, "DROP DATABASE IF EXISTS `" + configuracao.NomeInstancia + "`; CREATE DATABASE `" + configuracao.NomeInstancia + "`");
+            DiretorioMariaDb = Path.GetDirectoryName(BancoDeTeste.Origem);
+            conexao = BancoDeTeste.Criar();
+            NomeBanco = new MySqlConnectionStringBuilder(conexao).Database;
             ExecutorDbDeployPontoDeVenda.Executar("");
             InicializadorNHibernate.Inicializar(new AssembliesMapeamentoPontoDeVenda());
 

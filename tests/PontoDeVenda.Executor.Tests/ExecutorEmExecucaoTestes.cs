@@ -10,7 +10,7 @@ using System.Threading;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json.Linq;
 using NUnit.Framework;
-using Varejo.BancoDados.Setup;
+using Varejo.Testes;
 
 namespace PontoDeVenda.Executor.Tests
 {
@@ -33,14 +33,7 @@ namespace PontoDeVenda.Executor.Tests
         public void IniciarExecutor()
         {
             var pasta = AppDomain.CurrentDomain.BaseDirectory;
-            var origem = Environment.GetEnvironmentVariable("VAREJO_CONFIG") ?? "/tmp/varejo-mariadb/Varejo.Config";
-            File.Copy(origem, Path.Combine(pasta, "Varejo.Config"), true);
-            var configuracao = ArmazenadorConfiguracaoBanco.Carregar();
-            configuracao.NomeInstancia = "teste_" + configuracao.NomeInstancia;
-            ArmazenadorConfiguracaoBanco.Salvar(configuracao);
-            conexao = ConfiguracoesBancoDados.ObterInformacoesAcessoAoBanco(configuracao).ConnectionString;
-            Sql(new MySqlConnectionStringBuilder(conexao) { Database = "" }.ConnectionString,
-                string.Format("DROP DATABASE IF EXISTS `{0}`; CREATE DATABASE `{0}`", configuracao.NomeInstancia));
+            conexao = BancoDeTeste.Criar();
 
             endereco = "http://127.0.0.1:" + PortaLivre() + "/";
             var appConfig = File.ReadAllText(Path.Combine(pasta, "Executor.App.config"));

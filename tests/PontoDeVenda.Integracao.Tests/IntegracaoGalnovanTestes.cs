@@ -45,6 +45,7 @@ using Varejo.Core.Ambiente;
 using Varejo.Core.IoC;
 using Varejo.Horario;
 using Varejo.Nancy.TinyIoC;
+using Varejo.Testes;
 
 namespace PontoDeVenda.Integracao.Tests
 {
@@ -80,14 +81,7 @@ namespace PontoDeVenda.Integracao.Tests
         [OneTimeSetUp]
         public void CriarBanco()
         {
-            var origem = Environment.GetEnvironmentVariable("VAREJO_CONFIG") ?? "/tmp/varejo-mariadb/Varejo.Config";
-            File.Copy(origem, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Varejo.Config"), true);
-            var configuracaoBanco = ArmazenadorConfiguracaoBanco.Carregar();
-            configuracaoBanco.NomeInstancia = "teste_" + configuracaoBanco.NomeInstancia;
-            connectionString = ConfiguracoesBancoDados.ObterInformacoesAcessoAoBanco(configuracaoBanco).ConnectionString;
-            ExecutarSql(new MySqlConnectionStringBuilder(connectionString) { Database = "" }.ConnectionString,
-                string.Format("DROP DATABASE IF EXISTS `{0}`; CREATE DATABASE `{0}`", configuracaoBanco.NomeInstancia));
-            ArmazenadorConfiguracaoBanco.Salvar(configuracaoBanco);
+            connectionString = BancoDeTeste.Criar();
             ExecutorDbDeployPontoDeVenda.Executar();
             InicializadorNHibernate.Inicializar(new AssembliesMapeamentoDominio());
         }

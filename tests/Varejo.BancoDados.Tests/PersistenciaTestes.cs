@@ -10,6 +10,7 @@ using PontoDeVenda.Setup.Banco;
 using Varejo.BancoDados.Setup;
 using Varejo.BancoDados.Setup.Mapeamentos;
 using Varejo.Core.Excecoes;
+using Varejo.Testes;
 
 namespace Varejo.BancoDados.Tests
 {
@@ -33,15 +34,7 @@ namespace Varejo.BancoDados.Tests
         [SetUp]
         public void CriarBancoDeTeste()
         {
-            var origem = Environment.GetEnvironmentVariable("VAREJO_CONFIG") ?? "/tmp/varejo-mariadb/Varejo.Config";
-            File.Copy(origem, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Varejo.Config"), true);
-            var configuracao = ArmazenadorConfiguracaoBanco.Carregar();
-            configuracao.NomeInstancia = "teste_" + configuracao.NomeInstancia;
-            ArmazenadorConfiguracaoBanco.Salvar(configuracao);
-            connectionString = ConfiguracoesBancoDados.ObterInformacoesAcessoAoBanco(configuracao).ConnectionString;
-            var semBanco = new MySqlConnectionStringBuilder(connectionString) { Database = "" }.ConnectionString;
-            Contar(semBanco, "DROP DATABASE IF EXISTS `" + configuracao.NomeInstancia + "`");
-            Contar(semBanco, "CREATE DATABASE `" + configuracao.NomeInstancia + "`");
+            connectionString = BancoDeTeste.Criar();
         }
 
         [TearDown]
