@@ -277,8 +277,8 @@ namespace ImpressaoCupomFiscal.Impressao.CupomFiscal.PDF {
                     TextoCentralizado(String.Format("{0}", cpfFormatado));
 
                     var msg = venda.Nota.MensagemFinal;
-                    // Expects a '|' separator after the marker; without one, indexing [1] throws.
-                    if(!String.IsNullOrEmpty(msg) && msg.Contains("NOTA MS")) {
+                    // Expects a '|' separator after the marker; without one, no note is printed.
+                    if(!String.IsNullOrEmpty(msg) && msg.Contains("NOTA MS") && msg.Contains("|")) {
                         var administradoraNotaMs = msg.Split('|')[1].Trim();
                         TextoCentralizado(administradoraNotaMs);
                     }

@@ -225,8 +225,8 @@ namespace ImpressaoCupomFiscal.Impressao.CupomFiscal.Termico
                     var mensagemFinal = venda.Nota.MensagemFinal;
 
                     // The note text is taken from the segment after the first '|'. If the message
-                    // contains the marker but no '|', indexing [1] throws.
-                    if(!string.IsNullOrEmpty(mensagemFinal) && mensagemFinal.Contains("NOTA MS"))
+                    // contains the marker but no '|', no note is printed.
+                    if(!string.IsNullOrEmpty(mensagemFinal) && mensagemFinal.Contains("NOTA MS") && mensagemFinal.Contains("|"))
                     {
                         var adicionarNotaMS = mensagemFinal.Split('|')[1].Trim();
                         TextoCentralizado(adicionarNotaMS);
