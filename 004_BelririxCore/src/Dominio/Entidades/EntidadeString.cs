@@ -19,7 +19,7 @@ namespace Belririx.Core.Dominio.Entidades
             unchecked
             {
                 var hashCode = this.GetType().GetHashCode();
-                return hashCode * HashMultiplier ^ Id.GetHashCode();
+                return hashCode * HashMultiplier ^ (Id == null ? 0 : Id.GetHashCode());
             }
         }
 
@@ -38,8 +38,13 @@ namespace Belririx.Core.Dominio.Entidades
                 return false;
             }
 
-            // A transient entity is not equal even to itself, because there is no reference check
+            // A transient entity is equal only to itself, through the reference check
             // first.
+            if (ReferenceEquals(this, compareTo))
+            {
+                return true;
+            }
+
             return HasSameNonDefaultIdAs(compareTo);
         }
 
