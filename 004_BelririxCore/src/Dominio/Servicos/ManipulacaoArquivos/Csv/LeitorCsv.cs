@@ -9,7 +9,8 @@ namespace Belririx.Core.Dominio.Servicos.ManipulacaoArquivos.Csv
     public class LeitorCsv : ILeitorCsv
     {
         private readonly ILeitorArquivoTexto leitorArquivo;
-        private readonly IList<string> cabecalho;
+        private IList<string> cabecalho;
+        private readonly string linhaCabecalho;
         private IList<string> valores;
         private string linha;
 
@@ -21,20 +22,20 @@ namespace Belririx.Core.Dominio.Servicos.ManipulacaoArquivos.Csv
         {
             this.leitorArquivo = leitorArquivo;
             leitorArquivo.AbrirArquivo(arquivo);
-            var linhaCabecalho = leitorArquivo.LerLinha();
+            this.linhaCabecalho = leitorArquivo.LerLinha();
             cabecalho = ObterCabecalhoDoArquivo(linhaCabecalho);
         }
         public LeitorCsv(string caminhoArquivo, ILeitorArquivoTexto leitorArquivo)
         {
             this.leitorArquivo = leitorArquivo;
             this.leitorArquivo.AbrirArquivo(caminhoArquivo);
-            var linhaCabecalho = this.leitorArquivo.LerLinha();
+            this.linhaCabecalho = this.leitorArquivo.LerLinha();
             cabecalho = ObterCabecalhoDoArquivo(linhaCabecalho);
         }
 
         public CultureInfo CultureInfo { set { this.cultureInfo = value; } }
         public char CaracterEscape { set { this.caracterEscape = value; } }
-        public char CaracterDelimitador { set { this.caracterDelimitador = value; } }
+        public char CaracterDelimitador { set { this.caracterDelimitador = value; cabecalho = ObterCabecalhoDoArquivo(linhaCabecalho); } }
 
         private string[] ObterCabecalhoDoArquivo(string linha)
         {
