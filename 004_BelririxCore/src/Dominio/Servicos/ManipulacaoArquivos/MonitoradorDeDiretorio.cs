@@ -93,8 +93,18 @@ namespace Belririx.Core.Dominio.Servicos.ManipulacaoArquivos
             Thread.Sleep(tempoEsperaNotificacao);
             lock (syncLista)
             {
-                // A listener that throws stops the remaining listeners for that file.
-                listeners.ForEach(c => c.Notificar((string)caminhoArquivo));
+                // A listener that throws is logged and the remaining listeners still run for that file.
+                listeners.ForEach(c =>
+                {
+                    try
+                    {
+                        c.Notificar((string)caminhoArquivo);
+                    }
+                    catch (Exception ex)
+                    {
+                        logger.ErrorFormat("Erro: {0}", ex);
+                    }
+                });
             }
         }
 
