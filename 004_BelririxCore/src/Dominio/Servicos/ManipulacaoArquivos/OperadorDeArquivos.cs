@@ -146,7 +146,10 @@ namespace Belririx.Core.Dominio.Servicos.ManipulacaoArquivos
         public string Salvar(string caminhoDestino, byte[] conteudo, bool sobrescrever)
         {
             if (CaminhoDeSalvamentoForDeRede(caminhoDestino))
+            {
+                caminhoDestino = sobrescrever ? caminhoDestino : ObterUmNomeDeArquivoInexistente(caminhoDestino);
                 SalvarEmDispositivo(caminhoDestino, conteudo);
+            }
             else
             {
                 CriarDiretorioDestino(caminhoDestino);
