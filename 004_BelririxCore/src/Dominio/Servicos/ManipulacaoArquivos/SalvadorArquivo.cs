@@ -155,10 +155,12 @@ namespace Belririx.Core.Dominio.Servicos.ManipulacaoArquivos
         [Obsolete("Utilizar esse método na classe OperadorDeArquivos")]
         public virtual string Salvar(string caminhoDestino, byte[] conteudo, bool sobrescrever)
         {        
-            // UNC paths skip both folder creation and the collision check, so an existing file on
-            // a share is always truncated, whatever sobrescrever says.
+            // UNC paths skip folder creation; the collision check still follows sobrescrever.
             if (CaminhoDeSalvamentoForDeRede(caminhoDestino))
+            {
+                caminhoDestino = sobrescrever ? caminhoDestino : ObterUmNomeDeArquivoInexistente(caminhoDestino);
                 SalvarEmDispositivo(caminhoDestino, conteudo);
+            }
             else    
             {
                 CriarDiretorioDestino(caminhoDestino);
@@ -255,12 +257,12 @@ namespace Belririx.Core.Dominio.Servicos.ManipulacaoArquivos
 
     public class StreamWriterISO88591 : StreamWriter
     {
-        public StreamWriterISO88591(Stream stream) : base(stream){}
-        public StreamWriterISO88591(string path) : base(path){}
-        public StreamWriterISO88591(string path, bool append) : base(path, append){}
+        public StreamWriterISO88591(Stream stream) : base(stream, Encoding.GetEncoding("iso-8859-1")){}
+        public StreamWriterISO88591(string path) : base(path, false, Encoding.GetEncoding("iso-8859-1")){}
+        public StreamWriterISO88591(string path, bool append) : base(path, append, Encoding.GetEncoding("iso-8859-1")){}
         /// <summary>
-        /// Only the reported Encoding changes; the base constructors still encode with UTF-8, so
-        /// the bytes written are UTF-8.
+        /// The base constructors are given ISO-8859-1, so the bytes written match the reported
+        /// Encoding.
         /// </summary>
         public override Encoding Encoding { get { return Encoding.GetEncoding("iso-8859-1"); }}
     }
