@@ -41,7 +41,7 @@ namespace Belririx.Core.Dominio.Servicos.Xml
                     InserirStartTag(xr, xmlDoc);
                 else if (xr.NodeType == XmlNodeType.EndElement)
                     EncerrarTag();
-                else
+                else if (stackOfNodes.Peek() != null)
                 {
                     // Every other node kind, whitespace included, is added as a text node of the
                     // current element.
@@ -176,9 +176,9 @@ namespace Belririx.Core.Dominio.Servicos.Xml
 
         public string AplicarEscapeConteudoString(string xml)
         {
-            // Every character except '<', '>' and '"' goes through HtmlEncode, so markup stays
-            // and, e.g., '&' becomes "&amp;".
-            return Regex.Replace(xml, @"[^<>""]",
+            // Every character except '<', '>', '"' and '\'' goes through HtmlEncode, so markup stays
+            // and, e.g., a '&' that does not start an entity reference becomes "&amp;".
+            return Regex.Replace(xml, @"&(?![a-zA-Z][a-zA-Z0-9]*;|#[0-9]+;|#x[0-9a-fA-F]+;)|[^<>""'&]",
                 m => HttpUtility.HtmlEncode(m.Value));
         }
     }
