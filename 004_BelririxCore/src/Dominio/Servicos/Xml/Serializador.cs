@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Reflection;
 using System.Text;
 using System.Xml;
@@ -17,6 +18,8 @@ namespace Belririx.Core.Dominio.Servicos.Xml
     {
         private static readonly ILog logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
         private readonly XmlWriterSettings xmlWriterSettings;
+        private static readonly ConcurrentDictionary<Tuple<Type, string, string>, XmlSerializer> serializadoresComRaiz =
+            new ConcurrentDictionary<Tuple<Type, string, string>, XmlSerializer>();
         
         public Serializador(XmlWriterSettings xmlWriterSettings)
         {
@@ -76,14 +79,16 @@ namespace Belririx.Core.Dominio.Servicos.Xml
             {
                 type = objectSerializer.GetType();
 
-                var root = new XmlAttributes();
-                root.XmlRoot = new XmlRootAttribute(outroEl);
-                var attrOverrides = new XmlAttributeOverrides();
-                attrOverrides.Add(type, root);
-
-                // With overrides the serializer is not cached by XmlSerializer, so each call
-                // builds a new one.
-                var serializer = new XmlSerializer(type, attrOverrides, new Type[] { }, null, ns);
+                // With overrides the serializer is not cached by XmlSerializer, so it is kept
+                // here per type, root name and namespace.
+                var serializer = serializadoresComRaiz.GetOrAdd(Tuple.Create(type, outroEl, ns), chave =>
+                {
+                    var root = new XmlAttributes();
+                    root.XmlRoot = new XmlRootAttribute(chave.Item2);
+                    var attrOverrides = new XmlAttributeOverrides();
+                    attrOverrides.Add(chave.Item1, root);
+                    return new XmlSerializer(chave.Item1, attrOverrides, new Type[] { }, null, chave.Item3);
+                });
 
                 var strWriter = new StringWriterUTF8();
 
@@ -159,7 +164,7 @@ namespace Belririx.Core.Dominio.Servicos.Xml
             XmlDocument xmlObjetoInterno = this.SerializarXml(objeto, ultimoNode.NamespaceURI);
 
             //Cria a tag onde será guardado o objeto
-            XmlElement objetoNode = xmlDocument.CreateElement(xmlObjetoInterno.LastChild.Name,ultimoNode.NamespaceURI);
+            XmlElement objetoNode = (XmlElement)xmlDocument.ImportNode(xmlObjetoInterno.LastChild, false);
             //Vincula a tag ao xml
             ultimoNode.AppendChild(objetoNode);
 
