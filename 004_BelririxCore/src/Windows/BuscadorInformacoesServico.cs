@@ -209,8 +209,8 @@ namespace Belririx.Core.Windows
         {
             get
             {
-                // Reads the cached WMI object without querying, so it is null until Desabilitado
-                // or a path property has run ExecutarBusca.
+                // Runs ExecutarBusca first, which queries WMI only if nothing is cached yet.
+                ExecutarBusca();
                 return (managementBaseObject["StartMode"].ToString());
             }
         }
