@@ -49,14 +49,14 @@ namespace Belririx.Core._4._0.Dominio.Servicos.Rateio
             IList<decimal> valoresRateados = RatearValor(valorRateio, pesos);
             decimal valorTotalRateado = valoresRateados.Sum();
 
-            if (aplicarSobraParaRateioDeMaiorValor && valorTotalRateado != valorRateio)
+            if (aplicarSobraParaRateioDeMaiorValor && valoresRateados.Count > 0 && valorTotalRateado != valorRateio)
             {
                 decimal valorMaiorAtual = valoresRateados.Max();
                 // IndexOf picks the first occurrence, so ties go to the earliest item.
                 int indexValorMaiorAtual = valoresRateados.IndexOf(valorMaiorAtual);
-                // The absolute value means the leftover is always added, even when the split total
+                // The signed leftover is added, so it is subtracted when the split total
                 // exceeds the amount.
-                decimal valorSobra = System.Math.Abs(valorTotalRateado - valorRateio);
+                decimal valorSobra = valorRateio - valorTotalRateado;
                 valorMaiorAtual = valorMaiorAtual + valorSobra;
                 valoresRateados[indexValorMaiorAtual] = valorMaiorAtual;
             }
