@@ -139,7 +139,7 @@ namespace Belririx.Core._4._0.Extensions
 			var resultado = valorInteiroDecimalString.Length;
 			strMascara = valorInteiroDecimalString;
 			// Inserts a dot every three digits from the right: "10023" becomes "10.023".
-			while (resultado > 3)
+			while (resultado > (valorInteiroDecimalString.StartsWith("-") ? 4 : 3))
 			{
 				resultado -= 3;
 				strMascara = strMascara.Insert(resultado, ".");
@@ -159,7 +159,7 @@ namespace Belririx.Core._4._0.Extensions
 				}
 				else
 				{
-					var caracteresDecimais = conteudoString.Substring(valorInteiroDecimalString.Length + 1);
+					var caracteresDecimais = conteudoString.Length > valorInteiroDecimalString.Length ? conteudoString.Substring(valorInteiroDecimalString.Length + 1) : string.Empty;
 					strMascara = string.Format("{0},{1}", strMascara, caracteresDecimais.PadRight(qtdeCaracteresDecimal, '0'));
 				}
 			}
