@@ -458,8 +458,8 @@ namespace Belririx.Core._4._0.Extensions
             var maximoIterator = valor.Length - 1;
             for (var iterator = 0; iterator <= maximoIterator; iterator++)
             {
-                // A '#' as the final character is written as itself.
-                if (valor[iterator] == '#' && iterator == maximoIterator)
+                // A '#' as the final character is written as itself, unless it closes a pending code.
+                if (valor[iterator] == '#' && iterator == maximoIterator && asciiCodeStringBuilder.Length == 0)
                     byteResult[i++] = (byte)valor[iterator];
 
                 if (!marker && valor[iterator] == '#')
@@ -497,10 +497,12 @@ namespace Belririx.Core._4._0.Extensions
                     }
 
                     // Plain characters are copied as their char value truncated to a byte.
-                    if (i < maximoIterator)
+                    if (i < byteResult.Length)
                         byteResult[i++] = (byte)valor[iterator];
                 }
             }
+            if (marker && asciiCodeStringBuilder.Length > 0)
+                byteResult[i++] = ObterAsciiCode(asciiCodeStringBuilder);
             Array.Resize(ref byteResult, i);
             return byteResult;
         }
