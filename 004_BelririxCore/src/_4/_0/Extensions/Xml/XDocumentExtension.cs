@@ -50,9 +50,9 @@ namespace Belririx.Core._4._0.Extensions.Xml
         public static XDocument ToXDocumentRemoveNamespace(this string conteudoXml)
         {
             var conteudoSemNamespace = Regex.Replace(conteudoXml, @"xmlns:?[^=]*=[""][^""]*[""]|(xmlns:?[^=]*=[']{1}[^']*['])", string.Empty);
-            // Only element prefixes are removed here; prefixed attribute names are left as they
-            // are.
+            // Element prefixes are removed here; attribute prefixes are removed just below.
             var conteudoSemPrefixoAbertura = Regex.Replace(conteudoSemNamespace, @"<\w*:", "<");
+            conteudoSemPrefixoAbertura = Regex.Replace(conteudoSemPrefixoAbertura, @"(\s)[\w.-]+:([\w.-]+\s*=\s*[""'])", "$1$2");
             var conteudoSemPrefixoFechamento = Regex.Replace(conteudoSemPrefixoAbertura, @"</\w*:", "</");
             return conteudoSemPrefixoFechamento.ToXDocument();
         }
