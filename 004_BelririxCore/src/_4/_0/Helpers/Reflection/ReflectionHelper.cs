@@ -16,7 +16,7 @@ namespace Belririx.Core._4._0.Helpers.Reflection
             try
             {
                 var valor = ObterPropriedade(objeto, caminho);
-                if (valor.GetType().IsPrimitive) return valor.ToString();
+                if (valor.GetType().IsPrimitive) return Convert.ToString(valor, formatProvider);
                 var formattable = valor as IFormattable;
                 if (formattable != null) return formattable.ToString(null, formatProvider);
                 return valor as string;
