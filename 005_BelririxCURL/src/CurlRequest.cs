@@ -3,6 +3,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Security.AccessControl;
+using System.Security.Principal;
 using log4net;
 using SeasideResearch.LibCurlNet;
 
@@ -58,6 +61,36 @@ namespace Belririx.CURL
             return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Cert");
         }
 
+        [DllImport("libc", SetLastError = true)]
+        private static extern int chmod(string caminho, int modo);
+
+        /// <summary>
+        /// Writes the private key readable by the current account only: through an ACL on Windows,
+        /// elsewhere through mode 0600, set while the file is still empty.
+        /// </summary>
+        private static void GravarChavePrivada(string arquivo, byte[] conteudo)
+        {
+            File.Delete(arquivo);
+            if (Path.DirectorySeparatorChar == '/')
+            {
+                using (var stream = new FileStream(arquivo, FileMode.CreateNew, FileAccess.Write, FileShare.None))
+                {
+                    if (chmod(arquivo, Convert.ToInt32("600", 8)) != 0)
+                        throw new IOException($"Não foi possível restringir o acesso à chave privada '{arquivo}'.");
+                    stream.Write(conteudo, 0, conteudo.Length);
+                }
+                return;
+            }
+
+            var seguranca = new FileSecurity();
+            seguranca.SetAccessRuleProtection(true, false);
+            seguranca.AddAccessRule(new FileSystemAccessRule(WindowsIdentity.GetCurrent().User, FileSystemRights.FullControl, AccessControlType.Allow));
+            using (var stream = new FileStream(arquivo, FileMode.CreateNew, FileSystemRights.Write, FileShare.None, 4096, FileOptions.None, seguranca))
+            {
+                stream.Write(conteudo, 0, conteudo.Length);
+            }
+        }
+
         /// <summary>
         /// Throws WebException when the certificate cannot be exported or libcurl fails; a non-200
         /// HTTP status is returned, not thrown.
@@ -109,7 +142,7 @@ namespace Belririx.CURL
                                     out pemChavePrivada))
                             {
                                 File.WriteAllBytes(arquivoCertificado, pemCertificado);
-                                File.WriteAllBytes(arquivoChavePrivada, pemChavePrivada);
+                                GravarChavePrivada(arquivoChavePrivada, pemChavePrivada);
                                 stopwatch.Stop();
                                 logger.Debug($"Levou {stopwatch.ElapsedMilliseconds} milisegundos para exportar o certificado");
                             }

@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -33,6 +34,9 @@ namespace NotaConsumidor.Tests.Sefaz
             Assert.IsTrue(resultado.NotaEmitidaComSucesso, resultado.Motivo);
             StringAssert.IsMatch("^[0-9]{15}$", resultado.DadosNota.ProtocoloAutorizacao);
             StringAssert.StartsWith("-----BEGIN CERTIFICATE-----", File.ReadAllText(pem));
+            // The private key beside it is readable by its owner only.
+            var stat = Process.Start(new ProcessStartInfo("stat", "-c %a \"" + Path.ChangeExtension(pem, ".key") + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            Assert.AreEqual("600", stat.StandardOutput.ReadToEnd().Trim());
         }
 
         /// <summary>
