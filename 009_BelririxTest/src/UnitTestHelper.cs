@@ -21,7 +21,7 @@ namespace Belririx.Test
         {
             var memberExpression = expressao.Body as MemberExpression;
             if (memberExpression != null)
-                return memberExpression.Member.Name;
+                return ObterNomeDaPropriedadePorExpressao(memberExpression);
 
             var changeT = expressao.Body as UnaryExpression;
             if (changeT == null)
