@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Threading;
 
 namespace FennoVo.WrapperDotNet
 {
@@ -27,7 +28,7 @@ namespace FennoVo.WrapperDotNet
         /// Static, so every instance shares one handle; Lazy's default mode runs the start at most
         /// once, even across threads.
         /// </summary>
-        private static readonly Lazy<IntPtr> ponteiro = new Lazy<IntPtr>(() =>
+        private static Lazy<IntPtr> ponteiro = new Lazy<IntPtr>(() =>
         {
             return _nfce_inicializa_emissor(ObterPorta(), string.Empty, string.Empty, string.Empty);
         });
@@ -61,7 +62,16 @@ namespace FennoVo.WrapperDotNet
         {
             // Reading ponteiro.Value starts the issuer if it has not started yet, so disposing
             // first starts it only to shut it down.
-            _nfce_finaliza_emissor(ponteiro.Value);
+            Lazy<IntPtr> atual = ponteiro;
+            IntPtr handle = atual.Value;
+            Lazy<IntPtr> novo = new Lazy<IntPtr>(() =>
+            {
+                return _nfce_inicializa_emissor(ObterPorta(), string.Empty, string.Empty, string.Empty);
+            });
+            if (Interlocked.CompareExchange(ref ponteiro, novo, atual) == atual)
+            {
+                _nfce_finaliza_emissor(handle);
+            }
         }
         #endregion
     }
