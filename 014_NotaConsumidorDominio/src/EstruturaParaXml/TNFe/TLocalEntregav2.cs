@@ -92,7 +92,7 @@ namespace NotaConsumidor.Dominio.EstruturaParaXml.TNFe {
         [XmlIgnoreAttribute()]
         public bool xCplSpecified {
             get {
-                return this.xCplField != null;
+                return !string.IsNullOrEmpty(this.xCplField);
             }
             set {
             }
