@@ -192,7 +192,7 @@ namespace NotaConsumidor.EmissaoNota.TransmissaoSefaz.ObjetosDeValor
         {
             get
             {
-                return protNFe.Count > 0 ? protNFe[0] : null;
+                return protNFe != null && protNFe.Count > 0 ? protNFe[0] : null;
             }
         }
 
