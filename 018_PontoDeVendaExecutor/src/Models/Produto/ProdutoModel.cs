@@ -178,13 +178,13 @@ namespace PontoDeVenda.Executor.Models.Produto
             #endregion
 
             #region TRANSAÇÕES VAREJO
-            // TransacaoVarejo.Value throws if null, so this runs only where Required has already
-            // rejected a missing value; each call queries the repository.
-            var transacaoVarejo = new Dominio.TransacoesVarejo.RepositorioTransacoesVarejo().BuscarPorId(this.TransacaoVarejo.Value);
+            // The lookup runs only when TransacaoVarejo has a value, a missing one being reported
+            // by Required; each call queries the repository.
+            var transacaoVarejo = this.TransacaoVarejo.HasValue ? new Dominio.TransacoesVarejo.RepositorioTransacoesVarejo().BuscarPorId(this.TransacaoVarejo.Value) : null;
             
-            if (transacaoVarejo == null)
+            if (this.TransacaoVarejo.HasValue && transacaoVarejo == null)
                 yield return new ValidationResult("'Transação de Varejo' não cadastrada.", new string[] { "" });
-            else if (transacaoVarejo.ExigeCEST && (this.CEST == null || this.CEST.Length != 7))
+            else if (transacaoVarejo != null && transacaoVarejo.ExigeCEST && (this.CEST == null || this.CEST.Length != 7))
                 yield return new ValidationResult("O campo 'CEST' é obrigatório para transação de varejo informada.", new string[] { "" });
 
             // Independent of the transaction: any non-blank CEST not 7 long is reported, so a
@@ -195,21 +195,20 @@ namespace PontoDeVenda.Executor.Models.Produto
 
             #region NCM
             int[] CompratimentosValidoNCM = new int[]{ 8 };
-            // NCM is dereferenced without a null check and relies on Required having rejected a
-            // missing value.
-            if (!CompratimentosValidoNCM.Contains(this.NCM.Length))
+            // NCM is checked only when present; a missing value is reported by Required.
+            if (this.NCM != null && !CompratimentosValidoNCM.Contains(this.NCM.Length))
                 yield return new ValidationResult("O código 'NCM' deve ter oito (8) números.", new string[] {"" });
 
-            if (!this.NCM.All(Char.IsDigit))
+            if (this.NCM != null && !this.NCM.All(Char.IsDigit))
                 yield return new ValidationResult("O código 'NCM' deve ser composto apenas por números.", new string[] { "" });
             #endregion
 
             #region UNIDADE DE MEDIDA
 
-            // Same precondition as the transaction lookup: UnidadeMedida must be non-null here.
-            var unidadeMedida = new Dominio.UnidadesMedida.RepositorioUnidadesMedida().BuscarPorId(this.UnidadeMedida.Value);
+            // As with the transaction lookup, this runs only when UnidadeMedida has a value.
+            var unidadeMedida = this.UnidadeMedida.HasValue ? new Dominio.UnidadesMedida.RepositorioUnidadesMedida().BuscarPorId(this.UnidadeMedida.Value) : null;
 
-            if (unidadeMedida == null)
+            if (this.UnidadeMedida.HasValue && unidadeMedida == null)
                 yield return new ValidationResult("'Unidade de Medida' não cadastrada.", new string[] { "" });
 
             #endregion
