@@ -40,12 +40,12 @@ namespace PontoDeVenda.Executor.Modules
             // A chosen catalogue brand replaces any typed custom name with the catalogue name, so
             // OutrosMarca always holds a readable brand. Left as "other" or not informed, the
             // typed text is kept.
-            if (marcaImpressora != null && !EhOutrosOuNaoInformado(Convert.ToInt32(marcaImpressora)))
+            if (!string.IsNullOrWhiteSpace(marcaImpressora) && !EhOutrosOuNaoInformado(Convert.ToInt32(marcaImpressora)))
             {
                 marcaCustomImpressora = servicoConfiguracao.ObterMarcaDeImpressoraPorId(Convert.ToInt32(marcaImpressora)).Nome;
             }
 
-            if (modeloImpressora != null && !EhOutrosOuNaoInformado(Convert.ToInt32(modeloImpressora)))
+            if (!string.IsNullOrWhiteSpace(marcaImpressora) && !string.IsNullOrWhiteSpace(modeloImpressora) && !EhOutrosOuNaoInformado(Convert.ToInt32(modeloImpressora)))
             {
                 // Model lookup is keyed by both brand and model id, so the model only resolves
                 // within the selected brand.
