@@ -59,7 +59,7 @@ namespace PrintService.Dominio.Impressora
                 throw new BelririxException(ErroBelririxCommonsFactory.IntegracaoImpressoraDllNaoExiste(Caminho));
             }
             Ponteiro = dlopen(Caminho, RTLD_GLOBAL + RTLD_NOW);
-            return (ConverterPonteiroParaInt(Ponteiro) > 0);
+            return (Ponteiro != IntPtr.Zero);
         }
 
         /// <see cref="BibliotecaImpressora.ConverterPonteiroParaInt"/>
