@@ -35,7 +35,7 @@ namespace PrintService.Dominio.Impressora
             logger.Debug("Adicionando o caminho '" + pathDll + "' como diretório de busca de dll's");
             SetDllDirectory(pathDll);
             Ponteiro = LoadLibrary(Caminho);
-            return (ConverterPonteiroParaInt(Ponteiro) > 0);
+            return (Ponteiro != IntPtr.Zero);
         }
 
         /// <see cref="BibliotecaImpressora.ChamarMetodo{T}"/>
