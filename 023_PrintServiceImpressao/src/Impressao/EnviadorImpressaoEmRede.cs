@@ -151,8 +151,8 @@ namespace PrintService.Impressao.Impressao
                     logger.ErrorFormat("A conexão com a impressora {0} teve um erro", ipEndPoint);
                 }
 
-                // SendTimeout is in milliseconds, so 30 here means 30 ms per Send call.
-                socket.SendTimeout = 30;
+                // SendTimeout is in milliseconds, so this means 30 seconds per Send call.
+                socket.SendTimeout = 30 * 1000;
 
                 actionEscreverNoSocket(ipEndPoint, socket);
 
@@ -180,14 +180,19 @@ namespace PrintService.Impressao.Impressao
             int offset = 0;
             logger.InfoFormat("Enviando para impressora {2} buffer a partir de {0} um total de {1}", offset, maxBufferSize, ipep);
 
-            offset = socket.Send(conteudoBytes, offset, maxBufferSize, SocketFlags.None, out err);
+            int enviados = socket.Send(conteudoBytes, offset, maxBufferSize, SocketFlags.None, out err);
             logger.InfoFormat("Resultado do envio para a impressora: {0} : {1}", ipep, err);
 
-            while (offset != maxBufferSize)
+            while (enviados != maxBufferSize)
             {
-                maxBufferSize -= offset;
+                if (err != SocketError.Success || enviados <= 0)
+                {
+                    throw new SocketException((int)err);
+                }
+                offset += enviados;
+                maxBufferSize -= enviados;
                 logger.InfoFormat("Enviando para impressora {2} buffer a partir de {0} um total de {1}", offset, maxBufferSize, ipep);
-                offset = socket.Send(conteudoBytes, offset, maxBufferSize, SocketFlags.None, out err);
+                enviados = socket.Send(conteudoBytes, offset, maxBufferSize, SocketFlags.None, out err);
                 logger.InfoFormat("Resultado do envio para a impressora: {0} : {1}", ipep, err);
             }
         }
