@@ -69,8 +69,7 @@ namespace PrintService.ImpressaoGDI.Comunicador
             serialCommHelper.Init(configurador.Porta, configurador.baudRate, configurador.party, configurador.stopBits, configurador.bytesSize);
             try
             {
-                // If the port did not open, nothing is printed and no error is raised, though the
-                // completion message is still logged.
+                // If the port did not open, nothing is printed and an error is raised.
                 if (serialCommHelper.IsValid)
                 {
                     foreach (var bytes in documentoTermico.LinhasConteudo)
@@ -87,6 +86,8 @@ namespace PrintService.ImpressaoGDI.Comunicador
                             qosImpressora.EnviarBytes(bytes);
                     }
                 }
+                else
+                    throw new PrintServicePortaImpressoraSerialException();
             }
             finally
             {
