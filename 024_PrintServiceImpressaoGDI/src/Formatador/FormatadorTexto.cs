@@ -153,8 +153,8 @@ namespace PrintService.ImpressaoGDI.Formatador
                                                                 StringSplitOptions.RemoveEmptyEntries);
 
                     // When the text is only a marker, RemoveEmptyEntries leaves no entries, so
-                    // First() throws.
-                    string textoAnterior = textoSeparadoPorBarraL.First();
+                    // an empty string is used.
+                    string textoAnterior = textoSeparadoPorBarraL.FirstOrDefault() ?? string.Empty;
 
                     var index = 0;
                     do
@@ -304,7 +304,7 @@ namespace PrintService.ImpressaoGDI.Formatador
                     var espacoParaDireita = (qtdeCaracteresPorLinha - totalCaracteresPreenchidos) / 2;
 
                     celulaComAlinhamentoCorrente.Item2.Texto =
-                        celulaComAlinhamentoCorrente.Item2.Texto.PadLeft(celulaComAlinhamentoCorrente.Item2.TamanhoTexto + espacoParaDireita - totalCaracteresAtuais,
+                        celulaComAlinhamentoCorrente.Item2.Texto.PadLeft(Math.Max(0, celulaComAlinhamentoCorrente.Item2.TamanhoTexto + espacoParaDireita - totalCaracteresAtuais),
                             ' ');
 
                     break;
