@@ -102,10 +102,9 @@ namespace PrintService.ImpressaoGDI.GeracaoPDF
 
 		public byte[] ObterBytes()
 		{
-			// Every call shares one fixed temp file name, so concurrent calls in different
-			// processes or threads can overwrite or delete each other's file.
+			// Each call uses its own temp file name, so concurrent calls do not share a file.
 			const string nomeArquivo = @"relatorio_belririx_temp.pdf";
-			var caminhoArquivo = Path.GetTempPath() + nomeArquivo;
+			var caminhoArquivo = Path.GetTempPath() + System.Guid.NewGuid().ToString("N") + "_" + nomeArquivo;
 
 			Salvar(caminhoArquivo);
          var bytes = File.ReadAllBytes(caminhoArquivo);
