@@ -31,6 +31,8 @@ namespace RestauradorBases
 			// This blocks the calling thread until the client exits, so notification comes after
 			// loading ends.
 			process.WaitForExit();
+			if (process.ExitCode != 0)
+				throw new InvalidOperationException(string.Format("{0} terminou com código {1}.", Path.GetFileName(executavelMySQL), process.ExitCode));
 			notificadorRestauracao.FinalizouComSucesso();
 		}
 	}
