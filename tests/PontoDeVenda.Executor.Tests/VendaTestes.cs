@@ -102,6 +102,7 @@ namespace PontoDeVenda.Executor.Tests
             var idVenda = (long)Dados(Enviar("POST", "venda/iniciar", new { }))["idVenda"];
             Assert.AreEqual(0, Dados(Enviar("POST", "produtos/buscar", new { IdVenda = idVenda, FiltroProduto = "arroz", Quantidade = "1" }))["itensPesquisa"].Count());
             StringAssert.Contains("Nenhum produto encontrado", Erro(Enviar("POST", "item-venda/adicionar", new { IdVenda = idVenda, IdProduto = 999999, Quantidade = "1" })));
+            Assert.AreEqual("Informe um valor válido para a quantidade.", Erro(Enviar("POST", "produtos/buscar", new { IdVenda = idVenda, FiltroProduto = "T01", Quantidade = "abc" })));
 
             Dados(Enviar("POST", "produtos/buscar", new { IdVenda = idVenda, FiltroProduto = "T01", Quantidade = "1" }));
             Dados(Enviar("POST", "pagamentovenda/desconto", new { IdVenda = idVenda, ValorEmReais = 1 }));

@@ -37,7 +37,7 @@ namespace Varejo.Core.Extensions
 
             quantidadeString = quantidadeString.Replace(".", string.Empty);
 
-            return quantidadeString.Count(c => c == ',') <= 1;
+            return quantidadeString.Count(c => c == ',') <= 1 && quantidadeString.ToDecimal().HasValue;
         }
 
 
@@ -100,7 +100,7 @@ namespace Varejo.Core.Extensions
 
             valorString = valorString.Replace("R$", string.Empty).Trim();
 
-            var regex = new Regex("^(\\d+\\.?)*\\d+(\\,\\d+)?$");
+            var regex = new Regex("^\\d+(\\.\\d+)*(\\,\\d+)?$");
 
             if (!regex.IsMatch(valorString))
                 return false;
