@@ -60,6 +60,7 @@ namespace Varejo.Nancy {
 		private void CompactarResposta(Response response) {
 			// The header is set before the body is buffered, so the body must be replaced below.
 			response.Headers["Content-Encoding"] = "gzip";
+			response.Headers.Remove("Content-Length");
 
 			var dados = new MemoryStream();
 			// The original body is written fully into memory here, before sending.
