@@ -15,7 +15,7 @@ namespace PontoDeVenda.Executor.Modules
         private ModelValidationResult ValidarModel(object modelValidar)
         {
             var validador = ValidatorLocator.GetValidatorForType(modelValidar.GetType());
-            return validador.Validate(modelValidar, (NancyContext)null);
+            return validador.Validate(modelValidar, null);
         }
 
         /// <summary>

@@ -87,8 +87,7 @@ namespace PontoDeVenda.Executor.Sistema
 
         private static void InicializarServicos()
         {
-            var initi = new InicializadorServicos();
-            initi.Iniciar();
+            new InicializadorServicos().Iniciar();
         }
 
         private static void ServicoInicializadoComSucesso()

@@ -38,7 +38,7 @@ namespace PrintService.Dominio.Impressora
         public override Delegate ChamarMetodo<T>(string nomeMetodo)
         {
             dlerror();
-            var ponteiroMetodo = dlsym((IntPtr) Ponteiro, nomeMetodo);
+            var ponteiroMetodo = dlsym(Ponteiro, nomeMetodo);
             if (dlerror() != IntPtr.Zero || ponteiroMetodo == IntPtr.Zero)
             {
                 throw new BelririxException(ErroBelririxCommonsFactory.IntegracaoImpressoraErroAoChamarMetodo(nomeMetodo));
