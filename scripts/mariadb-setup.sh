@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Starts a local MariaDB (Debian's mariadbd) on 127.0.0.1, creates the point of sale's database and
-# user, and writes the Varejo.Config (026 ArmazenadorConfiguracaoBanco: DataContract XML of
+# user, and writes the Varejo.Config (Varejo.BancoDados ArmazenadorConfiguracaoBanco: DataContract XML of
 # ConfiguracaoBanco) that the executor and the tests read.
 #   bash scripts/mariadb-setup.sh [DIR...]   also copies Varejo.Config into each DIR (e.g. the executor's bin)
 # Settings (environment): VAREJO_DB_DIR (/tmp/varejo-mariadb), VAREJO_DB_PORT (3306), VAREJO_DB_NAME (varejo),

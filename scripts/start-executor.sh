@@ -12,7 +12,7 @@
 # Ctrl+C (or SIGTERM) stops the executor, then the stand-ins; MariaDB keeps running for the next start.
 set -euo pipefail
 cd "$(dirname "$0")/.."
-EXECUTOR=018_PontoDeVendaExecutor/bin/Debug
+EXECUTOR=PontoDeVenda.Executor/bin/Debug
 
 bash scripts/mariadb-setup.sh "$EXECUTOR"
 bash scripts/cups-setup.sh
@@ -21,7 +21,7 @@ sed -i -E "s|key=\"(UriGalnovanTokenH?)\" value=\"[^\"]*\"|key=\"\\1\" value=\"$
 mono stubs/SefazStub/bin/Debug/SefazStub.exe 18015 "${VAREJO_DB_DIR:-/tmp/varejo-mariadb}/sefaz.xml" & standins=$!
 mono stubs/GalnovanStub/bin/Debug/GalnovanStub.exe 18019 & standins="$standins $!"
 mono stubs/NtpStub/bin/Debug/NtpStub.exe 123 & standins="$standins $!"
-# "-- COMMAND..." runs COMMAND (the launcher, 020, which starts the executor itself) from the repository root
+# "-- COMMAND..." runs COMMAND (the launcher, PontoDeVenda.Launcher, which starts the executor itself) from the repository root
 # instead of the executor; the stand-ins stop when it ends.
 if [ "${1:-}" = -- ]; then shift; trap 'kill $standins 2>/dev/null || true' EXIT; "$@"; exit; fi
 

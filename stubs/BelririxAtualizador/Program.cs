@@ -1,4 +1,4 @@
-// Stand-in for Belririx.Atualizador.exe, the separate updater program that the print service (023,
+// Stand-in for Belririx.Atualizador.exe, the separate updater program that the print service (PrintService.Impressao,
 // InicializadorAtualizacaoPrintService) starts beside itself after unpacking an update package; it is not in this code.
 // It copies the unpacked files into the service's folder, each replaced file removed first so a running service keeps
 // the copy it has loaded. The service is not stopped or restarted. Paths arrive Windows-style ('\') and are read

@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Builds the stand-in for the native FennoVo agent (fennovo_agente.c) into libfennovo_agente.so beside this script;
-# 010_FennoVoWrapperDotNet copies it to the output of the programs that use it, and its
+# FennoVo.WrapperDotNet copies it to the output of the programs that use it, and its
 # FennoVo.WrapperDotNet.dll.config maps "fennovo_agente.dll" to it under Mono.
 set -euo pipefail
 cd "$(dirname "$0")"

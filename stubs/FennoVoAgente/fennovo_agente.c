@@ -1,6 +1,6 @@
 /*
  * Stand-in for the native FennoVo agent `fennovo_agente.dll` (a vendor program that cannot be had), built
- * as libfennovo_agente.so for 010_FennoVoWrapperDotNet under Mono. It exports every function the wrapper's
+ * as libfennovo_agente.so for FennoVo.WrapperDotNet under Mono. It exports every function the wrapper's
  * [DllImport]s name, with the same parameters, and does the plainest working thing: the handle from
  * sInicializarEmissor holds the configuration, the open sale (its items, in memory) and the notes "emitted"
  * by eVenda_Fechar / eNFe_Fechar / nfce_emitir. No SEFAZ, printer or e-mail is reached: a note is authorized

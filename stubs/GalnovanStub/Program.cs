@@ -1,6 +1,6 @@
-// Stand-in for the Galnovan API that 019_PontoDeVendaIntegracaoGalnovan calls (UriGalnovan), and for the
+// Stand-in for the Galnovan API that PontoDeVenda.IntegracaoGalnovan calls (UriGalnovan), and for the
 // back-office statistics receiver (UrlWebServiceRetaguarda) and the banner server (UrlBannerVarejo*) of
-// 018_PontoDeVendaExecutor, for runs and tests on 127.0.0.1 only:
+// PontoDeVenda.Executor, for runs and tests on 127.0.0.1 only:
 //   POST ControleAcesso/Sessao/Entrar (form usuario=U&senha=P): the right pair gets 302 and a session
 //        cookie with Path=/; a wrong pair gets 401.
 //   POST apigateway/integracoes/v1/<entidade>/criar: with a session, the JSON body is kept as received

@@ -1,5 +1,5 @@
 // Stand-in for iTextSharp.text.pdf.qrcode (absent from iTextSharp.LGPLv2.Core): BarcodeQRCode, EncodeHintType and
-// ErrorCorrectionLevel as 023_PrintServiceImpressao calls them; the symbol is encoded by ZXing.Net and handed to
+// ErrorCorrectionLevel as PrintService.Impressao calls them; the symbol is encoded by ZXing.Net and handed to
 // iTextSharp as a 1-bit image.
 using System.Collections.Generic;
 using ZXing;

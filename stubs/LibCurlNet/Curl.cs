@@ -1,4 +1,4 @@
-// Stand-in for SeasideResearch.LibCurlNet (package not served): Curl.GlobalInit, as 005_BelririxCURL calls it,
+// Stand-in for SeasideResearch.LibCurlNet (package not served): Curl.GlobalInit, as Belririx.CURL calls it,
 // handed to the system libcurl (libcurl.so.4).
 using System;
 using System.Runtime.InteropServices;

@@ -1,4 +1,4 @@
-// Stand-in for SeasideResearch.LibCurlNet (package not served): the Easy handle as 005_BelririxCURL uses it
+// Stand-in for SeasideResearch.LibCurlNet (package not served): the Easy handle as Belririx.CURL uses it
 // (SetOpt, Perform, GetInfo and the callback delegates), over libcurl's easy interface in libcurl.so.4.
 // The callbacks' extra data (CURLOPT_INFILE, CURLOPT_SSL_CTX_DATA) stays on the managed side.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for SeasideResearch.LibCurlNet (package not served): the enum members 005_BelririxCURL uses,
+// Stand-in for SeasideResearch.LibCurlNet (package not served): the enum members Belririx.CURL uses,
 // with libcurl's own numbers (curl.h) so they pass straight to libcurl.so.4.
 namespace SeasideResearch.LibCurlNet
 {

@@ -1,4 +1,4 @@
-// Stand-in for SeasideResearch.LibCurlNet (package not served): Slist.Append, as 005_BelririxCURL calls it,
+// Stand-in for SeasideResearch.LibCurlNet (package not served): Slist.Append, as Belririx.CURL calls it,
 // over libcurl's curl_slist; freed by the garbage collector, as the callers expect.
 using System;
 

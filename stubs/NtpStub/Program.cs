@@ -1,4 +1,4 @@
-// Stand-in for a public SNTP server (the time source 028_VarejoHorario queries), for runs and tests on
+// Stand-in for a public SNTP server (the time source Varejo.Horario queries), for runs and tests on
 // 127.0.0.1 only. It answers each 48-byte client request with a server packet (mode 4) whose
 // reference, receive and transmit timestamps are the machine's UTC time plus an offset in seconds;
 // the client reads the transmit timestamp at byte 40 (big-endian seconds since 1900, then fraction).

@@ -1,5 +1,5 @@
 // Stand-in for Root.Reports (Report.NET; package not served): FontDef, FontProp and PenProp as
-// 024_PrintServiceImpressaoGDI calls them, over the standard PDF fonts of iTextSharp.LGPLv2.Core (sizes in points).
+// PrintService.ImpressaoGDI calls them, over the standard PDF fonts of iTextSharp.LGPLv2.Core (sizes in points).
 using System;
 using System.Drawing;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Stand-in for Root.Reports (Report.NET; package not served): the report objects 024_PrintServiceImpressaoGDI
+// Stand-in for Root.Reports (Report.NET; package not served): the report objects PrintService.ImpressaoGDI
 // places on a page (RepString, RepLine, RepRect, RepImage) and their base RepObj, drawn with iTextSharp.LGPLv2.Core.
 // Escrever gets the anchor in PDF coordinates (y growing upwards).
 using System.Drawing;

@@ -1,5 +1,5 @@
 // Stand-in for Root.Reports (Report.NET; package not served): Report, PdfFormatter and Page as
-// 024_PrintServiceImpressaoGDI calls them. Coordinates are points on an A4 page, origin at the top-left corner
+// PrintService.ImpressaoGDI calls them. Coordinates are points on an A4 page, origin at the top-left corner
 // and y growing downwards; iTextSharp.LGPLv2.Core writes the PDF.
 using System;
 using System.Collections.Generic;

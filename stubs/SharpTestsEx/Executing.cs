@@ -1,5 +1,5 @@
 // Stand-in for SharpTestsEx (package not served): Executing.This(action).Should().Throw<T>().Exception,
-// as 009_BelririxTest/src/UnitTestHelper.cs calls it.
+// as Belririx.Test/src/UnitTestHelper.cs calls it.
 using System;
 
 namespace SharpTestsEx

@@ -1,5 +1,5 @@
 // Stand-in for SharpTestsEx (package not served): text.Should(title).Be(expected), as
-// 009_BelririxTest/src/UnitTestHelper.cs calls it.
+// Belririx.Test/src/UnitTestHelper.cs calls it.
 namespace SharpTestsEx
 {
     public static class StringExtensions

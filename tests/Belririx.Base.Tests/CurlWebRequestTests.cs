@@ -9,7 +9,7 @@ using NUnit.Framework;
 
 namespace Belririx.Base.Tests
 {
-    /// <summary>CurlWebRequest (005, through libcurl) against an HttpListener on 127.0.0.1.</summary>
+    /// <summary>CurlWebRequest (Belririx.CURL, through libcurl) against an HttpListener on 127.0.0.1.</summary>
     public class CurlWebRequestTests
     {
         private HttpListener servidor;

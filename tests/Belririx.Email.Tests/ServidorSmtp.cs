@@ -8,7 +8,7 @@ using NUnit.Framework;
 namespace Belririx.Email.Tests
 {
     /// <summary>
-    /// 009's SMTPServer on 127.0.0.1 at the PortaServidorSmtp setting (App.config), started once for
+    /// Belririx.Test's SMTPServer on 127.0.0.1 at the PortaServidorSmtp setting (App.config), started once for
     /// every test of the assembly.
     /// </summary>
     [SetUpFixture]

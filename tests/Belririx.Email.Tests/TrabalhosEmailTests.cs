@@ -33,7 +33,7 @@ namespace Belririx.Email.Tests
     /// <summary>
     /// The executor's e-mail jobs through its own services and IoC wiring, on the MariaDB of
     /// scripts/mariadb-setup.sh (Varejo.Config from VAREJO_CONFIG, default /tmp/varejo-mariadb), in a database
-    /// "teste_&lt;name&gt;" made afresh, and 009's SMTPServer.
+    /// "teste_&lt;name&gt;" made afresh, and Belririx.Test's SMTPServer.
     /// </summary>
     [TestFixture]
     [NonParallelizable]

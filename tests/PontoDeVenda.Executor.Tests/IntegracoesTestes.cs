@@ -18,7 +18,7 @@ namespace PontoDeVenda.Executor.Tests
     /// <summary>
     /// The executor started as ExecutorEmExecucaoTestes starts it, with the Galnovan stand-in (also the banner and
     /// purchase server) on a free port of 127.0.0.1, its user's login token, and the Galnovan job every 2 s; the
-    /// company registered through its route. What 019 does against the stand-in is in PontoDeVenda.Integracao.Tests.
+    /// company registered through its route. What PontoDeVenda.IntegracaoGalnovan does against the stand-in is in PontoDeVenda.Integracao.Tests.
     /// </summary>
     [TestFixture]
     [NonParallelizable]

@@ -244,7 +244,7 @@ namespace PontoDeVenda.Executor.Tests
         [Test, Order(16)]
         public void Finalizar_com_o_email_do_consumidor_agenda_a_mensagem_que_o_servico_temporizado_envia()
         {
-            // 009's SMTP server on its default port 25 (the executor's settings name no PortaServidorSmtp).
+            // Belririx.Test's SMTP server on its default port 25 (the executor's settings name no PortaServidorSmtp).
             var smtp = new SMTPServerStarter();
             smtp.Start();
             try

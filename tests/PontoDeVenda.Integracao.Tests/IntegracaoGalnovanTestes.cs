@@ -50,8 +50,8 @@ using Varejo.Testes;
 namespace PontoDeVenda.Integracao.Tests
 {
     /// <summary>
-    /// 019 against the Galnovan stand-in (stubs/GalnovanStub, started on a free 127.0.0.1 port) and
-    /// 028 against the NTP stand-in (127.0.0.1:123), on the MariaDB of scripts/mariadb-setup.sh
+    /// PontoDeVenda.IntegracaoGalnovan against the Galnovan stand-in (stubs/GalnovanStub, started on a free 127.0.0.1 port) and
+    /// Varejo.Horario against the NTP stand-in (127.0.0.1:123), on the MariaDB of scripts/mariadb-setup.sh
     /// (database "teste_&lt;name&gt;" made afresh from the executor's scripts). The services come from
     /// the installers, as the executor builds them.
     /// </summary>
@@ -327,7 +327,7 @@ namespace PontoDeVenda.Integracao.Tests
         }
 
         /// <summary>
-        /// The executor's installers on a TinyIoC container, after the settings 019 reads are
+        /// The executor's installers on a TinyIoC container, after the settings PontoDeVenda.IntegracaoGalnovan reads are
         /// written: a new port for each test's stand-in, and its user's token.
         /// </summary>
         private IContainerIoC CriarContainer()

@@ -10,7 +10,7 @@ using PontoDeVenda.Dominio.EmissaoNFCe;
 namespace NotaConsumidor.Tests.Sefaz
 {
     /// <summary>
-    /// With UseCURL=true the NFC-e goes to the SEFAZ stand-in through 005's CurlWebRequest (libcurl).
+    /// With UseCURL=true the NFC-e goes to the SEFAZ stand-in through Belririx.CURL's CurlWebRequest (libcurl).
     /// </summary>
     public class EmissaoViaCurlTests
     {
