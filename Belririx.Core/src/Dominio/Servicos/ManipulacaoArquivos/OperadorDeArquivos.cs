@@ -145,15 +145,12 @@ namespace Belririx.Core.Dominio.Servicos.ManipulacaoArquivos
 
         public string Salvar(string caminhoDestino, byte[] conteudo, bool sobrescrever)
         {
+            caminhoDestino = sobrescrever ? caminhoDestino : ObterUmNomeDeArquivoInexistente(caminhoDestino);
             if (CaminhoDeSalvamentoForDeRede(caminhoDestino))
-            {
-                caminhoDestino = sobrescrever ? caminhoDestino : ObterUmNomeDeArquivoInexistente(caminhoDestino);
                 SalvarEmDispositivo(caminhoDestino, conteudo);
-            }
             else
             {
                 CriarDiretorioDestino(caminhoDestino);
-                caminhoDestino = sobrescrever ? caminhoDestino : ObterUmNomeDeArquivoInexistente(caminhoDestino);
                 File.WriteAllBytes(caminhoDestino, conteudo);
             }
 

@@ -155,16 +155,13 @@ namespace Belririx.Core.Dominio.Servicos.ManipulacaoArquivos
         [Obsolete("Utilizar esse método na classe OperadorDeArquivos")]
         public virtual string Salvar(string caminhoDestino, byte[] conteudo, bool sobrescrever)
         {        
-            // UNC paths skip folder creation; the collision check still follows sobrescrever.
+            // UNC paths skip folder creation; the collision check follows sobrescrever for both.
+            caminhoDestino = sobrescrever ? caminhoDestino : ObterUmNomeDeArquivoInexistente(caminhoDestino);
             if (CaminhoDeSalvamentoForDeRede(caminhoDestino))
-            {
-                caminhoDestino = sobrescrever ? caminhoDestino : ObterUmNomeDeArquivoInexistente(caminhoDestino);
                 SalvarEmDispositivo(caminhoDestino, conteudo);
-            }
             else    
             {
                 CriarDiretorioDestino(caminhoDestino);
-                caminhoDestino = sobrescrever ? caminhoDestino : ObterUmNomeDeArquivoInexistente(caminhoDestino);
                 File.WriteAllBytes(caminhoDestino, conteudo);                
             }
             return caminhoDestino;
