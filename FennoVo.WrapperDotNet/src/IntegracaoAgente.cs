@@ -28,10 +28,18 @@ namespace FennoVo.WrapperDotNet
         /// Static, so every instance shares one handle; Lazy's default mode runs the start at most
         /// once, even across threads.
         /// </summary>
-        private static Lazy<IntPtr> ponteiro = new Lazy<IntPtr>(() =>
+        private static Lazy<IntPtr> ponteiro = NovoPonteiro();
+
+        /// <summary>
+        /// A handle not started yet; Dispose puts a new one in place of the one it shuts down.
+        /// </summary>
+        private static Lazy<IntPtr> NovoPonteiro()
         {
-            return _nfce_inicializa_emissor(ObterPorta(), string.Empty, string.Empty, string.Empty);
-        });
+            return new Lazy<IntPtr>(() =>
+            {
+                return _nfce_inicializa_emissor(ObterPorta(), string.Empty, string.Empty, string.Empty);
+            });
+        }
 
         public IntPtr Ponteiro
         {
@@ -64,11 +72,7 @@ namespace FennoVo.WrapperDotNet
             // first starts it only to shut it down.
             Lazy<IntPtr> atual = ponteiro;
             IntPtr handle = atual.Value;
-            Lazy<IntPtr> novo = new Lazy<IntPtr>(() =>
-            {
-                return _nfce_inicializa_emissor(ObterPorta(), string.Empty, string.Empty, string.Empty);
-            });
-            if (Interlocked.CompareExchange(ref ponteiro, novo, atual) == atual)
+            if (Interlocked.CompareExchange(ref ponteiro, NovoPonteiro(), atual) == atual)
             {
                 _nfce_finaliza_emissor(handle);
             }
