@@ -1,6 +1,12 @@
+using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using Belririx.Config.Dominio;
+using Belririx.Config.Enums;
+using Belririx.Config.Servicos;
 using Belririx.Core.Extensions;
 using Belririx.EDocsPack.CSV.Relatorio;
 using CsvHelper.Configuration;
@@ -49,6 +55,30 @@ namespace Belririx.Base.Tests
             var config = new ConfigBancoDados { TipoDoBanco = BancosSuportados.MySql, Owner = "varejo", EnderecoDoServidor = "127.0.0.1", Usuario = "pdv", Senha = "s", Porta = 3306 };
 
             Assert.AreEqual("Database=varejo;Data Source=127.0.0.1;User Id=pdv;Password=s;Port=3306", new InformacoesAcessoABanco(config).ConnectionString);
+        }
+
+        [Test]
+        public void ArquivoDeConfiguracaoGuardadoEhLidoDeVoltaEOutroObjetoNeleEhRecusado()
+        {
+            var armazenador = new ArmazenadorBelririxConfig();
+            var config = new BelririxConfig();
+            config.ConfiguracoesBanco["Varejo"] = new ConfigBancoDados { TipoDoBanco = BancosSuportados.MySql, Owner = "varejo", EnderecoDoServidor = "127.0.0.1", Usuario = "pdv", Senha = "s", Porta = 3306 };
+            var arquivo = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ArmazenadorBelririxConfig.ARQUIVO_CONFIGURACAO);
+            try
+            {
+                armazenador.Salvar(config, true);
+                Assert.AreEqual("Database=varejo;Data Source=127.0.0.1;User Id=pdv;Password=s;Port=3306",
+                    new InformacoesAcessoABancoFactory().ObterInformacoesAcessoABanco("Varejo", NHibernateVersion.NH33).ConnectionString);
+
+                using (var arquivoOutroObjeto = File.Create(arquivo))
+                    new BinaryFormatter().Serialize(arquivoOutroObjeto, new ArrayList { "outro" });
+                Assert.Throws<SerializationException>(() => armazenador.Carregar());
+            }
+            finally
+            {
+                File.Delete(arquivo);
+                File.Delete(arquivo + ".bkp");
+            }
         }
     }
 }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using Belririx.Config.Dominio;
 using Belririx.Config.Interfaces;
@@ -105,7 +107,7 @@ namespace Belririx.Config.Servicos
 
                 using (FileStream fs = new FileStream(arquivoCriptografado, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
-                    BinaryFormatter bf = new BinaryFormatter();
+                    BinaryFormatter bf = new BinaryFormatter { Binder = new BinderTiposConfiguracao() };
                     BelririxConfig belririxConfig = bf.Deserialize(fs) as BelririxConfig;
 
                     fs.Close();
@@ -121,7 +123,26 @@ namespace Belririx.Config.Servicos
             }
         }
 
-
-
+        /// <summary>
+        /// The file holds only the configuration's own types, enums, text and numbers and the generic
+        /// collections they are made of; any other type in it is refused.
+        /// </summary>
+        private sealed class BinderTiposConfiguracao : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var tipo = Type.GetType(string.Format("{0}, {1}", typeName, assemblyName), true);
+                if (tipo.Assembly == typeof(BinderTiposConfiguracao).Assembly
+                    || tipo.IsPrimitive
+                    || tipo.IsEnum
+                    || tipo == typeof(string)
+                    || tipo.Namespace == typeof(List<>).Namespace
+                    || (tipo.IsGenericType && tipo.GetGenericTypeDefinition() == typeof(Nullable<>)))
+                {
+                    return tipo;
+                }
+                throw new SerializationException(string.Format("Tipo não permitido no arquivo de configuração: {0}", typeName));
+            }
+        }
     }
 }
