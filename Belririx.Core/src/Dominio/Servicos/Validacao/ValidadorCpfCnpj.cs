@@ -79,7 +79,7 @@ namespace Belririx.Core.Dominio.Servicos.Validacao
         /// <returns>Boolean</returns>
         public bool ValidaCpf(long? longCpf)
         {
-            if (longCpf < 100000) return false;
+            if (longCpf == null || longCpf < 100000) return false;
 
             return ValidaCpfComTamanho(longCpf.ToString().PadLeft(11, '0'));
         }

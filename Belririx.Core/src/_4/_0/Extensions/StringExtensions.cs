@@ -221,9 +221,8 @@ namespace Belririx.Core._4._0.Extensions
             if (string.IsNullOrWhiteSpace(input))
                 return decimal.Zero;
 
-            // Non-blank text that does not parse makes ToDecimal return null, and .Value then
-            // throws InvalidOperationException.
-            return input.ToDecimal().Value;
+            // Non-blank text that does not parse also gives zero.
+            return input.ToDecimal() ?? decimal.Zero;
         }
 
         public static T? ToEnum<T>(this string input) where T : struct
