@@ -178,6 +178,7 @@ namespace PontoDeVenda.Integracao.Tests
             Assert.That(recebidos.Select(r => (string)r["Caminho"]).Select(c => c.Split('/')[3]),
                 Is.EqualTo(new[] { "metricas", "empresa", "participante", "produto", "transacao", "vendedor", "venda" }));
             Assert.That((string)recebidos[1]["Corpo"]["ArquivoCertificadoBase64"], Is.EqualTo(Convert.ToBase64String(new byte[] { 1, 2, 3 })));
+            Assert.That((string)recebidos[1]["Corpo"]["Senha"], Is.EqualTo("senha-da-instalacao"));
             Assert.That((string)recebidos[6]["Corpo"]["XML"], Does.Contain("<tpEmis>1</tpEmis>"));
             Assert.That((long)recebidos[6]["Corpo"]["VendedorCPF"], Is.EqualTo(98765432100));
             Executar(() =>

@@ -1,3 +1,4 @@
+using System.Configuration;
 using PontoDeVenda.Dominio.Configuracoes.Entidades;
 using PontoDeVenda.Dominio.EmpresaEmissora;
 
@@ -21,8 +22,8 @@ namespace PontoDeVenda.IntegracaoGalnovan.Contratos.Entidades
             this.CRT = (int)empresa.CodigoRegimeTributario;
             this.Telefone = empresa.Contato.Telefone;
             this.Email = empresa.Contato.Email;
-            // Fixed value, not taken from the company or configuration.
-            this.Senha = "Galnovan";
+            // The company account's password comes from the setting, not from the company.
+            this.Senha = ConfigurationManager.AppSettings["SenhaEmpresaGalnovan"];
             this.EnderecoEmpresa = new EnderecoGalnovanViewModel(empresa.Endereco);
 
             this.NomeContabilidade = empresa.DadosContabilidade.Nome;
