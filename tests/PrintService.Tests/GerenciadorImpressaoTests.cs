@@ -88,6 +88,17 @@ namespace PrintService.Tests
             CollectionAssert.AreEqual(new[] { "gdi:GDI1@Caixa", "termica:TER1@Caixa", "termica:DLL1@Caixa" }, chamadas);
         }
 
+        [Test]
+        public void ConteudoQueNaoEhTexto_VoltaDaTransmissaoComoFoiEnviado()
+        {
+            var transformador = new TransformadorObjetoParaTransmissao(new CompactadorDescompactador());
+            var codigoDeBarras = new InformacaoImpressaoFactory().CriarElementoCodigoDeBarras(7891234567895L, 20, 300, 30, 120);
+
+            var recebido = transformador.TransformarAhPartirDoConteudoTransmitido<InformacaoImpressao>(transformador.TransformarParaConteudoAhTransmitir(codigoDeBarras));
+
+            Assert.AreEqual(7891234567895L, recebido.Conteudo);
+        }
+
         private class ConfiguracoesFake : IConfiguracoesPrintServiceFactory
         {
             public ConfiguracoesFake(ConfiguracoesPrintService configuracoes)

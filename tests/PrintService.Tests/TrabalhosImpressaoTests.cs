@@ -68,7 +68,8 @@ namespace PrintService.Tests
             {
                 ModoDeComunicacaoComImpressora = ModosDeComunicacaoImpressora.TransmissaoParaImpressoraDeRede,
                 NomeImpressora = "127.0.0.1:" + ((IPEndPoint)impressoraDeRede.LocalEndpoint).Port,
-                Pasta = pasta
+                Pasta = pasta,
+                ConfiguracaoRabbitMq = { ConfiguracaoServidorRabbitMq = { Usuario = "fila", Senha = "senha-da-fila" } }
             });
 
             servico = "127.0.0.1:" + PortaLivre();
@@ -190,6 +191,15 @@ namespace PrintService.Tests
             Aguardar(() => (texto = ImpressoraPdf.TextoDosNovos(anteriores)).Contains("Via Estabelecimento"));
             StringAssert.Contains("TOTAL R$ 99,90", texto);
             StringAssert.Contains("Via Estabelecimento", texto);
+        }
+
+        [Test]
+        public void ServidorDaFilaEhLidoDoArquivoDeConfiguracoes()
+        {
+            var servidor = new LeitorEscritorConfiguracoesPrintService(new Serializador(), new Deserializador()).LerConfiguracoes().ConfiguracaoRabbitMq.ConfiguracaoServidorRabbitMq;
+
+            Assert.AreEqual("fila", servidor.Usuario);
+            Assert.AreEqual("senha-da-fila", servidor.Senha);
         }
 
         [Test]

@@ -3,7 +3,7 @@ using System.Xml.Serialization;
 namespace PrintService.Dominio.Configuracao
 {
     /// <summary>
-    /// Queue settings; only the identifier is written to the XML file.
+    /// Queue settings, read from and written to the XML file.
     /// </summary>
     public class ConfiguracaoRabbitMQ
     {
@@ -13,11 +13,9 @@ namespace PrintService.Dominio.Configuracao
         }
 
         /// <summary>
-        /// Excluded from XML, so the server values always come from the constructor, never from the
-        /// file.
+        /// The constructor's values stand until the file gives the server's own.
         /// </summary>
-        [XmlIgnore]
-        public ConfiguracaoServidorRabbitMQ ConfiguracaoServidorRabbitMq { get; private set; }
+        public ConfiguracaoServidorRabbitMQ ConfiguracaoServidorRabbitMq { get; set; }
 
         public ConfiguracaoRabbitMQ()
         {

@@ -32,9 +32,8 @@ namespace PrintService.Dominio.Entidades
 		// The special constructor is used to deserialize values.
 		protected InformacaoImpressao(SerializationInfo info, StreamingContext context)
 		{
-			// GetString requires string content. Image content is Base64 text, but a non-string
-			// object stored in Conteudo would fail here.
-			Conteudo = info.GetString("<Conteudo>k__BackingField");
+			// Content comes back as the object that was written (text, Base64 image text or another object).
+			Conteudo = info.GetValue("<Conteudo>k__BackingField", typeof(object));
 			TamanhoFonte = (float)info.GetValue("<TamanhoFonte>k__BackingField", typeof(float));
 			TipoConteudo = (TipoConteudoImpressao)info.GetValue("<TipoConteudo>k__BackingField", typeof(TipoConteudoImpressao));
 			TipoFonte = (TipoFontePdf)info.GetValue("<TipoFonte>k__BackingField", typeof(TipoFontePdf));
