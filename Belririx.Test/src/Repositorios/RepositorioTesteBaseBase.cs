@@ -187,7 +187,7 @@ namespace Belririx.Test.Repositorios
         /// </summary>
         private void VerificarMapeamento(ConfiguracaoNHibernateBase config)
         {
-            var metadata = NHibernateSessionFactory.GetDefaultSessionFactory().GetAllClassMetadata();
+            var metadata = NHibernateSessionFactory.CurrentFor(config.DataBaseFactoryKey).SessionFactory.GetAllClassMetadata();
             foreach (var entry in metadata)
             {
                 CriarCriteria(config, entry).SetMaxResults(0).List();
