@@ -37,13 +37,6 @@ namespace Root.Reports
             familia = Familias.FirstOrDefault(f => string.Equals(f[0].Split('-')[0], nomeFamilia, StringComparison.OrdinalIgnoreCase)) ?? Familias[0];
         }
 
-        /// <summary>
-        /// A font named by an enum member, taken as the font name.
-        /// </summary>
-        public FontDef(Report report, Enum fonte) : this(report, fonte.ToString())
-        {
-        }
-
         internal BaseFont ObterBaseFont(bool negrito, bool italico)
         {
             var nome = familia[(negrito ? 1 : 0) + (italico ? 2 : 0)];

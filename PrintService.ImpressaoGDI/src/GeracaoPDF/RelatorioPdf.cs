@@ -75,7 +75,7 @@ namespace PrintService.ImpressaoGDI.GeracaoPDF
 
 		public void AtualizarFonte(TipoFonteEnum tipoFonte, double tamanhoFonte, Color corFonte)
 		{
-			fonte = new FontDef(relatorio, tipoFonte);
+			fonte = new FontDef(relatorio, (FontDef.StandardFont)tipoFonte);
 			AtualizarPropriedadesFonte(tamanhoFonte, corFonte);
 		}
 
